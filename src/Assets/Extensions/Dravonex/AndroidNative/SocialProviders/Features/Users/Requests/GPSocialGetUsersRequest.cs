@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using Assets.Scripts.Common.SocialPlatforms.Features.Users;
+using Assets.Scripts.Common.SocialPlatforms.Features.Users.Requests;
+
+namespace Assets.Extensions.Dravonex.AndroidNative.SocialProviders.Features.Users.Requests
+{
+	public class GPSocialGetUsersRequest :
+		SocialGetUsersRequest
+		<GPSocialUsersProvider, GooglePlaySocialPlatformProvider, IGooglePlaySocialSettings>
+	{
+		private List<SocialUser> users;
+
+		public GPSocialGetUsersRequest(string[] userIDs, GPSocialUsersProvider provider) : base(provider)
+		{
+			users = new List<SocialUser>();
+			foreach (var userID in userIDs)
+			{
+				if (provider.CashedUsers.ContainsKey(userID))
+				{
+					users.Add(provider.CashedUsers[userID]);
+					continue;
+				}
+				var gpUser = GooglePlayManager.instance.GetPlayerById(userID);
+				if (gpUser == null) continue;
+				var user = new GPSocialUser(gpUser);
+				provider.CashedUsers.Add(userID, user);
+				users.Add(user);
+			}
+			IsSuccess = true;
+			IsComplete = true;
+		}
+
+		public override List<SocialUser> Users
+		{
+			get { return users; }
+		}
+	}
+}

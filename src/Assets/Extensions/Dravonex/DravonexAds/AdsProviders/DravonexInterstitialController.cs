@@ -1,0 +1,8 @@
+namespace Assets.Extensions.Dravonex.DravonexAds.AdsProviders
+{
+    using UnityEngine;
+
+    public class DravonexInterstitialController : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using Assets.Scripts.Common.Ads.Requests;
+
+namespace Assets.Extensions.Dravonex.DravonexAds.AdsProviders.Requests
+{
+    public class DravonexAdsUpdateBannerRequest : AdsUpdateBannerRequest<DravonexAdsProvider, IDravonexAdsSettings>
+    {
+        public DravonexAdsUpdateBannerRequest(DravonexAdsProvider provider)
+            : base(provider)
+        {
+            this.IsSuccess = this.Provider.UpdatBannerInternal();
+            this.IsComplete = true;        
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Assets.Scripts.CommonImpl.Gadgets.Billing
+{
+    public enum ProductType
+    {
+        RemoveAds
+    }
+}

@@ -1,0 +1,9 @@
+namespace Assets.Scripts.CommonImpl.SocialPlatforms.Platforms.GameCenter
+{
+	public enum LeaderboardType
+	{
+		Undefined,
+
+		Score
+	}
+}

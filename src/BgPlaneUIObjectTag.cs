@@ -1,0 +1,8 @@
+/*
+ * Tag component that marks background-plane interface objects for DravonexTagManager.
+ */
+using UnityEngine;
+
+public class BgPlaneUIObjectTag : DravonexTag
+{
+}

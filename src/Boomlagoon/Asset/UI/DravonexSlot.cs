@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace Boomlagoon.Asset.UI
+{
+    public abstract class DravonexSlot : MonoBehaviour
+    {
+        public abstract void UpdateData(object context);
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Config
+{
+    public class PlayerConfigVersion
+    {
+        public Guid PlayerId;
+
+        public int Version;
+    }
+}

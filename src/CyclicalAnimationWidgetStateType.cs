@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a cyclical animation widget is active or inactive.
+/// </summary>
+public enum CyclicalAnimationWidgetStateType
+{
+	ACTIVE,
+	INACTIVE,
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// Ui for start screen scene controller
+public class ExternalStartScreenSceneContext
+{
+    public float MoveTo;
+}

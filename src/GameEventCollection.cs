@@ -1,0 +1,102 @@
+/*
+ * Typed publish/subscribe table. Each event type maps to one multicast delegate built from
+ * wrappers around the typed listeners, and a second table keyed by listener and type finds each
+ * wrapper again for removal. Raise dispatches on the event's exact runtime type, so a listener for
+ * a base type does not receive events of derived types. While IsLocked is set, every Raise is
+ * suppressed.
+ */
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class GameEventCollection
+{
+    public bool IsLocked;
+
+    #region EventDelegates
+
+    public delegate void EventDelegate(GameEvent e);
+    public delegate void EventDelegate<T>(T e) where T : GameEvent;
+
+    #endregion
+
+    #region Fields
+
+    private Dictionary<Type, EventDelegate> delegates = new Dictionary<Type, EventDelegate>();
+
+    /// <summary>
+    /// Needed because each wrapper lambda is a new object, and removal has to subtract the exact
+    /// wrapper that was combined in.
+    /// </summary>
+    private Dictionary<string, EventDelegate> delegateLookup = new Dictionary<string, EventDelegate>();
+
+    #endregion
+
+    /// <summary>
+    /// Add event listener
+    /// </summary>
+    public void AddListener<T>(EventDelegate<T> del) where T : GameEvent
+    {
+        Type eventType = typeof(T);
+        // A listener already added for this type is ignored, so subscribing twice does not make it
+        // run twice.
+        string delegateKey = GetKey(del, eventType);
+
+        if (delegateLookup.ContainsKey(delegateKey))
+        {
+            return;
+        }
+
+        EventDelegate del2 = (e) => { del((T)e); };
+
+        //записывает подписанный на какое-либо событие делегат в словарь подписчиков.
+        delegateLookup[delegateKey] = del2;
+        EventDelegate del3;
+        if (delegates.TryGetValue(eventType, out del3))
+            delegates[eventType] = del3 = (EventDelegate)System.Delegate.Combine(del3, del2);
+        else
+            delegates[eventType] = del2;
+    }
+
+    public void RemoveListener(Type gameEventType, Delegate del)
+    {
+        EventDelegate del2;
+        string delegateKey = GetKey(del, gameEventType);
+        if (delegateLookup.TryGetValue(delegateKey, out del2))
+        {
+            EventDelegate del3; Type key;
+            if (delegates.TryGetValue(key = gameEventType, out del3))
+            {
+                del3 -= del2;
+                if (del3 == null)
+                    delegates.Remove(key);
+                else
+                    delegates[gameEventType] = del3;
+            }
+            delegateLookup.Remove(delegateKey);
+        }
+    }
+
+    public void RemoveListener<T>(EventDelegate<T> del) where T : GameEvent
+    {
+        RemoveListener(typeof(T), del);
+    }
+
+    private static string GetKey(System.Delegate del, Type gameEventType)
+    {
+        // Example: a delegate hash of 4711 and an event type PlayerDied give "4711PlayerDied".
+        return del.GetHashCode() + gameEventType.ToString();
+    }
+    
+    public void Raise(GameEvent e)
+    {
+        if (IsLocked)
+            return;
+
+        EventDelegate del;
+        if (delegates.TryGetValue(e.GetType(), out del))
+        {
+            del(e);
+        }
+    }
+}

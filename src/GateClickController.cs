@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class GateClickController : MonoBehaviour
+{
+	private void OnPress(bool isPressed)
+	{
+		if (isPressed)
+		{
+			GlobalEventManager.Instance.Raise(new MoveGateEvent());
+        }
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marker base for events dispatched through GlobalEventManager rather than by area.
+/// </summary>
+public class GlobalGameEvent : GameEvent
+{
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class HandCursorClickAnimationFinalScenario : SyncScenario {
+
+    public HandCursorClickAnimationFinalScenario()
+    {
+        List<ISyncScenarioItem> scenarioItems = new List<ISyncScenarioItem>();
+        Initialize(scenarioItems, null, null);
+    }
+}

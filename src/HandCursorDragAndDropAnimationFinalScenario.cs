@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class HandCursorDragAndDropAnimationFinalScenario : SyncScenario {
+
+	public HandCursorDragAndDropAnimationFinalScenario()
+	{
+		List<ISyncScenarioItem> scenarioItems = new List<ISyncScenarioItem>();
+		Initialize(scenarioItems, null, null);
+	}
+}

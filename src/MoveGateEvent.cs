@@ -1,0 +1,6 @@
+using Dravonex;
+using UnityEngine;
+
+public class MoveGateEvent : GlobalGameEvent
+{
+}

@@ -1,0 +1,5 @@
+public class MusicLayouts
+{
+    public const string MenuLayout = "MenuLayout";
+    public const string MainLayout = "MainLayout";
+}

@@ -1,0 +1,14 @@
+public class PopupInfoEvent : GlobalGameEvent
+{
+    private string DialogName;
+
+    public PopupInfoEvent(string dialogName)
+    {
+        this.DialogName = dialogName;
+    }
+
+    public string GetDialogName()
+    {
+        return DialogName;
+    }
+}

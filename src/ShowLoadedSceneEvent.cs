@@ -1,0 +1,6 @@
+public class ShowLoadedSceneEvent : GlobalGameEvent
+{
+	public ShowLoadedSceneEvent ()
+	{
+	}
+}
