@@ -119,7 +119,7 @@ public class AlphaTween : TweenObject
             subtweens[i].Stop();
         subtweens.Clear();
         if (Callback != null)
-            Callback();
+            Callback.Invoke();
     }
 
     protected override IEnumerator Tween()

@@ -1,7 +1,7 @@
 /*
  * CloudStorage backed by iCloudManager. Init starts that manager unless already initialized and
  * subscribes to its init, data and change events. The init callback sets status to Initialized or
- * InitError from the result. RequestDataForKey reserves a typed slot for the key and asks the
+ * InitializedWithError from the result. RequestDataForKey reserves a typed slot for the key and asks the
  * manager for it, and the received value is written back into that slot. Setters pass straight to
  * the manager.
  */
@@ -19,7 +19,7 @@ public class AppleCloudStorage : CloudStorage
     public override void Init()
     {
         // status leaves Uninitialized only through onCloundInit, so init runs again after an
-        // InitError.
+        // InitializedWithError.
         if (status != CloudStatus.Initialized)
         {
             ISN_Singleton<iCloudManager>.instance.init();
@@ -87,6 +87,6 @@ public class AppleCloudStorage : CloudStorage
     private void onCloundInit(ISN_Result result)
     {
         Singleton<DebugController>.Instance.Log("AppleCloudStorage.onCloundInit()");
-        status = result.IsSucceeded ? CloudStatus.Initialized : CloudStatus.InitError;
+        status = result.IsSucceeded ? CloudStatus.Initialized : CloudStatus.InitializedWithError;
     }
 }

@@ -96,7 +96,7 @@ public class AudioController : Singleton<AudioController>
         {
             if (layout.Value.IsPaused() || layout.Value.IsPlaying())
             {
-                layout.Value.Play();
+                layout.Value.Stop();
             }
         }
     }
@@ -115,7 +115,7 @@ public class AudioController : Singleton<AudioController>
     {
         if (layouts.ContainsKey(name))
         {
-            layouts[name].Play();
+            layouts[name].Pause();
         }
         else
         {

@@ -16,14 +16,15 @@ public static class ConfigManager
     public const string BinaryFormat = "binary";
 
     /// <summary>
-    /// All four entries are bundled system configs in XML, so Save ignores them.
+    /// The four Configs/ entries are bundled system configs in XML, so Save ignores them.
     /// </summary>
     private static readonly Dictionary<ConfigType, ConfigInfo> ConfigPaths = new Dictionary<ConfigType, ConfigInfo>
     {
         { ConfigType.DravonexAtlases, new ConfigInfo() {IsSystem = true, Path = "Configs/DravonexAtlases.xml", ObjectType = typeof(XmlSerializableDictionary<string, AtlasManager.DravonexAtlasInfo>)} },
         { ConfigType.RefAtlases, new ConfigInfo() {IsSystem = true, Path = "Configs/RefAtlases.xml", ObjectType = typeof(List<string>)} },
         { ConfigType.Dialogs, new ConfigInfo() {IsSystem = true, Path = "Configs/DialogPaths.xml", ObjectType = typeof(List<string>)} },
-        { ConfigType.EffectPaths, new ConfigInfo() {IsSystem = true, Path = "Configs/EffectsPath.xml", ObjectType = typeof(XmlSerializableDictionary<string, string>)} }
+        { ConfigType.EffectPaths, new ConfigInfo() {IsSystem = true, Path = "Configs/EffectsPath.xml", ObjectType = typeof(XmlSerializableDictionary<string, string>)} },
+        { ConfigType.SettingsProfiles, new ConfigInfo() {Path = "Profiles.xml", ObjectType = typeof(XmlSerializableDictionary<System.Guid, SettingsProfile>)} }
     };
 
     private static readonly Dictionary<string, IConfigStorage> ConfigStorages = new Dictionary<string, IConfigStorage>

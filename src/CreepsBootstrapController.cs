@@ -2,7 +2,6 @@
  * Extends the base bootstrap by touching the Game singleton and registering UI sounds after the
  * base services start, and sets a base layout of 640 by 960.
  */
-using Assets.Scripts.Common.Utilities;
 using UnityEngine;
 
 class CreepsBootstrapController : BootstrapController

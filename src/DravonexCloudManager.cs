@@ -65,7 +65,7 @@ public class DravonexCloudManager : Singleton<DravonexCloudManager>
 
     protected virtual void InitStorage()
     {
-        if (InternetConnectionStatusProvider.Instance.Status == InternetConnectionStatus.Connected)
+        if (InternetConnectionStatusProvider.Instance.Status == ConnectionStatus.Connected)
         {
             storage.Init();
         }

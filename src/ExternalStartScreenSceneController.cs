@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using UnityConstants;
 using UnityEngine;
 using Dravonex;
 using Assets.Scripts.CommonImpl.Gadgets;

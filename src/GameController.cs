@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Dravonex;
-using Assets.Scripts.Common.Events;
 using Assets.Scripts.CommonImpl.Ads;
-using Assets.Scripts.CommonImpl.Events;
 using UnityEngine;
 using Random = UnityEngine.Random;
 

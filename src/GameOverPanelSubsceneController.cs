@@ -199,7 +199,7 @@ public class GameOverPanelSubsceneController : MonoBehaviour, ISubsceneObjectCon
         var scale = Content.transform.localScale;
         var item = new CompositeItem(
             new TweenMoveToScenarioItem(Content, Content.transform.localPosition + new Vector3(moveTo, 0, 0), 1f,
-                EaseType.ElasticOut),
+                EaseType.ElasticOut, TweenContext.LocalPoint),
             new SyncScenario(
                 new TweenScaleToScenarioItem(Content,
                     new Vector3(scale.x*1.5f, scale.y*0.8f, scale.z),

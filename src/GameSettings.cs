@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Dravonex;
-using Assets.Scripts.CommonImpl.DataProviders;
 using UnityEngine;
 
 /// <summary>

@@ -21,6 +21,7 @@ public class HintManager : PrefabSingleton<HintManager, HintManager.HintManagerP
 	
 	public void ShowHint(string hintType, object context, HitLinkAnchor linkAnchor, Vector3 relativePos) {
 		HideHint();
+		if (!hints.ContainsKey(hintType)) { loadHint(hintType); }
 		activeHint = hintType;
 		hints[activeHint].UpdateData(context);
 		hints[activeHint].SetPosition(linkAnchor, relativePos);

@@ -59,7 +59,7 @@ public class InternetConnectionStatusProvider
                 Callback callback = callbackQueue[i];
                 if (callback != null)
                 {
-                    callback(connectionStatus);
+                    callback.Invoke(connectionStatus);
                 }
             }
             callbackQueue.Clear();

@@ -31,7 +31,7 @@ public class LoadingWidget : MonoBehaviour
         StandardEventsModels.LoadSubscriptionModel(gameObject, SubscriptionModel.ENABLE_DISABLE,
                                                         new GlobalGameEventListener<SceneLoadStageEvent>(onSceneLoadStageEvent));
 
-        HideProgessbar();
+        StartCoroutine(HideProgessbar());
     }
 
     private void onSceneLoadStageEvent(SceneLoadStageEvent e)

@@ -138,7 +138,7 @@ public class MainSceneController : SceneController<MainSceneContext>, ICreepScen
 
     protected override IEnumerator onBeforeSceneShow(MainSceneContext context)
     {
-        Singleton<CreepSceneLoader>.Instance.Initialize(new ICreepScene[] {Singleton<ExternalScenesManager>.Instance.GetExternalScene("ExternalStartScreen"), this, Singleton<ExternalScenesManager>.Instance.GetExternalScene("ExternalGameOver")});
+        Singleton<CreepSceneLoader>.Instance.Initialize(new ICreepScene[] {(ICreepScene)Singleton<ExternalScenesManager>.Instance.GetExternalScene("ExternalStartScreen"), this, (ICreepScene)Singleton<ExternalScenesManager>.Instance.GetExternalScene("ExternalGameOver")});
 
         yield return null;
     }

@@ -122,8 +122,8 @@ public class PauseController : MonoBehaviour
         PauseFalseButton.SetActive(false);
         pauseFalseEnd();
 
-        GameController.SetGameState(GameState.Ended);
+        GameController.SetGameState(GameState.Ended, true);
 
-        yield return Singleton<CreepSceneLoader>.Instance.OpenPrev();
+        yield return Singleton<CreepSceneLoader>.Instance.OpenPrev(0.6f);
     }
 }

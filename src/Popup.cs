@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using Dravonex;
 
 public class Popup : AbstractPopup
 {
@@ -53,16 +54,16 @@ public class Popup : AbstractPopup
 		this.PopupPanel.transform.localScale = new Vector3(this.DialogWidthScale, this.DialogHeightScale, 1f);
 		this.AnchorsHolder.gameObject.transform.localScale = new Vector3(1f / this.DialogWidthScale, 1f / this.DialogHeightScale, 1f);
 		
-		this.PopupHeight = Boomlagoon.DravonexAligner.App.ConvertY(Boomlagoon.DravonexAligner.App.GetScreenHeight() * DialogHeightScale);
+		this.PopupHeight = App.ConvertY(App.GetScreenHeight() * DialogHeightScale);
 		this.Background.Height = (int)this.PopupHeight;
 		this._ActualizeBackgroundColliderSize();
 
-		this.Fade.Height = (int)((Boomlagoon.DravonexAligner.App.GetScreenHeight() + 100) * (1f / this.DialogHeightScale));
+		this.Fade.Height = (int)((App.GetScreenHeight() + 100) * (1f / this.DialogHeightScale));
 	}
 	
 	public void SetHeigth(float heigth)
 	{
-		float scale = heigth / Boomlagoon.DravonexAligner.App.BaseLayoutH;
+		float scale = heigth / App.BaseLayoutH;
 		this.SetHeigthScale(scale);
 	}
 	
@@ -138,8 +139,8 @@ public class Popup : AbstractPopup
 		this.AnchorsHolder.gameObject.transform.localScale = new Vector3(1f / this.DialogWidthScale, 1f / this.DialogHeightScale, 1f);
 		
 		// set sizes
-		this.PopupWidth = Boomlagoon.DravonexAligner.App.ConvertY(Boomlagoon.DravonexAligner.App.GetScreenWidth() * DialogWidthScale);
-		this.PopupHeight = Boomlagoon.DravonexAligner.App.ConvertY(Boomlagoon.DravonexAligner.App.GetScreenHeight() * DialogHeightScale);
+		this.PopupWidth = App.ConvertY(App.GetScreenWidth() * DialogWidthScale);
+		this.PopupHeight = App.ConvertY(App.GetScreenHeight() * DialogHeightScale);
 
 		if (this.Background == null)
 		{
@@ -149,8 +150,8 @@ public class Popup : AbstractPopup
 		this.Background.Height = (int)this.PopupHeight;
 		this._ActualizeBackgroundColliderSize();
 
-		this.Fade.Width = (int)Boomlagoon.DravonexAligner.App.ConvertY((Boomlagoon.DravonexAligner.App.GetScreenWidth() + 100) * (1f / this.DialogWidthScale));
-		this.Fade.Height = (int)((Boomlagoon.DravonexAligner.App.BaseLayoutH + 100)  * (1f / this.DialogHeightScale));
+		this.Fade.Width = (int)App.ConvertY((App.GetScreenWidth() + 100) * (1f / this.DialogWidthScale));
+		this.Fade.Height = (int)((App.BaseLayoutH + 100)  * (1f / this.DialogHeightScale));
 		
 		// Dialog offset
 		this.PopupPanel.transform.localPosition = new Vector3(DialogX, DialogY, 0f);

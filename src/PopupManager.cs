@@ -135,7 +135,7 @@ public class PopupManager : PrefabSingleton<PopupManager, PopupManager.PopupMana
         }
         if (callback != null)
         {
-            callback();
+            callback.Invoke();
         }
         yield return null;
     }
@@ -149,7 +149,7 @@ public class PopupManager : PrefabSingleton<PopupManager, PopupManager.PopupMana
         }
         if (callback != null)
         {
-            callback();
+            callback.Invoke();
         }
         yield return null;
     }

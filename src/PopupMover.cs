@@ -94,7 +94,7 @@ public class PopupMover : MonoBehaviour {
             if (this.MoveActions[i].UpdatePosition(DravonexTime.DeltaTime))
             {
                 if (this.MoveActions[i].GetCallback() != null)
-                    this.MoveActions[i].GetCallback()();
+                    this.MoveActions[i].GetCallback().Invoke();
                 this.MoveActions.RemoveAt(i--);
             }
         }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public static class RandomExtensions {
 
-    public static void Shuffle<T>(IList<T> list)  
+    public static void Shuffle<T>(this IList<T> list)  
     {  
         int n = list.Count;  
         while (n > 1) {  

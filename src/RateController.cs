@@ -37,7 +37,7 @@ public class RateController : MonoBehaviour
         PrefabSingleton<OverlieSingleton, OverlieSingleton.OverlieSingletonPrefabPath>.Instance.LockAllColliders();
 
         var items = new List<ISyncScenarioItem>();
-        items.Add(new TweenMoveToScenarioItem(gameObject, gameObject.transform.localPosition + moveTo, 0.7f, EaseType.ElasticInOut));
+        items.Add(new TweenMoveToScenarioItem(gameObject, gameObject.transform.localPosition + moveTo, 0.7f, EaseType.ElasticInOut, TweenContext.LocalPoint));
 
         var scenario = new SyncScenario(items);
         scenario.Play();
@@ -63,7 +63,7 @@ public class RateController : MonoBehaviour
         }
 
         var items = new List<ISyncScenarioItem>();
-        items.Add(new TweenMoveToScenarioItem(gameObject, gameObject.transform.localPosition - moveTo, 0.7f, EaseType.ElasticInOut));
+        items.Add(new TweenMoveToScenarioItem(gameObject, gameObject.transform.localPosition - moveTo, 0.7f, EaseType.ElasticInOut, TweenContext.LocalPoint));
 
         var scenario = new SyncScenario(items);
         scenario.Play();

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Dravonex;
-using Dravonex.Wrapper;
 using UnityEngine;
 
 

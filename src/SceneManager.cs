@@ -14,7 +14,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Dravonex;
 using UnityEngine;
-using WarWorldAssets.Scripts.ActivationEventDefinitions;
 
 public class SceneManager : Singleton<SceneManager>
 {

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Assets.Scripts.CommonUI.AnimatedWidgets;
+using Dravonex;
 using UnityEngine;
 
 public class Stiker : MonoBehaviour

@@ -236,7 +236,7 @@ public class SubsceneManager : Singleton<SubsceneManager>
 		}
 		if (callback != null)
 		{
-			callback();
+			callback.Invoke();
 		}
 	}
 

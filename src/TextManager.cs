@@ -4,11 +4,9 @@
  * LocalizationFiles name. LoadAll must then fill the tables, and must be called again after the
  * user language changes, because the language is read only when paths are built.
  */
-using Common;
 using UnityEngine;
 using System;
 using System.IO;
-using Crystal;
 using System.Collections.Generic;
 
 public class TextManager : MonoBehaviour

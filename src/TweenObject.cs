@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Dravonex;
-using Dravonex.Wrapper;
 using UnityEngine;
 
 public abstract class TweenObject : ISyncOperation, ISyncScenarioItem
@@ -153,7 +152,7 @@ public abstract class TweenObject : ISyncOperation, ISyncScenarioItem
         if (callback != null)
         {
             // 停止時にコールバックを呼び出す
-            callback ();
+            callback.Invoke ();
         }
     }
 

@@ -233,7 +233,7 @@ public class TweenPerformer : Singleton<TweenPerformer> {
 	/// <summary>
 	/// Wraps go in a one-item list with a null callback.
 	/// </summary>
-	public TweenObject Fade(GameObject go, float endOpaque, float duration, EaseType easeType){
+	public TweenObject Fade(GameObject go, float endOpaque, float duration, EaseType easeType = EaseType.Linear){
 		var fadeObjects = new List<GameObject>();
         fadeObjects.Add(go);
 		return Fade(fadeObjects, endOpaque, duration, easeType, null);

@@ -8,7 +8,6 @@
 using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
-using Assets.Scripts.Common.Logger;
 using UnityEngine;
 
 public class XmlConfigStorage : IConfigStorage

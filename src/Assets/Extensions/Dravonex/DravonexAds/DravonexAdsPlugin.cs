@@ -29,7 +29,7 @@ namespace Assets.Extensions.Dravonex.DravonexAds
 
         IAdsProvider IPlugin.CreateAdsProvider(IAdsManager manager)
         {
-            return null;
+            return new DravonexAdsProvider(manager, this.adsSettings);
         }
 
         public string Identifier

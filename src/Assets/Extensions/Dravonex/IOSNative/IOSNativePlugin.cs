@@ -22,12 +22,12 @@ namespace Assets.Extensions.Dravonex.IOSNative
 
         IGadgetProvider IPlugin.CreateGadgetProvider()
         {
-            return null;
+            return new IOSGadgetProvider(gadgetSetting);
         }
 
         ISocialPlatformProvider IPlugin.CreateSocialPlatformProvider()
         {
-            return null;
+            return new GameCenterSocialPlatformProvider(socialSettings);
         }
 
         IAdsProvider IPlugin.CreateAdsProvider(IAdsManager manager)

@@ -10,7 +10,6 @@ using System.Collections;
 using UnityEngine;
 using Assets.Scripts.Common.Ads;
 using Assets.Scripts.Common.Ads.Responses;
-using Assets.Scripts.Common.Logging;
 using Assets.Scripts.Common.PlatformConfigurations;
 
 namespace Assets.Scripts.CommonImpl.Ads
@@ -69,7 +68,7 @@ namespace Assets.Scripts.CommonImpl.Ads
                     string.Format("is {0}",
                     InternetConnectionStatusProvider.Instance.Status));
 
-                if (InternetConnectionStatusProvider.Instance.Status == InternetConnectionStatus.NoConnection)
+                if (InternetConnectionStatusProvider.Instance.Status == ConnectionStatus.Disconnected)
                 {
                     StartCoroutine(showBanner(force, AdsType.Dravonex));
                 }
@@ -157,7 +156,7 @@ namespace Assets.Scripts.CommonImpl.Ads
                     string.Format("is {0}",
                     InternetConnectionStatusProvider.Instance.Status));
 
-                if (InternetConnectionStatusProvider.Instance.Status == InternetConnectionStatus.NoConnection)
+                if (InternetConnectionStatusProvider.Instance.Status == ConnectionStatus.Disconnected)
                 {
                     showInterstitial(AdsType.Dravonex, action);
                 }

@@ -87,7 +87,7 @@ namespace Assets.Extensions.Dravonex.DravonexAds.AdsProviders
 			{
 				return false;
 			}
-			InterstitialAdsProcessingType = AdsProcessingType.Destroyed;
+			BannerAdsProcessingType = AdsProcessingType.Destroyed;
 			banner.Close();
 			return true;
 		}

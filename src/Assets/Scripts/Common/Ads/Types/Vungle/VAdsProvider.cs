@@ -1,5 +1,4 @@
 using Assets.Scripts.Common.Ads.Requests;
-using Assets.Scripts.Android.Context;
 
 namespace Assets.Scripts.Common.Ads.Types.Vungle {
     public class VAdsProvider : AdsProvider<IVAdsSettings> {

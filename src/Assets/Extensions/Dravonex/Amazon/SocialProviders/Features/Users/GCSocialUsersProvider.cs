@@ -9,7 +9,7 @@ namespace Assets.Extensions.Dravonex.Amazon.SocialProviders.Features.Users
 {
         public class GCSocialUsersProvider : SocialUsersProvider<GameCircleSocialPlatformProvider, IGameCircleSocialSettings>
         {
-                private Dictionary<string, SocialUser> cashedUsers;
+                private Dictionary<string, SocialUser> cashedUsers = new Dictionary<string, SocialUser>();
                 private bool authByRequest;
 
                 public GCSocialUsersProvider(GameCircleSocialPlatformProvider platformProvider) : base(platformProvider)

@@ -17,7 +17,7 @@ namespace Assets.Extensions.Dravonex.AndroidNative.SocialProviders.Features.User
 
 		public event Action OnAuthFinished;
 		private SocialUser currentUser;
-		private Dictionary<string, SocialUser> cashedUsers;
+		private Dictionary<string, SocialUser> cashedUsers = new Dictionary<string, SocialUser>();
 
 		public SocialUser CurrentUser
 		{

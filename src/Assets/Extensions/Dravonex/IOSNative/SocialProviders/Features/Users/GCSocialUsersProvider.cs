@@ -8,7 +8,7 @@ namespace Assets.Extensions.Dravonex.IOSNative.SocialProviders.Features.Users {
     public class GCSocialUsersProvider : SocialUsersProvider<GameCenterSocialPlatformProvider, IGameCenterSocialSettings> {
         #region Fields
         private SocialUser currentUser;
-        private Dictionary<string, SocialUser> cashedUsers;
+        private Dictionary<string, SocialUser> cashedUsers = new Dictionary<string, SocialUser>();
         #endregion
 
         public GCSocialUsersProvider(GameCenterSocialPlatformProvider platformProvider) 

@@ -19,7 +19,7 @@ namespace Assets.Extensions.Dravonex.Amazon.SocialProviders.Features.Leaderboard
 
                 private void onUpdateInternetStatus()
                 {
-                        if (InternetConnectionStatusProvider.Instance.Status != InternetConnectionStatus.Connected)
+                        if (InternetConnectionStatusProvider.Instance.Status != ConnectionStatus.Connected)
                         {
                                 IsSuccess = false;
                                 IsComplete = true;

@@ -28,7 +28,7 @@ namespace Assets.Extensions.Dravonex.Amazon.SocialProviders.Features.Users.Reque
 
         private void onUpdateInternetStatus()
         {
-            if (InternetConnectionStatusProvider.Instance.Status != ConnectionResponceStatus.Success)
+            if (InternetConnectionStatusProvider.Instance.Status != ConnectionStatus.Connected)
             {
                 IsSuccess = false;
                 IsComplete = true;

@@ -30,7 +30,7 @@ namespace Assets.Extensions.Dravonex.AndroidNative.SocialProviders.Features.Lead
 
 		private void onUpdateInternetStatus()
 		{
-			if (InternetConnectionStatusProvider.Instance.Status != InternetStatus.IsWorking)
+			if (InternetConnectionStatusProvider.Instance.Status != ConnectionStatus.Connected)
 			{
 				IsSuccess = false;
 				IsComplete = true;

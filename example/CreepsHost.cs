@@ -1,0 +1,131 @@
+// The host's part: what the engine and the device do for the game. It starts the boot scene on a platform, runs
+// frames, and turns a player's typed commands into taps, clicks, key presses and app pauses.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using Assets.Scripts.Common.PlatformConfigurations;
+using Assets.Extensions.Dravonex.DravonexAds.AdsProviders;
+using UnityEngine;
+
+namespace CreepsExample
+{
+	public static class CreepsHost
+	{
+		public const string Commands = "click NAME, tap, wait SECONDS, key K, pause, resume, show, quit";
+
+		public static void Start(PlatformType platform, bool offline, string dataDir)
+		{
+			EngineHost.Reset();
+			System.IO.Directory.CreateDirectory(dataDir);
+			EngineHost.PersistentDataPath = dataDir;
+			Application.internetReachability = offline ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
+			PlatformSettings.Instance.PlatformType = platform;
+			StoreConsole.SetUp();
+
+			CommonPrefabs.Register();
+			EngineHost.RegisterScene("MainScene", MainScene.Build);
+			EngineHost.RegisterScene("ExternalStartScreen", ExternalScenes.BuildStartScreen);
+			EngineHost.RegisterScene("ExternalGameOver", ExternalScenes.BuildGameOver);
+			EngineHost.Build(BootScene.Build);
+			EngineHost.Run(5f);
+		}
+
+		// Runs one command line; returns false once the game has quit.
+		public static bool Execute(string line)
+		{
+			var parts = line.Trim().Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+			if (parts.Length == 0)
+			{
+				return true;
+			}
+			var argument = parts.Length > 1 ? parts[1].Trim() : null;
+			switch (parts[0])
+			{
+				case "click":
+					var target = Find(argument);
+					if (target == null)
+					{
+						Console.WriteLine("nothing named '" + argument + "' to click on this screen");
+						break;
+					}
+					target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+					target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+					target.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+					EngineHost.Frame();
+					break;
+				case "tap":
+					var area = Find("TapArea");
+					if (area == null)
+					{
+						Console.WriteLine("there is no tap area on this screen");
+						break;
+					}
+					area.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+					area.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+					EngineHost.Frame();
+					break;
+				case "wait":
+					float seconds;
+					if (!float.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) || seconds < 0)
+					{
+						Console.WriteLine("wait takes a number of seconds, e.g. wait 2");
+						break;
+					}
+					EngineHost.Run(seconds);
+					break;
+				case "key":
+					KeyCode key;
+					if (!Enum.TryParse(argument, true, out key))
+					{
+						Console.WriteLine("unknown key '" + argument + "'");
+						break;
+					}
+					EngineHost.PressKey(key);
+					EngineHost.Frame();
+					break;
+				case "pause":
+					EngineHost.ApplicationPause(true);
+					EngineHost.Frame();
+					break;
+				case "resume":
+					EngineHost.ApplicationPause(false);
+					EngineHost.Frame();
+					break;
+				case "show":
+					Console.Write(Show());
+					break;
+				case "quit":
+					EngineHost.ApplicationQuit();
+					return false;
+				default:
+					Console.WriteLine("unknown command '" + parts[0] + "'; commands: " + Commands);
+					break;
+			}
+			return !EngineHost.QuitRequested;
+		}
+
+		public static GameObject Find(string name)
+		{
+			return EngineHost.SceneObjects.FirstOrDefault(o => o != null && o.name == name && o.activeInHierarchy);
+		}
+
+		// What a player would see now.
+		public static string Show()
+		{
+			var text = new StringBuilder();
+			var screens = new[] { "ExternalStartScreen", "SceneRoot", "ExternalGameOver" }.Where(n => Find(n) != null).Select(n => n == "SceneRoot" ? "MainScene" : n);
+			text.AppendLine("screen: " + string.Join(", ", screens));
+			var clickable = EngineHost.SceneObjects.Where(o => o != null && o.activeInHierarchy && o.GetComponent<Collider>() != null && o.GetComponent<Collider>().enabled
+				&& (o.GetComponent<CallbackButton>() != null || o.GetComponent<Assets.Scripts.CommonUI.Buttons.StandardButtonWidget>() != null || o.GetComponent<CreckButtonWidget>() != null || o.GetComponent<DravonexAdsPrefabController>() != null));
+			text.AppendLine("buttons: " + string.Join(", ", clickable.Select(o => o.name).Distinct()));
+			var labels = EngineHost.SceneObjects.Where(o => o != null && o.activeInHierarchy).Select(o => o.GetComponent<UILabel>()).Where(l => l != null && !string.IsNullOrEmpty(l.text));
+			text.AppendLine("labels: " + string.Join(", ", labels.Select(l => l.name + "=" + l.text)));
+			var playing = EngineHost.SceneObjects.Where(o => o != null).Select(o => o.GetComponent<AudioSource>()).Where(s => s != null && s.isPlaying && s.clip != null && s.volume > 0);
+			text.AppendLine("music: " + string.Join(", ", playing.Where(s => s.loop).Select(s => s.clip.name)));
+			text.AppendLine("sounds: " + string.Join(", ", playing.Where(s => !s.loop).Select(s => s.clip.name)));
+			text.AppendLine("ads: " + string.Join(", ", StoreConsole.VisibleAds()));
+			return text.ToString();
+		}
+	}
+}

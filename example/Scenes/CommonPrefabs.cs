@@ -1,0 +1,138 @@
+// The prefabs under Resources/Prefabs/Common that the framework's singletons instantiate, built in code with their
+// inspector fields set, and the game's own prefabs (creep, smash, audio slot).
+using System.Collections.Generic;
+using UnityEngine;
+using static CreepsExample.Scene;
+
+namespace CreepsExample
+{
+	public static class CommonPrefabs
+	{
+		public static void Register()
+		{
+			EngineHost.RegisterPrefab("Prefabs/Common/OverlieProxyCollider", () =>
+			{
+				var proxy = Obj<OverlieProxyCollider>("OverlieProxyCollider");
+				proxy.ProxyCollider = proxy.gameObject.AddComponent<BoxCollider>();
+				return proxy.gameObject;
+			});
+			EngineHost.RegisterPrefab("Prefabs/Common/OverlieRoot", BuildOverlie);
+			EngineHost.RegisterPrefab("Prefabs/Common/AudioSlot", () =>
+			{
+				var slot = Obj("AudioSlot");
+				slot.AddComponent<AudioSource>();
+				slot.AddComponent<DravonexAudioSource>();
+				return slot;
+			});
+			EngineHost.RegisterPrefab("Prefabs/Common/AudioRoot", () =>
+			{
+				var audio = Obj<CreepsAudio>("AudioRoot");
+				audio.Clips = new List<AudioClip> { Art.Clip("MenuTheme", 60), Art.Clip("GameplayTheme", 60) };
+				audio.pull = audio.gameObject.AddComponent<AudioPullController>();
+				audio.pull.SlotPrefab = (GameObject)Resources.Load("Prefabs/Common/AudioSlot");
+				audio.pull.SlotsContainer = Obj("Slots", audio.gameObject);
+				audio.pull.InitiallPollSize = 4;
+				return audio.gameObject;
+			});
+			EngineHost.RegisterPrefab("Prefabs/Common/PopupManagerRoot", () =>
+			{
+				var manager = Obj<PopupManager>("PopupManagerRoot");
+				Obj("PopupContainer", manager.gameObject).tag = "PopupContainer";
+				return manager.gameObject;
+			});
+			EngineHost.RegisterPrefab("Prefabs/Common/Hint/HintManager", () =>
+			{
+				var manager = Obj<HintManager>("HintManager");
+				manager.HintsContainer = Obj("HintsContainer", manager.gameObject);
+				manager.MisClickArea = CallbackButtonOf<HintMisClickAreaController>("MisClickArea", manager.gameObject, manager.gameObject, "onMisClick");
+				return manager.gameObject;
+			});
+			EngineHost.RegisterPrefab("Prefabs/Creeps/Smash", () =>
+			{
+				var smash = Obj("Smash");
+				Obj<ParticleSystem>("Particles", smash);
+				return smash;
+			});
+			EngineHost.RegisterPrefab("Prefabs/Creeps/Creep", BuildCreep);
+		}
+
+		private static GameObject CallbackButtonOf<T>(string name, GameObject parent, GameObject target, string method) where T : CallbackButton
+		{
+			var go = Obj(name, parent);
+			go.AddComponent<BoxCollider>();
+			var button = go.AddComponent<T>();
+			button.CallbackObject = target;
+			button.CallbackMethod = method;
+			return go;
+		}
+
+		private static GameObject BuildCreep()
+		{
+			var creep = Obj<Creep>("Creep");
+			creep.View = Art.MeshFilter(Obj("View", creep.gameObject), 12);
+			creep.BottomCreep = Art.MeshFilter(Obj("BottomCreep", creep.gameObject), 4);
+			creep.BottomCreepColor = new Color(0.2f, 0.8f, 0.3f, 1f);
+			creep.Tail = Obj<Tail>("Tail", creep.gameObject);
+			creep.Tail.Speed = new Vector3(0, 0.5f, 0);
+			creep.Tail.Duration = 0.5f;
+			creep.Tail.Parts = new List<TailPart>();
+			for (int i = 0; i < 3; i++)
+			{
+				var part = Obj<TailPart>("TailPart" + i, creep.Tail.gameObject);
+				Art.MeshFilter(part.gameObject, 4);
+				creep.Tail.Parts.Add(part);
+			}
+			return creep.gameObject;
+		}
+
+		private static GameObject BuildOverlie()
+		{
+			var overlie = Obj<OverlieSingleton>("OverlieRoot");
+			var go = overlie.gameObject;
+			var root = Root(go);
+
+			overlie.PerspectiveCamera = Obj<Camera>("PerspectiveCamera", go);
+			overlie.OrthoGraphicCamera = root.gameObject.GetComponentsInChildren<Camera>(true)[0];
+			overlie.OrthoGraphicCamera.orthographic = true;
+			overlie.PerspectiveLT = Obj("PerspectiveLT", go); overlie.PerspectiveLC = Obj("PerspectiveLC", go); overlie.PerspectiveLB = Obj("PerspectiveLB", go);
+			overlie.PerspectiveCT = Obj("PerspectiveCT", go); overlie.PerspectiveCC = Obj("PerspectiveCC", go); overlie.PerspectiveCB = Obj("PerspectiveCB", go);
+			overlie.PerspectiveRT = Obj("PerspectiveRT", go); overlie.PerspectiveRC = Obj("PerspectiveRC", go); overlie.PerspectiveRB = Obj("PerspectiveRB", go);
+			var ui = root.gameObject;
+			overlie.OrthoGraphicLT = Obj("OrthoGraphicLT", ui); overlie.OrthoGraphicLC = Obj("OrthoGraphicLC", ui); overlie.OrthoGraphicLB = Obj("OrthoGraphicLB", ui);
+			overlie.OrthoGraphicCT = Obj("OrthoGraphicCT", ui); overlie.OrthoGraphicCC = Obj("OrthoGraphicCC", ui); overlie.OrthoGraphicCB = Obj("OrthoGraphicCB", ui);
+			overlie.OrthoGraphicRT = Obj("OrthoGraphicRT", ui); overlie.OrthoGraphicRC = Obj("OrthoGraphicRC", ui); overlie.OrthoGraphicRB = Obj("OrthoGraphicRB", ui);
+
+			overlie.PerspectiveProxyCollider = Obj<OverlieProxyCollider>("PerspectiveProxyCollider", go);
+			overlie.PerspectiveProxyCollider.ProxyCollider = overlie.PerspectiveProxyCollider.gameObject.AddComponent<BoxCollider>();
+			overlie.PerspectiveProxyCollider.gameObject.SetActive(false);
+			overlie.PerspectiveHandCursor = HandCursor("PerspectiveHandCursor", go);
+			overlie.OrthoGraphicHandCursor = HandCursor("OrthoGraphicHandCursor", overlie.OrthoGraphicCC);
+
+			var loading = Obj<LoadingWidget>("LoadingWidget", ui);
+			loading.Screenshot = Obj<UITexture>("Screenshot", loading.gameObject);
+			loading.Fade = Obj<DravonexSprite>("Fade", loading.gameObject);
+			loading.LeftLoading = Sprite("LeftLoading", loading.gameObject);
+			loading.RightLoading = Sprite("RightLoading", loading.gameObject);
+			loading.LoadingBackground = Sprite("LoadingBackground", loading.gameObject);
+			overlie.LoadingWidget = loading;
+
+			overlie.ColliderLocker = Obj("ColliderLocker", ui);
+			overlie.ColliderLocker.AddComponent<BoxCollider>().size = new Vector3(10000, 10000, 1);
+
+			var waiter = Obj<RequestWaiterController>("RequestWaiter", ui);
+			waiter.Boxes = new List<GameObject> { Sprite("Box0", waiter.gameObject, -40).gameObject, Sprite("Box1", waiter.gameObject).gameObject, Sprite("Box2", waiter.gameObject, 40).gameObject };
+			overlie.RequestWaiter = waiter.gameObject;
+			return go;
+		}
+
+		private static HandCursor HandCursor(string name, GameObject parent)
+		{
+			var cursor = Obj<HandCursor>(name, parent);
+			cursor.gameObject.AddComponent<HandCursorClickAnimationWidget>();
+			cursor.gameObject.AddComponent<HandCursorDragAndDropAnimationWidget>();
+			Sprite("Hand", cursor.gameObject);
+			cursor.gameObject.SetActive(false);
+			return cursor;
+		}
+	}
+}

@@ -1,0 +1,9 @@
+/*
+ * A hide-banner request, as a provider hands it to the manager.
+ */
+namespace Assets.Scripts.Common.Ads.Requests
+{
+    public interface IAdsHideBannerRequest : IAdsRequest
+    {
+    }
+}

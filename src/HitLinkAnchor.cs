@@ -1,0 +1,14 @@
+/// <summary>
+/// The corner or edge of a hint that is attached to the point it explains.
+/// </summary>
+public enum HitLinkAnchor
+{
+	LeftTop,
+	LeftCenter,
+	LeftBottom,
+	RightTop,
+	RightCenter,
+	RightBottom,
+	CenterTop,
+	CenterBottom,
+}

@@ -1,0 +1,9 @@
+/*
+ * Event object handed to a DataEventHandlerFunction.
+ */
+namespace LormeVel.FLE
+{
+	public class CEvent
+	{
+	}
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Popup look: PRIMARY or SECONDARY border ornaments.
+/// </summary>
+public enum PopupStyle
+{
+	PRIMARY,
+	SECONDARY,
+}

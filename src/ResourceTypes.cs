@@ -1,0 +1,6 @@
+/// <summary>
+/// Kinds of resource a ResourceStruct counts.
+/// </summary>
+public enum ResourceTypes
+{
+}

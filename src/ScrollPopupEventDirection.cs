@@ -1,0 +1,6 @@
+/// <summary>
+/// Scroll direction carried by a ScrollPopupEvent.
+/// </summary>
+public enum ScrollPopupEventDirection
+{
+}

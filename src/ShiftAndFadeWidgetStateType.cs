@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a shift-and-fade widget starts active or inactive.
+/// </summary>
+public enum ShiftAndFadeWidgetStateType
+{
+	ACTIVE,
+	INACTIVE,
+}

@@ -1,0 +1,47 @@
+// Stand-in of the Amazon GameCircle SDK: sign-in always signs in the one local player.
+using System;
+
+public class GameCircleSocial
+{
+	private static GameCircleSocial instance;
+	private readonly AGSSocialLocalUser user = new AGSSocialLocalUser();
+
+	public static GameCircleSocial Instance
+	{
+		get
+		{
+			if (instance == null) instance = new GameCircleSocial();
+			return instance;
+		}
+	}
+
+	public AGSSocialLocalUser localUser
+	{
+		get { return user; }
+	}
+
+	public void Authenticate(AGSSocialLocalUser user, Action<bool> callback)
+	{
+		GameCircleManager.Later(delegate
+		{
+			if (AGSSocialLocalUser.currentPlayer == null)
+			{
+				AGSPlayer player = new AGSPlayer();
+				player.playerId = "local-player";
+				player.alias = "Player";
+				AGSSocialLocalUser.currentPlayer = player;
+			}
+			callback(true);
+		});
+	}
+
+	public void RequestLocalPlayer(Action<bool> callback)
+	{
+		AGSPlayerClient.RequestLocalPlayer(callback);
+	}
+
+	public void RequestFriends(Action<bool> callback)
+	{
+		GameCircleManager.Later(delegate { callback(AGSSocialLocalUser.currentPlayer != null); });
+	}
+}

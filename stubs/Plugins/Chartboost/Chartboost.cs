@@ -1,0 +1,84 @@
+// Stand-in of the Chartboost SDK: interstitials cache and show (nothing drawn); events arrive on a later frame.
+// No fill while the device is offline. Open lists the interstitials on screen; the host closes them with CloseForHost.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace ChartboostSDK
+{
+	public class Chartboost : MonoBehaviour
+	{
+		public static readonly List<CBLocation> Open = new List<CBLocation>();
+
+		private static readonly List<CBLocation> cached = new List<CBLocation>();
+		private static Chartboost runner;
+
+		public static event Action<CBLocation, CBImpressionError> didFailToLoadInterstitial;
+		public static event Action<CBLocation> didCacheInterstitial;
+		public static event Action<CBLocation> didDismissInterstitial;
+		public static event Func<CBLocation, bool> shouldDisplayInterstitial;
+
+		public static bool hasInterstitial(CBLocation location)
+		{
+			return cached.Contains(location);
+		}
+
+		public static void cacheInterstitial(CBLocation location)
+		{
+			Later(delegate
+			{
+				if (Application.internetReachability == NetworkReachability.NotReachable)
+				{
+					if (didFailToLoadInterstitial != null) didFailToLoadInterstitial(location, CBImpressionError.InternetUnavailable);
+					return;
+				}
+				if (!cached.Contains(location)) cached.Add(location);
+				if (didCacheInterstitial != null) didCacheInterstitial(location);
+			});
+		}
+
+		public static void showInterstitial(CBLocation location)
+		{
+			Later(delegate
+			{
+				if (!cached.Contains(location) && Application.internetReachability == NetworkReachability.NotReachable)
+				{
+					if (didFailToLoadInterstitial != null) didFailToLoadInterstitial(location, CBImpressionError.InternetUnavailable);
+					return;
+				}
+				if (shouldDisplayInterstitial != null && !shouldDisplayInterstitial(location)) return;
+				cached.Remove(location);
+				Open.Add(location);
+				Debug.Log("Chartboost: shows interstitial at location " + location);
+			});
+		}
+
+		public static void CloseForHost()
+		{
+			foreach (CBLocation location in Open.ToArray())
+			{
+				Open.Remove(location);
+				Debug.Log("Chartboost: closes interstitial at location " + location);
+				Later(delegate { if (didDismissInterstitial != null) didDismissInterstitial(location); });
+			}
+		}
+
+		private static void Later(Action action)
+		{
+			if (runner == null)
+			{
+				GameObject go = new GameObject("Chartboost");
+				DontDestroyOnLoad(go);
+				runner = go.AddComponent<Chartboost>();
+			}
+			runner.StartCoroutine(NextFrame(action));
+		}
+
+		private static IEnumerator NextFrame(Action action)
+		{
+			yield return null;
+			action();
+		}
+	}
+}

@@ -1,0 +1,76 @@
+// Stand-in of the Google Mobile Ads SDK: a banner view. Nothing is drawn; Visible lists the banners on screen for the host.
+// A load fills on a later frame, or fails (no fill) while the device is offline.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace GoogleMobileAds.Api
+{
+	public class BannerView
+	{
+		public static readonly List<BannerView> Visible = new List<BannerView>();
+
+		private static Frames frames;
+
+		private readonly string adUnitId;
+		private readonly AdSize adSize;
+		private readonly AdPosition position;
+
+		public event EventHandler<EventArgs> AdLoaded;
+		public event EventHandler<AdFailedToLoadEventArgs> AdFailedToLoad;
+		public event EventHandler<EventArgs> AdClosed;
+
+		public BannerView(string adUnitId, AdSize adSize, AdPosition position)
+		{
+			this.adUnitId = adUnitId;
+			this.adSize = adSize;
+			this.position = position;
+		}
+
+		public void LoadAd(AdRequest request)
+		{
+			if (frames == null)
+			{
+				GameObject go = new GameObject("GoogleMobileAds");
+				GameObject.DontDestroyOnLoad(go);
+				frames = go.AddComponent<Frames>();
+			}
+			frames.StartCoroutine(Load());
+		}
+
+		public void Show()
+		{
+			if (Visible.Contains(this)) return;
+			Visible.Add(this);
+			Debug.Log("GoogleMobileAds: shows " + this);
+		}
+
+		public void Hide()
+		{
+			if (Visible.Remove(this)) Debug.Log("GoogleMobileAds: hides " + this);
+		}
+
+		public override string ToString()
+		{
+			return "banner " + adUnitId + " (" + adSize + ") at " + position;
+		}
+
+		private IEnumerator Load()
+		{
+			yield return null;
+			if (Application.internetReachability == NetworkReachability.NotReachable)
+			{
+				if (AdFailedToLoad != null) AdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" });
+			}
+			else if (AdLoaded != null)
+			{
+				AdLoaded(this, EventArgs.Empty);
+			}
+		}
+
+		private class Frames : MonoBehaviour
+		{
+		}
+	}
+}

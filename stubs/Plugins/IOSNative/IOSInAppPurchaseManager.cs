@@ -1,0 +1,73 @@
+// Stand-in for the iOS Native plugin's StoreKit manager. It lists the products set in
+// IOSNativeSettings.InAppProducts and answers every purchase failed and every restore with nothing,
+// unless a test sets PaidForTests. Results arrive on a later frame.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class IOSInAppPurchaseManager : ISN_Singleton<IOSInAppPurchaseManager>
+{
+	public static bool PaidForTests;
+
+	public event Action<ISN_Result> OnStoreKitInitComplete;
+	public event Action<IOSStoreKitResponse> OnTransactionComplete;
+	public event Action<ISN_Result> OnRestoreComplete;
+
+	private readonly List<IOSProductTemplate> productList = new List<IOSProductTemplate>();
+	private readonly List<string> owned = new List<string>();
+
+	public List<IOSProductTemplate> products
+	{
+		get { return productList; }
+	}
+
+	public bool IsInAppPurchasesEnabled
+	{
+		get { return true; }
+	}
+
+	public void loadStore()
+	{
+		SA_Deferred.Run(() =>
+		{
+			bool success = SA_Deferred.Online;
+			if (success)
+			{
+				productList.Clear();
+				foreach (string id in IOSNativeSettings.Instance.InAppProducts)
+				{
+					productList.Add(new IOSProductTemplate { id = id, title = id, description = string.Empty, price = string.Empty, currencyCode = string.Empty });
+				}
+			}
+			if (OnStoreKitInitComplete != null) OnStoreKitInitComplete(new ISN_Result(success));
+		});
+	}
+
+	public void buyProduct(string productId)
+	{
+		SA_Deferred.Run(() =>
+		{
+			bool paid = PaidForTests && SA_Deferred.Online && IOSNativeSettings.Instance.InAppProducts.Contains(productId);
+			if (paid && !owned.Contains(productId)) owned.Add(productId);
+			Debug.Log("StoreKit: purchase of " + productId + (paid ? " paid" : " failed"));
+			if (OnTransactionComplete != null) OnTransactionComplete(new IOSStoreKitResponse { productIdentifier = productId, state = paid ? InAppPurchaseState.Purchased : InAppPurchaseState.Failed });
+		});
+	}
+
+	public void restorePurchases()
+	{
+		SA_Deferred.Run(() =>
+		{
+			bool success = SA_Deferred.Online;
+			if (success)
+			{
+				foreach (string productId in owned)
+				{
+					if (OnTransactionComplete != null) OnTransactionComplete(new IOSStoreKitResponse { productIdentifier = productId, state = InAppPurchaseState.Restored });
+				}
+			}
+			Debug.Log("StoreKit: restore " + (success ? "found " + owned.Count + " purchase(s)" : "failed, offline"));
+			if (OnRestoreComplete != null) OnRestoreComplete(new ISN_Result(success));
+		});
+	}
+}

@@ -1,0 +1,94 @@
+// Stand-in of the Vungle SDK: init caches one video ad once the device is online (no fill while offline);
+// playAd shows it (nothing drawn, Playing is true) until the host calls CloseForHost. Events arrive on a later frame.
+using System;
+using System.Collections;
+using UnityEngine;
+
+public static class Vungle
+{
+	private static Frames frames;
+	private static bool caching;
+	private static bool cached;
+	private static bool soundEnabled = true;
+	private static float startedAt;
+
+	public static bool Playing { get; private set; }
+
+	public static event Action onAdStartedEvent;
+	public static event Action onAdEndedEvent;
+	public static event Action<double, double> onAdViewedEvent;
+	public static event Action onCachedAdAvailableEvent;
+
+	public static void init(string androidAppId, string iosAppId)
+	{
+		if (caching || cached) return;
+		caching = true;
+		Run(Cache());
+	}
+
+	public static bool isAdvertAvailable()
+	{
+		return cached;
+	}
+
+	public static void setSoundEnabled(bool isEnabled)
+	{
+		soundEnabled = isEnabled;
+	}
+
+	public static void playAd(bool incentivized, string user)
+	{
+		if (!cached || Playing) return;
+		cached = false;
+		Playing = true;
+		startedAt = Time.time;
+		Debug.Log("Vungle: shows video ad" + (soundEnabled ? "" : " (sound off)"));
+		Run(Later(delegate { if (onAdStartedEvent != null) onAdStartedEvent(); }));
+	}
+
+	public static void CloseForHost()
+	{
+		if (!Playing) return;
+		Playing = false;
+		double watched = Time.time - startedAt;
+		Debug.Log("Vungle: closes video ad");
+		Run(Later(delegate
+		{
+			if (onAdViewedEvent != null) onAdViewedEvent(watched, watched);
+			if (onAdEndedEvent != null) onAdEndedEvent();
+		}));
+	}
+
+	private static IEnumerator Cache()
+	{
+		do
+		{
+			yield return null;
+		}
+		while (Application.internetReachability == NetworkReachability.NotReachable);
+		caching = false;
+		cached = true;
+		if (onCachedAdAvailableEvent != null) onCachedAdAvailableEvent();
+	}
+
+	private static IEnumerator Later(Action action)
+	{
+		yield return null;
+		action();
+	}
+
+	private static void Run(IEnumerator routine)
+	{
+		if (frames == null)
+		{
+			GameObject go = new GameObject("Vungle");
+			GameObject.DontDestroyOnLoad(go);
+			frames = go.AddComponent<Frames>();
+		}
+		frames.StartCoroutine(routine);
+	}
+
+	private class Frames : MonoBehaviour
+	{
+	}
+}
