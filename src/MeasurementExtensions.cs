@@ -68,7 +68,7 @@ public static class MeasurementExtensions
 	public static Vector3 GetPositionInGlobalPoints(this GameObject go, Vector3 localPosition)
 	{
 		Transform parent = go.transform.parent;
-		return localPosition;
+		return parent == null ? localPosition : parent.TransformPoint(localPosition);
 	}
 
 	public static Vector3 GetTotalScale(this GameObject go)

@@ -24,6 +24,7 @@ namespace UnityEngine
 	public static class Application
 	{
 		static readonly List<KeyValuePair<string, AsyncOperation>> loads = new List<KeyValuePair<string, AsyncOperation>>();
+		static readonly Dictionary<AsyncOperation, int> requestedAt = new Dictionary<AsyncOperation, int>();
 
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
@@ -68,15 +69,17 @@ namespace UnityEngine
 		{
 			var operation = new AsyncOperation();
 			loads.Add(new KeyValuePair<string, AsyncOperation>(levelName, operation));
+			requestedAt[operation] = Time.frameCount;
 			return operation;
 		}
 
 		internal static void RunPendingLoads()
 		{
-			var due = loads.ToArray();
-			loads.Clear();
+			var due = loads.FindAll(load => requestedAt[load.Value] < Time.frameCount);
 			foreach (var load in due)
 			{
+				loads.Remove(load);
+				requestedAt.Remove(load.Value);
 				Action build;
 				if (EngineHost.scenes.TryGetValue(load.Key, out build))
 				{
@@ -93,6 +96,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			loads.Clear();
+			requestedAt.Clear();
 			quitRequested = false;
 			internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			runInBackground = false;
@@ -198,7 +202,7 @@ namespace UnityEngine
 		public static bool GetKeyDown(string name)
 		{
 			KeyCode key;
-			return Enum.TryParse(name, true, out key) && down.Contains(key);
+			return name.Length > 0 && char.IsLetter(name[0]) && Enum.TryParse(name, true, out key) && down.Contains(key);
 		}
 	}
 
