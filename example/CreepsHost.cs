@@ -17,6 +17,9 @@ namespace CreepsExample
 		public static void Start(PlatformType platform, bool offline, string dataDir)
 		{
 			EngineHost.Reset();
+			GoogleMobileAds.Api.BannerView.ResetForHost();
+			ChartboostSDK.Chartboost.ResetForHost();
+			Vungle.ResetForHost();
 			System.IO.Directory.CreateDirectory(dataDir);
 			EngineHost.PersistentDataPath = dataDir;
 			Application.internetReachability = offline ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -24,6 +27,7 @@ namespace CreepsExample
 			StoreConsole.SetUp();
 
 			CommonPrefabs.Register();
+			AdsPrefabs.Register();
 			EngineHost.RegisterScene("MainScene", MainScene.Build);
 			EngineHost.RegisterScene("ExternalStartScreen", ExternalScenes.BuildStartScreen);
 			EngineHost.RegisterScene("ExternalGameOver", ExternalScenes.BuildGameOver);
@@ -44,6 +48,13 @@ namespace CreepsExample
 			{
 				case "click":
 					var target = Find(argument);
+					if (target == null && argument == "AdClose" && (ChartboostSDK.Chartboost.Open.Count > 0 || Vungle.Playing))
+					{
+						ChartboostSDK.Chartboost.CloseForHost();
+						Vungle.CloseForHost();
+						EngineHost.Frame();
+						break;
+					}
 					if (target == null)
 					{
 						Console.WriteLine("nothing named '" + argument + "' to click on this screen");

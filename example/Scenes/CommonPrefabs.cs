@@ -1,5 +1,5 @@
 // The prefabs under Resources/Prefabs/Common that the framework's singletons instantiate, built in code with their
-// inspector fields set, and the game's own prefabs (creep, smash, audio slot).
+// inspector fields set, and the game's own prefabs (creep, smash, audio slot, music layouts).
 using System.Collections.Generic;
 using UnityEngine;
 using static CreepsExample.Scene;
@@ -54,6 +54,10 @@ namespace CreepsExample
 				return smash;
 			});
 			EngineHost.RegisterPrefab("Prefabs/Creeps/Creep", BuildCreep);
+			foreach (var name in new[] { MusicLayouts.MenuLayout, MusicLayouts.MainLayout })
+			{
+				EngineHost.RegisterPrefab("Audio/Music/Layouts/" + name, () => BuildLayout(name));
+			}
 		}
 
 		private static GameObject CallbackButtonOf<T>(string name, GameObject parent, GameObject target, string method) where T : CallbackButton
@@ -64,6 +68,16 @@ namespace CreepsExample
 			button.CallbackObject = target;
 			button.CallbackMethod = method;
 			return go;
+		}
+
+		// A looping music layout of one item that picks among two blank 60 s clips.
+		private static GameObject BuildLayout(string name)
+		{
+			var layout = Obj<AudioLayout>(name);
+			layout.Name = name;
+			layout.IsLooping = true;
+			layout.LayoutItems = new[] { new AudioLayoutItem { AudioClips = new List<AudioClip> { Art.Clip(name + "A", 60), Art.Clip(name + "B", 60) } } };
+			return layout.gameObject;
 		}
 
 		private static GameObject BuildCreep()

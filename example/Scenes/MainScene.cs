@@ -147,11 +147,11 @@ namespace CreepsExample
 			var pause = Obj<PauseController>("PauseController", content);
 			var go = pause.gameObject;
 			pause.GameController = game;
-			pause.PauseTrueButton = CallbackButton("Pause", content, go, "onPauseTrueButtonClick", 260, 440);
+			pause.PauseTrueButton = Button("Pause", content, go, "onPauseTrueButtonClick", SoundType.ClickPause, 260, 440).gameObject;
 			pause.Overlay = Sprite("Overlay", content).gameObject;
 			pause.PauseMenu = Obj("PauseMenu", content);
-			pause.PauseFalseButton = CallbackButton("Resume", pause.PauseMenu, go, "onPauseFalseButtonClick");
-			pause.StopButton = CallbackButton("Stop", pause.PauseMenu, go, "onStopButtonClick", 0, -120);
+			pause.PauseFalseButton = Button("Resume", pause.PauseMenu, go, "onPauseFalseButtonClick", SoundType.ClickPause).gameObject;
+			pause.StopButton = Button("Stop", pause.PauseMenu, go, "onStopButtonClick", SoundType.ClickPause, 0, -120).gameObject;
 			pause.PauseTimerLabel = Label("PauseTimer", pause.PauseMenu, "");
 			pause.PauseTime = 3;
 			pause.SoundOnSecond = SoundType.ScoresTickSingle;

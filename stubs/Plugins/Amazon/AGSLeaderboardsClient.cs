@@ -1,5 +1,5 @@
 // Stand-in of the Amazon GameCircle SDK: leaderboards keep the best score of each player submitted in this run.
-// The host sets the boards up, as the store console would, with AddLeaderboard.
+// The host sets the boards up, as the store console would, with AddLeaderboard (empty at each set-up).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -19,6 +19,7 @@ public static class AGSLeaderboardsClient
 		AGSLeaderboard leaderboard = new AGSLeaderboard();
 		leaderboard.id = id;
 		leaderboard.name = name;
+		leaderboards.RemoveAll(delegate(AGSLeaderboard l) { return l.id == id; });
 		leaderboards.Add(leaderboard);
 		scores[id] = new Dictionary<string, AGSScore>();
 	}
@@ -52,6 +53,7 @@ public static class AGSLeaderboardsClient
 					scores[leaderboardId][player.playerId] = best;
 				}
 			}
+			Debug.Log("GameCircle: score " + score + " for " + leaderboardId + (response.IsError() ? " not submitted (" + response.error + ")" : " submitted"));
 			if (SubmitScoreCompleted != null) SubmitScoreCompleted(response);
 		});
 	}

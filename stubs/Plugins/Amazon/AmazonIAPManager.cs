@@ -1,6 +1,7 @@
 // Stand-in of the Amazon In-App Purchasing plug-in (legacy): its events arrive on a later frame.
 // The SDK reports itself available (not in test mode) to each listener on a later frame.
 // Every purchase fails (unpaid) unless a test sets PaidForTests; the game and the example never set it.
+// Offline, item data and purchases fail.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -27,6 +28,11 @@ public class AmazonIAPManager : MonoBehaviour
 	{
 		Later(delegate
 		{
+			if (Application.internetReachability == NetworkReachability.NotReachable)
+			{
+				if (itemDataRequestFailedEvent != null) itemDataRequestFailedEvent();
+				return;
+			}
 			List<AmazonItem> items = new List<AmazonItem>();
 			foreach (string sku in skus)
 			{
@@ -41,9 +47,10 @@ public class AmazonIAPManager : MonoBehaviour
 
 	internal static void PurchaseRequest(string sku)
 	{
-		bool paid = PaidForTests;
+		bool paid = PaidForTests && Application.internetReachability != NetworkReachability.NotReachable;
 		Later(delegate
 		{
+			Debug.Log("Amazon IAP: purchase of " + sku + (paid ? " paid" : " failed"));
 			if (!paid)
 			{
 				if (purchaseFailedEvent != null) purchaseFailedEvent(sku);

@@ -1,5 +1,6 @@
-// Stand-in of the Amazon GameCircle SDK: sign-in always signs in the one local player.
+// Stand-in of the Amazon GameCircle SDK: sign-in signs in the one local player when the device is online.
 using System;
+using UnityEngine;
 
 public class GameCircleSocial
 {
@@ -24,6 +25,12 @@ public class GameCircleSocial
 	{
 		GameCircleManager.Later(delegate
 		{
+			if (Application.internetReachability == NetworkReachability.NotReachable)
+			{
+				Debug.Log("GameCircle: sign-in failed, offline");
+				callback(false);
+				return;
+			}
 			if (AGSSocialLocalUser.currentPlayer == null)
 			{
 				AGSPlayer player = new AGSPlayer();
@@ -31,6 +38,7 @@ public class GameCircleSocial
 				player.alias = "Player";
 				AGSSocialLocalUser.currentPlayer = player;
 			}
+			Debug.Log("GameCircle: signed in " + AGSSocialLocalUser.currentPlayer.alias);
 			callback(true);
 		});
 	}

@@ -1,12 +1,25 @@
 // Stand-in for the Android Native plugin's Google Play billing manager. It lists the products set in
 // AndroidNativeSettings.InAppProducts and answers every purchase cancelled (so restores find nothing),
-// unless a test sets PaidForTests. Results arrive on a later frame.
+// unless a test sets PaidForTests: then purchases are paid and the account owns them across app starts,
+// until the test sets it back. Results arrive on a later frame.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseManager>
 {
-	public static bool PaidForTests;
+	private static bool paid;
+	private static readonly List<GooglePurchaseTemplate> owned = new List<GooglePurchaseTemplate>();
+
+	public static bool PaidForTests
+	{
+		get { return paid; }
+		set
+		{
+			paid = value;
+			if (!value) owned.Clear();
+		}
+	}
 
 	public static event Action<BillingResult> ActionBillingSetupFinished;
 	public static event Action<BillingResult> ActionRetrieveProducsFinished;
@@ -30,6 +43,8 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 		SA_Deferred.Run(() =>
 		{
 			connected = true;
+			store.purchases.Clear();
+			store.purchases.AddRange(owned);
 			if (ActionBillingSetupFinished != null) ActionBillingSetupFinished(new BillingResult(true, null));
 		});
 	}
@@ -55,11 +70,15 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 	{
 		SA_Deferred.Run(() =>
 		{
-			bool paid = PaidForTests && connected && SA_Deferred.Online && AndroidNativeSettings.Instance.InAppProducts.Contains(SKU);
-			GooglePurchaseTemplate template = new GooglePurchaseTemplate { SKU = SKU, state = paid ? GooglePurchaseState.PURCHASED : GooglePurchaseState.CANCELED };
-			if (paid) store.purchases.Add(template);
-			Debug.Log("Google Play billing: purchase of " + SKU + (paid ? " paid" : " cancelled"));
-			if (ActionProductPurchased != null) ActionProductPurchased(new BillingResult(paid, template));
+			bool success = paid && connected && SA_Deferred.Online && AndroidNativeSettings.Instance.InAppProducts.Contains(SKU);
+			GooglePurchaseTemplate template = new GooglePurchaseTemplate { SKU = SKU, state = success ? GooglePurchaseState.PURCHASED : GooglePurchaseState.CANCELED };
+			if (success)
+			{
+				owned.Add(template);
+				store.purchases.Add(template);
+			}
+			Debug.Log("Google Play billing: purchase of " + SKU + (success ? " paid" : " cancelled"));
+			if (ActionProductPurchased != null) ActionProductPurchased(new BillingResult(success, template));
 		});
 	}
 }

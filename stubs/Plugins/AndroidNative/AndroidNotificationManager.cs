@@ -1,12 +1,12 @@
 // Stand-in for the Android Native plugin's local notifications: scheduled notifications are kept in memory
-// under ids counting up from 1, and logged.
+// (the device's, so they outlive an app start) under ids counting up from 1, and logged.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class AndroidNotificationManager : SA_Singleton<AndroidNotificationManager>
 {
-	private readonly Dictionary<int, string> scheduled = new Dictionary<int, string>();
-	private int lastId;
+	private static readonly Dictionary<int, string> scheduled = new Dictionary<int, string>();
+	private static int lastId;
 
 	public int ScheduleLocalNotification(string title, string message, int seconds)
 	{

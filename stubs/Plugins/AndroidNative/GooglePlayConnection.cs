@@ -1,18 +1,19 @@
 // Stand-in for the Android Native plugin's Google Play games connection: connect() signs in the one local
-// player (when the device is online) and reports the new state on a later frame.
+// player (when the device is online) and reports the new state on a later frame. Each app start begins
+// signed out (the state lives on the singleton, which a new start makes anew).
 using System;
 using UnityEngine;
 
 public class GooglePlayConnection : SA_Singleton<GooglePlayConnection>
 {
-	private static GPConnectionState connectionState = GPConnectionState.STATE_DISCONNECTED;
+	private GPConnectionState connectionState = GPConnectionState.STATE_DISCONNECTED;
 
 	public static event Action<GPConnectionState> ActionConnectionStateChanged;
 	public static event Action<GooglePlayConnectionResult> ActionConnectionResultReceived;
 
 	public static GPConnectionState state
 	{
-		get { return connectionState; }
+		get { return instance.connectionState; }
 	}
 
 	public void connect()

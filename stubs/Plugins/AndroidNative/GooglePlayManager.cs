@@ -1,6 +1,6 @@
 // Stand-in for the Android Native plugin's Google Play games manager: one local player; leaderboards are
-// made by the host (AddLeaderboard, as the store console would) and keep the scores submitted in this run.
-// Results arrive on a later frame.
+// made by the host (AddLeaderboard, as the store console would, empty at each set-up) and keep the scores
+// submitted in this run. Results arrive on a later frame.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -9,7 +9,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 {
 	private static readonly GooglePlayerTemplate localPlayer = new GooglePlayerTemplate("local-player", "Local Player");
 	private static readonly Dictionary<string, GPLeaderBoard> boards = new Dictionary<string, GPLeaderBoard>();
-	private static bool leaderboardsLoaded;
+	private bool leaderboardsLoaded;
 
 	public static event Action<GP_GamesResult> ActionSoreSubmited;
 	public static event Action<GooglePlayResult> ActionLeaderboardsLoaded;
@@ -17,12 +17,12 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 
 	public static void AddLeaderboard(string id, string name)
 	{
-		if (!boards.ContainsKey(id)) boards.Add(id, new GPLeaderBoard(id, name));
+		boards[id] = new GPLeaderBoard(id, name);
 	}
 
 	public static bool IsLeaderboardsDataLoaded
 	{
-		get { return leaderboardsLoaded; }
+		get { return instance.leaderboardsLoaded; }
 	}
 
 	private static bool available

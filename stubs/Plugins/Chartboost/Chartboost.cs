@@ -1,5 +1,6 @@
 // Stand-in of the Chartboost SDK: interstitials cache and show (nothing drawn); events arrive on a later frame.
-// No fill while the device is offline. Open lists the interstitials on screen; the host closes them with CloseForHost.
+// No fill while the device is offline. Open lists the interstitials on screen; the host closes them with CloseForHost
+// and starts the SDK afresh with ResetForHost.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -62,6 +63,16 @@ namespace ChartboostSDK
 				Debug.Log("Chartboost: closes interstitial at location " + location);
 				Later(delegate { if (didDismissInterstitial != null) didDismissInterstitial(location); });
 			}
+		}
+
+		public static void ResetForHost()
+		{
+			Open.Clear();
+			cached.Clear();
+			didFailToLoadInterstitial = null;
+			didCacheInterstitial = null;
+			didDismissInterstitial = null;
+			shouldDisplayInterstitial = null;
 		}
 
 		private static void Later(Action action)

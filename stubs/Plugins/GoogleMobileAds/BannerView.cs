@@ -1,4 +1,5 @@
-// Stand-in of the Google Mobile Ads SDK: a banner view. Nothing is drawn; Visible lists the banners on screen for the host.
+// Stand-in of the Google Mobile Ads SDK: a banner view. Nothing is drawn; Visible lists the banners on screen for the host,
+// ResetForHost starts it afresh as a new launch of the app does.
 // A load fills on a later frame, or fails (no fill) while the device is offline.
 using System;
 using System.Collections;
@@ -26,6 +27,11 @@ namespace GoogleMobileAds.Api
 			this.adUnitId = adUnitId;
 			this.adSize = adSize;
 			this.position = position;
+		}
+
+		public static void ResetForHost()
+		{
+			Visible.Clear();
 		}
 
 		public void LoadAd(AdRequest request)

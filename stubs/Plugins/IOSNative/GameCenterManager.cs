@@ -1,6 +1,7 @@
 // Stand-in for the iOS Native plugin's Game Center manager: init() signs in the one local player (when the
-// device is online); leaderboards are made by the host (AddLeaderboard, as App Store Connect would) and keep
-// the scores submitted in this run. Results arrive on a later frame.
+// device is online; each app start begins signed out); leaderboards are made by the host (AddLeaderboard, as
+// App Store Connect would, empty at each set-up) and keep the scores submitted in this run. Results arrive on
+// a later frame.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -9,8 +10,9 @@ public class GameCenterManager : MonoBehaviour
 {
 	private static readonly GameCenterPlayerTemplate localPlayer = new GameCenterPlayerTemplate("local-player", "Local Player");
 	private static readonly Dictionary<string, GCLeaderBoard> boards = new Dictionary<string, GCLeaderBoard>();
-	private static bool inited;
-	private static GameCenterPlayerTemplate authedPlayer;
+	private static GameCenterManager session;
+	private bool inited;
+	private GameCenterPlayerTemplate authedPlayer;
 
 	public static event Action<ISN_Result> OnAuthFinished;
 	public static event Action<ISN_PlayerScoreLoadedResult> OnPlayerScoreLoaded;
@@ -19,22 +21,36 @@ public class GameCenterManager : MonoBehaviour
 
 	public static void AddLeaderboard(string id, string name)
 	{
-		if (!boards.ContainsKey(id)) boards.Add(id, new GCLeaderBoard(id, name));
+		boards[id] = new GCLeaderBoard(id, name);
+	}
+
+	private static GameCenterManager current
+	{
+		get
+		{
+			if (session == null)
+			{
+				GameObject go = new GameObject("GameCenterManager");
+				DontDestroyOnLoad(go);
+				session = go.AddComponent<GameCenterManager>();
+			}
+			return session;
+		}
 	}
 
 	public static bool IsInited
 	{
-		get { return inited; }
+		get { return current.inited; }
 	}
 
 	public static bool IsPlayerAuthed
 	{
-		get { return authedPlayer != null; }
+		get { return current.authedPlayer != null; }
 	}
 
 	public static GameCenterPlayerTemplate player
 	{
-		get { return authedPlayer; }
+		get { return current.authedPlayer; }
 	}
 
 	private static bool available
@@ -49,8 +65,8 @@ public class GameCenterManager : MonoBehaviour
 			bool online = SA_Deferred.Online;
 			if (online)
 			{
-				inited = true;
-				authedPlayer = localPlayer;
+				current.inited = true;
+				current.authedPlayer = localPlayer;
 			}
 			Debug.Log("Game Center: " + (online ? "signed in " + localPlayer.displayName : "sign-in failed, offline"));
 			if (OnAuthFinished != null) OnAuthFinished(new ISN_Result(online));
@@ -59,7 +75,7 @@ public class GameCenterManager : MonoBehaviour
 
 	public static GameCenterPlayerTemplate GetPlayerById(string playerID)
 	{
-		return authedPlayer != null && authedPlayer.playerId == playerID ? authedPlayer : null;
+		return player != null && player.playerId == playerID ? player : null;
 	}
 
 	public static GCLeaderBoard GetLeaderBoard(string id)

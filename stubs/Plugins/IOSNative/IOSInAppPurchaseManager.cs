@@ -1,20 +1,31 @@
 // Stand-in for the iOS Native plugin's StoreKit manager. It lists the products set in
 // IOSNativeSettings.InAppProducts and answers every purchase failed and every restore with nothing,
-// unless a test sets PaidForTests. Results arrive on a later frame.
+// unless a test sets PaidForTests: then purchases are paid and the account owns them across app starts,
+// until the test sets it back. Results arrive on a later frame.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 
 public class IOSInAppPurchaseManager : ISN_Singleton<IOSInAppPurchaseManager>
 {
-	public static bool PaidForTests;
+	private static bool paid;
+	private static readonly List<string> owned = new List<string>();
+
+	public static bool PaidForTests
+	{
+		get { return paid; }
+		set
+		{
+			paid = value;
+			if (!value) owned.Clear();
+		}
+	}
 
 	public event Action<ISN_Result> OnStoreKitInitComplete;
 	public event Action<IOSStoreKitResponse> OnTransactionComplete;
 	public event Action<ISN_Result> OnRestoreComplete;
 
 	private readonly List<IOSProductTemplate> productList = new List<IOSProductTemplate>();
-	private readonly List<string> owned = new List<string>();
 
 	public List<IOSProductTemplate> products
 	{
@@ -47,10 +58,10 @@ public class IOSInAppPurchaseManager : ISN_Singleton<IOSInAppPurchaseManager>
 	{
 		SA_Deferred.Run(() =>
 		{
-			bool paid = PaidForTests && SA_Deferred.Online && IOSNativeSettings.Instance.InAppProducts.Contains(productId);
-			if (paid && !owned.Contains(productId)) owned.Add(productId);
-			Debug.Log("StoreKit: purchase of " + productId + (paid ? " paid" : " failed"));
-			if (OnTransactionComplete != null) OnTransactionComplete(new IOSStoreKitResponse { productIdentifier = productId, state = paid ? InAppPurchaseState.Purchased : InAppPurchaseState.Failed });
+			bool success = paid && SA_Deferred.Online && IOSNativeSettings.Instance.InAppProducts.Contains(productId);
+			if (success && !owned.Contains(productId)) owned.Add(productId);
+			Debug.Log("StoreKit: purchase of " + productId + (success ? " paid" : " failed"));
+			if (OnTransactionComplete != null) OnTransactionComplete(new IOSStoreKitResponse { productIdentifier = productId, state = success ? InAppPurchaseState.Purchased : InAppPurchaseState.Failed });
 		});
 	}
 

@@ -1,5 +1,6 @@
 // Stand-in of the Vungle SDK: init caches one video ad once the device is online (no fill while offline);
 // playAd shows it (nothing drawn, Playing is true) until the host calls CloseForHost. Events arrive on a later frame.
+// ResetForHost starts the SDK afresh, as a new launch of the app does.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -57,6 +58,18 @@ public static class Vungle
 			if (onAdViewedEvent != null) onAdViewedEvent(watched, watched);
 			if (onAdEndedEvent != null) onAdEndedEvent();
 		}));
+	}
+
+	public static void ResetForHost()
+	{
+		caching = false;
+		cached = false;
+		soundEnabled = true;
+		Playing = false;
+		onAdStartedEvent = null;
+		onAdEndedEvent = null;
+		onAdViewedEvent = null;
+		onCachedAdAvailableEvent = null;
 	}
 
 	private static IEnumerator Cache()

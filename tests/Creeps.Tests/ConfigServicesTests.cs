@@ -1,0 +1,220 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// XML configs, atlases, localized texts, settings profiles and cloud save: the framework's data services.
+[Collection("Engine")]
+public class ConfigServicesTests : IDisposable
+{
+	private readonly StringWriter log = new StringWriter();
+	private readonly TextWriter console = Console.Out;
+	private readonly string dataPath = EngineHost.PersistentDataPath;
+	private readonly string folder = Path.Combine(Path.GetTempPath(), "creeps-config-" + Guid.NewGuid().ToString("N"));
+
+	public ConfigServicesTests()
+	{
+		EngineHost.Reset();
+		Directory.CreateDirectory(folder);
+		EngineHost.PersistentDataPath = folder;
+		FreshGameSettings();
+		Console.SetOut(log);
+	}
+
+	public void Dispose()
+	{
+		Console.SetOut(console);
+		FreshGameSettings();
+		EngineHost.PersistentDataPath = dataPath;
+		Directory.Delete(folder, true);
+	}
+
+	// GameSettings keeps its instance in a static field, read once from the data folder; a test that needs it read
+	// again drops it.
+	static void FreshGameSettings()
+	{
+		typeof(GameSettings).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+	}
+
+	// The atlas prefabs and textures that Configs/DravonexAtlases names, as NGUI keeps them: the REF atlas points at
+	// the SD one until AtlasManager picks.
+	static void RegisterCommonUIAtlases()
+	{
+		foreach (var quality in new[] { "SD", "HD" })
+		{
+			var name = "CommonUI_" + quality;
+			EngineHost.RegisterPrefab("Atlases/CommonUI/" + name, () =>
+			{
+				var atlas = new GameObject(name).AddComponent<UIAtlas>();
+				atlas.spriteMaterial = new Material((Material)null);
+				atlas.spriteList = new List<UISpriteData> { new UISpriteData { name = "Button" } };
+				return atlas.gameObject;
+			});
+			EngineHost.RegisterResource("Atlases/CommonUI/" + name, new Texture2D(4, 4, TextureFormat.ARGB32, false) { name = name });
+		}
+		EngineHost.RegisterPrefab("Atlases/CommonUI/CommonUI_REF", () =>
+		{
+			var atlas = new GameObject("CommonUI_REF").AddComponent<UIAtlas>();
+			atlas.replacement = Resources.Load<UIAtlas>("Atlases/CommonUI/CommonUI_SD");
+			return atlas.gameObject;
+		});
+	}
+
+	static DravonexSprite SpriteOf(UIAtlas atlas, string spriteName)
+	{
+		var go = new GameObject("sprite");
+		var sprite = go.AddComponent<UISprite>();
+		sprite.atlas = atlas;
+		sprite.spriteName = spriteName;
+		return go.AddComponent<DravonexSprite>();
+	}
+
+	[Fact]
+	public void ShippedSystemConfigsLoadFromResourcesAndOthersSaveUnderTheDataFolder()
+	{
+		var atlases = ConfigManager.LoadConfig<XmlSerializableDictionary<string, AtlasManager.DravonexAtlasInfo>>(ConfigType.DravonexAtlases);
+		Assert.Equal(new[] { "Atlases/CommonUI/CommonUI_REF" }, atlases["CommonUI"].PathsRef);
+		Assert.Equal(new[] { "Atlases/CommonUI/CommonUI_REF" }, ConfigManager.LoadConfig<List<string>>(ConfigType.RefAtlases));
+		Assert.Empty(ConfigManager.LoadConfig<List<string>>(ConfigType.Dialogs));
+		Assert.Empty(ConfigManager.LoadConfig<XmlSerializableDictionary<string, string>>(ConfigType.EffectPaths));
+
+		var id = Guid.NewGuid();
+		var profiles = new XmlSerializableDictionary<Guid, SettingsProfile> { { id, new SettingsProfile { Email = "a@b.c", MusicVolume = 0.5f } } };
+		ConfigManager.SaveConfig(ConfigType.SettingsProfiles, profiles);
+		Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "Profiles.xml")));
+
+		var loaded = ConfigManager.LoadConfig<Dictionary<Guid, SettingsProfile>>(ConfigType.SettingsProfiles);
+		Assert.Equal("a@b.c", loaded[id].Email);
+		Assert.Equal(0.5f, loaded[id].MusicVolume);
+	}
+
+	[Fact]
+	public void ConfigsThatCannotBeWrittenOrFoundGiveNothing()
+	{
+		ConfigManager.SaveConfig(ConfigType.DravonexAtlases, new XmlSerializableDictionary<string, AtlasManager.DravonexAtlasInfo>());
+		Assert.Single(ConfigManager.LoadConfig<XmlSerializableDictionary<string, AtlasManager.DravonexAtlasInfo>>(ConfigType.DravonexAtlases));
+
+		Assert.Null(ConfigManager.LoadConfig(ConfigType.SettingsProfiles));
+		Assert.Null(ConfigManager.LoadConfig(ConfigType.StaticData));
+		Assert.Contains("There is no config path for StaticData", log.ToString());
+
+		var binary = new ConfigInfo { Path = "state.bin", Format = ConfigManager.BinaryFormat, ObjectType = typeof(List<string>) };
+		ConfigManager.Save(binary, new List<string> { "x" });
+		Assert.False(File.Exists(binary.GetFullPath()));
+		File.WriteAllText(binary.GetFullPath(), "x");
+		Assert.Null(ConfigManager.Load(binary));
+	}
+
+	[Fact]
+	public void AtlasManagerPointsRefAtlasesAtHDAndLoadsTexturesWhileSpritesRetainThem()
+	{
+		RegisterCommonUIAtlases();
+		var refAtlas = Resources.Load<UIAtlas>("Atlases/CommonUI/CommonUI_REF");
+		var hd = Resources.Load<UIAtlas>("Atlases/CommonUI/CommonUI_HD");
+
+		Assert.True(Singleton<AtlasManager>.Instance.IsExists("CommonUI"));
+		Assert.Same(hd, refAtlas.replacement);
+		Assert.Null(hd.spriteMaterial.mainTexture);
+
+		var first = SpriteOf(refAtlas, "Button");
+		var second = SpriteOf(refAtlas, "Button");
+		Assert.Equal("CommonUI", first.Atlas);
+		Assert.Equal("CommonUI_HD", hd.spriteMaterial.mainTexture.name);
+
+		UnityEngine.Object.Destroy(first.gameObject);
+		EngineHost.Frame();
+		Assert.NotNull(hd.spriteMaterial.mainTexture);
+
+		UnityEngine.Object.Destroy(second.gameObject);
+		EngineHost.Frame();
+		Assert.Null(hd.spriteMaterial.mainTexture);
+	}
+
+	[Fact]
+	public void AtlasManagerKeepsSDOnALowScreenAndRefusesUnknownAtlases()
+	{
+		Screen.height = 640;
+		RegisterCommonUIAtlases();
+		var refAtlas = Resources.Load<UIAtlas>("Atlases/CommonUI/CommonUI_REF");
+		var sd = Resources.Load<UIAtlas>("Atlases/CommonUI/CommonUI_SD");
+
+		var sprite = SpriteOf(refAtlas, "Button");
+		Assert.Same(sd, refAtlas.replacement);
+		Assert.Equal("CommonUI_SD", sd.spriteMaterial.mainTexture.name);
+
+		sprite.Atlas = "Icons";
+		Assert.Equal(string.Empty, sprite.Atlas);
+		Assert.Null(sd.spriteMaterial.mainTexture);
+		Assert.Contains("DravonexSprite Atlas Icons is missing", log.ToString());
+	}
+
+	[Fact]
+	public void TextManagerReadsTheTablesOfTheUserLanguage()
+	{
+		GameSettings.Instance.DefaultLanguage = GameSettings.Language.Eng;
+		TextManager.Instance.LoadAll();
+		Assert.Equal("Play", TextManager.Instance.GetText(LocalizationFiles.COMMON, 1));
+
+		GameSettings.Instance.DefaultLanguage = GameSettings.Language.Rus;
+		TextManager.Instance.LoadAll();
+		Assert.Equal("Ещё раз", TextManager.Instance.GetText(LocalizationFiles.COMMON, 2));
+	}
+
+	[Fact]
+	public void TextManagerAnswersEmptyForMissingKeysTablesAndFiles()
+	{
+		GameSettings.Instance.DefaultLanguage = GameSettings.Language.Eng;
+		TextManager.Instance.LoadAll();
+
+		Assert.Equal(string.Empty, TextManager.Instance.GetText(LocalizationFiles.COMMON, 99));
+		Assert.Contains("Localization invalid key - 99 in file - common", log.ToString());
+		Assert.Equal(string.Empty, TextManager.Instance.GetText("credits", 1));
+		Assert.Contains("Localization invalid file - credits", log.ToString());
+		Assert.Equal(string.Empty, TextManager.Instance.GetText(LocalizationFiles.UNITS_NAMES, 1, false));
+		Assert.Contains("path = Localizations/eng/units_names - file not found", log.ToString());
+	}
+
+	[Fact]
+	public void SettingsProfileOfTheAccountOutlivesARestart()
+	{
+		var account = Guid.NewGuid();
+		GameSettings.Instance.AccountID = account;
+		GameSettings.Instance.SoundVolume = 0.25f;
+		GameSettings.Instance.MusicVolume = 0.75f;
+		GameSettings.Instance.UserLanguage = GameSettings.Language.Eng;
+		GameSettings.Instance.VkID = "vk-7";
+		GameSettings.OnQuit();
+
+		FreshGameSettings();
+		Assert.Equal(account, GameSettings.Instance.AccountID);
+		Assert.Equal(0.25f, GameSettings.Instance.SoundVolume);
+		Assert.Equal(0.75f, GameSettings.Instance.MusicVolume);
+		Assert.Equal(GameSettings.Language.Eng, GameSettings.Instance.UserLanguage);
+		Assert.Equal("vk-7", GameSettings.Instance.VkID);
+	}
+
+	[Fact]
+	public void WithoutAnAccountSettingsFallBackToDefaults()
+	{
+		GameSettings.Instance.DefaultLanguage = GameSettings.Language.Rus;
+
+		Assert.Equal(Guid.Empty, GameSettings.Instance.AccountID);
+		Assert.Equal(1f, GameSettings.Instance.SoundVolume);
+		Assert.Equal(GameSettings.Language.Rus, GameSettings.Instance.UserLanguage);
+	}
+
+	[Fact]
+	public void CloudManagerStartsItsStorageWhenOnlineAndTakesSavesAndLoads()
+	{
+		DravonexCloudManager cloud = Singleton<DravonexCloudManager>.Instance;
+
+		Assert.True(cloud.IsStorageActive());
+		cloud.SaveData(new byte[] { 1, 2, 3 });
+		cloud.LoadData();
+		cloud.LoadData("Unknown");
+		EngineHost.Run(0.1f);
+		Assert.DoesNotContain("Error", log.ToString());
+	}
+}

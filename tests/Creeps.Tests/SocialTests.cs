@@ -1,0 +1,172 @@
+using System.Text.RegularExpressions;
+using Assets.Scripts.Common.PlatformConfigurations;
+using Assets.Scripts.GameCore;
+using Assets.Scripts.CommonImpl.SocialPlatforms.Platforms.GameCenter;
+using Assets.Scripts.CommonImpl.SocialPlatforms.Platforms.GameCircle;
+using Xunit;
+
+[Collection("Engine")]
+public class SocialTests
+{
+	// Plays rounds as a player would, until the screen shows the given button.
+	static void playUntil(GameSession session, string button)
+	{
+		for (int i = 0; i < 300 && session.Find(button) == null; i++)
+		{
+			if (session.Find("Play") != null)
+			{
+				session.Do("click Play", "wait 1", "tap");
+			}
+			else if (session.Find("TryAgain") != null)
+			{
+				session.Do("click TryAgain");
+			}
+			else if (session.Find("AdClose") != null)
+			{
+				session.Do("click AdClose");
+			}
+			else if (session.Find("GameOver") != null)
+			{
+				session.Do("click GameOver");
+			}
+			session.Do("wait 1");
+		}
+		session.Do("wait 1");
+	}
+
+	static Player player
+	{
+		get { return Singleton<Game>.Instance.Player; }
+	}
+
+	[Theory]
+	[InlineData(PlatformType.GooglePlay, "GooglePlay", "Google Play games: score 0 for YOUR_LEADERBOARD_ID submitted")]
+	[InlineData(PlatformType.IOS, "GameCenter", "Game Center: score 0 for com.ixlaria.creeps.gc.lb.creeps submitted")]
+	[InlineData(PlatformType.Amazon, "GameCircle", "GameCircle: score 0 for com.ixlaria.creeps.gc.lb.creeps submitted")]
+	public void StartSignsInAndSubmitsTheBestToTheScoreLeaderboard(PlatformType platform, string social, string submitted)
+	{
+		using (var session = new GameSession(platform))
+		{
+			Assert.Contains("authorize[" + social + "] is succeeded", session.Log);
+			Assert.Contains("getLeaderboards[" + social + "] is succeeded", session.Log);
+			Assert.Contains(submitted, session.Log);
+			Assert.Contains("updateScore[" + social + "] is succeeded", session.Log);
+		}
+	}
+
+	// The player's best from another device is on the board: the next sync raises the local best to it.
+	[Theory]
+	[InlineData(PlatformType.GooglePlay)]
+	[InlineData(PlatformType.IOS)]
+	[InlineData(PlatformType.Amazon)]
+	public void AHigherScoreOnTheLeaderboardRaisesTheLocalBest(PlatformType platform)
+	{
+		using (var session = new GameSession(platform))
+		{
+			switch (platform)
+			{
+				case PlatformType.GooglePlay:
+					GooglePlayManager.instance.SubmitScoreById(new CreepGooglePlaySocialSettings().LeaderBoardIDs[LeaderboardType.Score], 42);
+					break;
+				case PlatformType.IOS:
+					GameCenterManager.reportScore(42, new CreepGameCenterSocialSettings().LeaderBoardIDs[LeaderboardType.Score]);
+					break;
+				default:
+					AGSLeaderboardsClient.SubmitScore(new CreepGameCircleSocialSettings().LeaderBoardIDs[LeaderboardType.Score], 42);
+					break;
+			}
+			session.Do("wait 1");
+			Assert.Equal(0, player.MaxScore);
+
+			session.Do("click Leaderboard", "wait 2");
+
+			Assert.Equal(42, player.MaxScore);
+		}
+	}
+
+	[Theory]
+	[InlineData(PlatformType.GooglePlay, "GooglePlay", "Google Play games: would open the leaderboards UI (Creeps)")]
+	[InlineData(PlatformType.IOS, "GameCenter", "Game Center: would open the leaderboards (Creeps)")]
+	[InlineData(PlatformType.Amazon, "GameCircle", "GameCircle: opens the leaderboards overlay (Creeps)")]
+	public void LeaderboardButtonsOpenThePlatformsLeaderboards(PlatformType platform, string social, string opened)
+	{
+		using (var session = new GameSession(platform))
+		{
+			session.Do("click Leaderboard", "wait 2");
+			Assert.Contains(opened, session.Log);
+			Assert.Contains("showLeaderboard[" + social + "] is succeeded", session.Log);
+
+			playUntil(session, "GameOverLeaderboard");
+			var before = session.Log.Length;
+			session.Do("click GameOverLeaderboard", "wait 2");
+			Assert.Contains(opened, session.Log.Substring(before));
+		}
+	}
+
+	[Theory]
+	[InlineData(PlatformType.GooglePlay, "GooglePlay", @"Android: would share via facebook\.katana \(Share\): I missed \d+ creeps! And you\?\s+https://play\.google\.com/store/apps/details\?id=com\.ixlaria\.creeps \[with image\]")]
+	[InlineData(PlatformType.IOS, "GameCenter", @"iOS: would post to Facebook: I missed \d+ creeps! And you\?\s+\S+ \[with image\]")]
+	[InlineData(PlatformType.Amazon, "GameCircle", @"iOS: would post to Facebook: I missed \d+ creeps! And you\?\s+\S+ \[with image\]")]
+	public void ShareSendsTheScoreWithTheScreenshot(PlatformType platform, string social, string shared)
+	{
+		using (var session = new GameSession(platform))
+		{
+			playUntil(session, "Share");
+			session.Do("click Share", "wait 2");
+			Assert.Matches(new Regex(shared), session.Log);
+			Assert.Contains("post[" + social + "] is succeeded", session.Log);
+		}
+	}
+
+	[Theory]
+	[InlineData(PlatformType.GooglePlay, "GooglePlay", "Android: would open the rating page market://details?id=com.ixlaria.creeps")]
+	[InlineData(PlatformType.IOS, "GameCenter", "iOS: would open the App Store rating page of app YOUR_APP_ID")]
+	[InlineData(PlatformType.Amazon, "GameCircle", "Android: would open the rating page amzn://apps/android?asin=YOUR_APP_ID")]
+	public void RateOpensTheStorePageAndMarksThePlayerRated(PlatformType platform, string social, string opened)
+	{
+		using (var session = new GameSession(platform))
+		{
+			playUntil(session, "Rate");
+			Assert.False(player.IsRated);
+			session.Do("click Rate", "wait 2");
+			Assert.Contains(opened, session.Log);
+			Assert.Contains("Rate[" + social + "] is succeeded", session.Log);
+			Assert.True(player.IsRated);
+		}
+	}
+
+	// Offline, or with no social provider (Windows), the leaderboards do not open, nothing is shared through a
+	// platform that needs the network, and a rate request leaves the player unrated so that the prompt returns.
+	// Google Play hands the share to the device's share intent, which needs no connection.
+	[Theory]
+	[InlineData(PlatformType.GooglePlay, true, "GooglePlay", "post[GooglePlay] is succeeded")]
+	[InlineData(PlatformType.IOS, true, "GameCenter", "post[GameCenter] is failed")]
+	[InlineData(PlatformType.Amazon, true, "GameCircle", "post[GameCircle] is failed")]
+	[InlineData(PlatformType.Windows, false, "Undefined", null)]
+	public void WithoutConnectionOrProviderTheRequestsAreRefused(PlatformType platform, bool offline, string social, string posted)
+	{
+		using (var session = new GameSession(platform, offline))
+		{
+			Assert.DoesNotContain("authorize[" + social + "] is succeeded", session.Log);
+			session.Do("click Leaderboard", "wait 2");
+			Assert.DoesNotContain("showLeaderboard[", session.Log);
+			Assert.DoesNotContain("the leaderboards", session.Log);
+
+			playUntil(session, "Rate");
+			session.Do("click Rate", "wait 2");
+			Assert.Contains("Rate[" + social + "] is failed", session.Log);
+			Assert.False(player.IsRated);
+
+			playUntil(session, "Share");
+			session.Do("click Share", "wait 2");
+			if (posted == null)
+			{
+				Assert.DoesNotContain("post[", session.Log);
+			}
+			else
+			{
+				Assert.Contains(posted, session.Log);
+			}
+		}
+	}
+}
