@@ -1,6 +1,7 @@
 // The host's part: what the engine and the device do for the game. It starts the boot scene on a platform, runs
 // frames, and turns a player's typed commands into taps, clicks, key presses and app pauses.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
@@ -130,13 +131,32 @@ namespace CreepsExample
 			var clickable = EngineHost.SceneObjects.Where(o => o != null && o.activeInHierarchy && o.GetComponent<Collider>() != null && o.GetComponent<Collider>().enabled
 				&& (o.GetComponent<CallbackButton>() != null || o.GetComponent<Assets.Scripts.CommonUI.Buttons.StandardButtonWidget>() != null || o.GetComponent<CreckButtonWidget>() != null || o.GetComponent<DravonexAdsPrefabController>() != null));
 			text.AppendLine("buttons: " + string.Join(", ", clickable.Select(o => o.name).Distinct()));
-			var labels = EngineHost.SceneObjects.Where(o => o != null && o.activeInHierarchy).Select(o => o.GetComponent<UILabel>()).Where(l => l != null && !string.IsNullOrEmpty(l.text));
+			var labels = EngineHost.SceneObjects.Where(o => o != null && o.activeInHierarchy).Select(o => o.GetComponent<UILabel>()).Where(l => l != null && !string.IsNullOrEmpty(l.text) && Alpha(l.transform) > 0.01f);
 			text.AppendLine("labels: " + string.Join(", ", labels.Select(l => l.name + "=" + l.text)));
-			var playing = EngineHost.SceneObjects.Where(o => o != null).Select(o => o.GetComponent<AudioSource>()).Where(s => s != null && s.isPlaying && s.clip != null && s.volume > 0);
+			var gate = EngineHost.SceneObjects.Where(o => o != null && o.activeInHierarchy).Select(o => o.GetComponent<GateController>()).FirstOrDefault(g => g != null);
+			if (gate != null)
+			{
+				var spawner = gate.SpawnController;
+				Func<float, int> lane = x => Mathf.RoundToInt((x - spawner.StartPos.x) / spawner.RandomSteps.x);
+				var creeps = new List<string>();
+				spawner.CreepPool.ForeachTaken(c => creeps.Add("lane " + c.XNum + " at " + Mathf.RoundToInt(c.transform.localPosition.y - gate.transform.localPosition.y)));
+				text.AppendLine("field: gate blocks lanes " + string.Join(" ", gate.GateBlocks.Select(b => lane(gate.transform.localPosition.x + b.transform.localPosition.x)))
+					+ "; creeps (height above the gate): " + string.Join(", ", creeps));
+			}
+			var playing = EngineHost.SceneObjects.Where(o => o != null).Select(o => o.GetComponent<AudioSource>()).Where(s => s != null && s.isPlaying && s.clip != null && s.volume > 0.001f);
 			text.AppendLine("music: " + string.Join(", ", playing.Where(s => s.loop).Select(s => s.clip.name)));
 			text.AppendLine("sounds: " + string.Join(", ", playing.Where(s => !s.loop).Select(s => s.clip.name)));
 			text.AppendLine("ads: " + string.Join(", ", StoreConsole.VisibleAds()));
 			return text.ToString();
+		}
+
+		// A widget is seen through its own alpha and those of the widgets and panels it sits in, as NGUI draws it.
+		static float Alpha(Transform t)
+		{
+			var widget = t.GetComponent<UIWidget>();
+			var panel = t.GetComponent<UIPanel>();
+			var alpha = (widget != null ? widget.alpha : 1f) * (panel != null ? panel.alpha : 1f);
+			return t.parent == null ? alpha : alpha * Alpha(t.parent);
 		}
 	}
 }

@@ -64,6 +64,7 @@ namespace CreepsExample
 			score.MaxScoreLabel = Label("BestValue", score.gameObject, "0", 0, -120);
 			score.ScoreLabel.trueTypeFont = new Font("ScoreFont");
 			score.ButtonWidget = Button("BestBadge", score.gameObject, null, null, SoundType.None, 0, -120);
+			score.ButtonWidget.GetComponent<BoxCollider>().enabled = false;
 			score.WaitTime = 0.3f;
 			score.MaxScoreReached = SoundType.ScoresHiscore;
 			score.MaxScoreNotReached = SoundType.ScoresFinal;

@@ -99,7 +99,9 @@ namespace CreepsExample
 			game.BackgroundController = background;
 			game.Stikers = stikers;
 			game.SwipeHelpingTime = 3f;
-			game.SwipeHalper = Label("SwipeHelper", content, "Tap to move the gate", 0, -400).gameObject;
+			var helper = Label("SwipeHelper", content, "Tap to move the gate", 0, -400);
+			helper.alpha = 0;
+			game.SwipeHalper = helper.gameObject;
 			game.gameObject.AddComponent<InterfaceProvider>();
 			gate.Listeners = new List<InterfaceProvider>
 			{

@@ -68,15 +68,18 @@ public class AudioAndProfileTests
 			s.Do("wait 1");
 			Assert.Empty(Playing("ClickPlay"));
 
-			foreach (SoundType sound in Enum.GetValues(typeof(SoundType)))
+			for (int round = 0; round < 2; round++)
 			{
-				Assert.Equal(sound != SoundType.None, UIAudioPlayer.Instance.PlaySound(sound) != null);
+				foreach (SoundType sound in Enum.GetValues(typeof(SoundType)))
+				{
+					Assert.Equal(sound != SoundType.None, UIAudioPlayer.Instance.PlaySound(sound) != null);
+				}
+				EngineHost.Frame();
+				Assert.Equal(Enum.GetNames(typeof(SoundType)).Length - 1, click.transform.parent.GetComponentsInChildren<AudioSource>().Count(a => a.isPlaying));
+				Assert.Single(Playing("SkickerAbsolutly1"));
+				s.Do("wait 1");
 			}
-			EngineHost.Frame();
-			var names = EngineHost.SceneObjects.Select(o => o.GetComponent<AudioSource>()).Where(a => a != null && a.isPlaying && a.transform.parent.name == "AudioPullRoot").Select(a => a.clip.name).ToList();
-			Assert.Equal(Enum.GetNames(typeof(SoundType)).Length - 1, names.Count);
-			Assert.Contains("CreepCrash2", names);
-			Assert.Contains("SkickerAbsolutly1", names);
+			Assert.Equal(30, click.transform.parent.GetComponentsInChildren<AudioSource>().Length);
 		}
 	}
 
@@ -168,6 +171,9 @@ public class AudioAndProfileTests
 			Assert.Equal(1, Player.SessionsForAds);
 			Assert.NotEmpty(notification);
 			Assert.Contains("remove notification '" + notification + "' is succeeded", s.Log);
+			s.Do("click Play", "wait 1.5");
+			Assert.Equal(GameState.Started, RoundTests.Game.GameState);
+			Assert.DoesNotContain("SwipeHelper", s.Show());
 		}
 	}
 

@@ -80,11 +80,11 @@ public class RoundTests
 	}
 
 	// Plays the first round of a new player to a score, then loses it.
-	internal static void PlayFirstRound(GameSession s, int score, List<string> heard = null)
+	internal static void PlayFirstRound(GameSession s, int score)
 	{
 		s.Do("click Play", "wait 1.5", "tap");
-		Steer(s, true, () => Label("Score") == score.ToString(), heard);
-		Steer(s, false, () => Game.GameState == GameState.Ended, heard);
+		Steer(s, true, () => Label("Score") == score.ToString());
+		Steer(s, false, () => Game.GameState == GameState.Ended);
 	}
 
 	[Fact]
@@ -149,7 +149,6 @@ public class RoundTests
 	{
 		using (var s = new GameSession())
 		{
-			var heard = new List<string>();
 			PlayFirstRound(s, 3);
 			Assert.Contains("GameOverScore=3", s.Show());
 			Assert.Contains("buttons: Pause\n", s.Show());
@@ -157,6 +156,7 @@ public class RoundTests
 			Assert.Contains("screen: MainScene\nbuttons: Pause, GameOver\n", s.Show());
 			Assert.Equal(0, Singleton<Game>.Instance.Player.MaxScore);
 
+			var heard = new List<string>();
 			for (int i = 0; i < 5 * 60; i++)
 			{
 				EngineHost.Frame();
@@ -186,11 +186,13 @@ public class RoundTests
 			Assert.Contains("Score=0", show);
 			Assert.Contains("music: GameplayTheme\n", show);
 			Assert.Equal(GameState.Started, Game.GameState);
+			Assert.All(Gate.GateBlocks, b => Assert.Equal(b.NormalColor, b.GetComponent<MeshFilter>().mesh.colors[0]));
+			Get<CreepPoolController>("CreepPool").ForeachTaken(c => Assert.True(c.transform.localPosition.y > 0f));
 
-			var heard = new List<string>();
 			Steer(s, true, () => Label("Score") == "1");
 			Steer(s, false, () => Game.GameState == GameState.Ended);
 			s.Do("wait 1.2", "click GameOver");
+			var heard = new List<string>();
 			for (int i = 0; i < 3 * 60; i++)
 			{
 				EngineHost.Frame();
@@ -303,7 +305,7 @@ public class RoundTests
 			var heard = new List<string>();
 			s.Do("click Play", "wait 1.5", "tap");
 			Steer(s, false, () => Game.GameState == GameState.Ended);
-			s.Do("wait 1.2", "click GameOver", "wait 0.7");
+			s.Do("wait 1.2", "click GameOver", "wait 2");
 
 			score.ChangeScore(30);
 			score.UpdateScore(23, 30);

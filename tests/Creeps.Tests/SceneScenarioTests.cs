@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using CreepsExample;
-using Dravonex;
 using UnityEngine;
 using Xunit;
 

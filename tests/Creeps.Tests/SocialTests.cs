@@ -3,33 +3,44 @@ using Assets.Scripts.Common.PlatformConfigurations;
 using Assets.Scripts.GameCore;
 using Assets.Scripts.CommonImpl.SocialPlatforms.Platforms.GameCenter;
 using Assets.Scripts.CommonImpl.SocialPlatforms.Platforms.GameCircle;
+using CreepsExample;
 using Xunit;
 
 [Collection("Engine")]
 public class SocialTests
 {
-	// Plays rounds as a player would, until the screen shows the given button.
+	// Plays rounds as a player would, until the screen shows the given button. The first round waits for a tap;
+	// each click is given the two seconds a screen takes to slide away.
 	static void playUntil(GameSession session, string button)
 	{
+		bool firstRound = session.Find("Play") != null;
+		if (firstRound)
+		{
+			session.Do("click Play", "wait 2");
+		}
 		for (int i = 0; i < 300 && session.Find(button) == null; i++)
 		{
-			if (session.Find("Play") != null)
+			if (session.Find("TryAgain") != null)
 			{
-				session.Do("click Play", "wait 1", "tap");
-			}
-			else if (session.Find("TryAgain") != null)
-			{
-				session.Do("click TryAgain");
+				session.Do("click TryAgain", "wait 2");
 			}
 			else if (session.Find("AdClose") != null)
 			{
-				session.Do("click AdClose");
+				session.Do("click AdClose", "wait 2");
 			}
 			else if (session.Find("GameOver") != null)
 			{
-				session.Do("click GameOver");
+				session.Do("click GameOver", "wait 2");
+				firstRound = false;
 			}
-			session.Do("wait 1");
+			else if (firstRound)
+			{
+				session.Do("tap", "wait 1");
+			}
+			else
+			{
+				session.Do("wait 1");
+			}
 		}
 		session.Do("wait 1");
 	}
@@ -63,24 +74,31 @@ public class SocialTests
 	{
 		using (var session = new GameSession(platform))
 		{
-			switch (platform)
+			try
 			{
-				case PlatformType.GooglePlay:
-					GooglePlayManager.instance.SubmitScoreById(new CreepGooglePlaySocialSettings().LeaderBoardIDs[LeaderboardType.Score], 42);
-					break;
-				case PlatformType.IOS:
-					GameCenterManager.reportScore(42, new CreepGameCenterSocialSettings().LeaderBoardIDs[LeaderboardType.Score]);
-					break;
-				default:
-					AGSLeaderboardsClient.SubmitScore(new CreepGameCircleSocialSettings().LeaderBoardIDs[LeaderboardType.Score], 42);
-					break;
+				switch (platform)
+				{
+					case PlatformType.GooglePlay:
+						GooglePlayManager.instance.SubmitScoreById(new CreepGooglePlaySocialSettings().LeaderBoardIDs[LeaderboardType.Score], 42);
+						break;
+					case PlatformType.IOS:
+						GameCenterManager.reportScore(42, new CreepGameCenterSocialSettings().LeaderBoardIDs[LeaderboardType.Score]);
+						break;
+					default:
+						AGSLeaderboardsClient.SubmitScore(new CreepGameCircleSocialSettings().LeaderBoardIDs[LeaderboardType.Score], 42);
+						break;
+				}
+				session.Do("wait 1");
+				Assert.Equal(0, player.MaxScore);
+
+				session.Do("click Leaderboard", "wait 2");
+
+				Assert.Equal(42, player.MaxScore);
 			}
-			session.Do("wait 1");
-			Assert.Equal(0, player.MaxScore);
-
-			session.Do("click Leaderboard", "wait 2");
-
-			Assert.Equal(42, player.MaxScore);
+			finally
+			{
+				StoreConsole.SetUp();
+			}
 		}
 	}
 

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using CreepsExample;
-using Dravonex;
 using UnityEngine;
 using Xunit;
 
@@ -270,7 +269,7 @@ public class UiServicesTests
 		Assert.Equal(rest.x + 30f, farthest, 1);
 		Assert.Equal(rest.x, afterTap, 0);
 
-		Singleton<SyncCode>.Instance.StartCoroutine(Singleton<InteractiveUIManager>.Instance.HideHandCursorCoroutine());
+		Singleton<InteractiveUIManager>.Instance.HideHandCursor();
 		EngineHost.Run(1.5f);
 		Assert.False(cursor.gameObject.activeSelf);
 	}
