@@ -61,6 +61,11 @@ namespace CreepsExample
 						Console.WriteLine("nothing named '" + argument + "' to click on this screen");
 						break;
 					}
+					if (Locked(target))
+					{
+						Console.WriteLine("the screen is locked while it moves; '" + argument + "' takes no click now");
+						break;
+					}
 					target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 					target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 					target.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
@@ -71,6 +76,11 @@ namespace CreepsExample
 					if (area == null)
 					{
 						Console.WriteLine("there is no tap area on this screen");
+						break;
+					}
+					if (Locked(area))
+					{
+						Console.WriteLine("the screen is locked while it moves; the tap is lost");
 						break;
 					}
 					area.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
@@ -115,6 +125,13 @@ namespace CreepsExample
 					break;
 			}
 			return !EngineHost.QuitRequested;
+		}
+
+		// The overlay's full-screen collider lies over everything while the game locks the colliders, but for the
+		// house ads, which the game shows above it.
+		private static bool Locked(GameObject target)
+		{
+			return Find("ColliderLocker") != null && target.GetComponentInParent<DravonexAds>() == null;
 		}
 
 		public static GameObject Find(string name)

@@ -27,18 +27,24 @@ public class AdsTests
 		Assert.True(done());
 	}
 
+	// The button is on screen and takes clicks: the screen is not locked by a move.
+	static bool Ready(GameSession s, string button)
+	{
+		return s.Find(button) != null && s.Find("ColliderLocker") == null;
+	}
+
 	// The first round (which waits for the first tap) up to the game-over screen.
 	static void FirstRound(GameSession s)
 	{
 		s.Do("click Play", "wait 2", "tap");
-		WaitFor(s, () => s.Find("TryAgain") != null);
+		WaitFor(s, () => Ready(s, "TryAgain"));
 	}
 
 	// Try again, then play on until the game-over screen, or until an interstitial is up.
 	static void NextRound(GameSession s)
 	{
 		s.Do("click TryAgain", "wait 1.5");
-		WaitFor(s, () => s.Find("TryAgain") != null || Regex.IsMatch(Ads(s), "interstitial|video", RegexOptions.IgnoreCase));
+		WaitFor(s, () => Ready(s, "TryAgain") || Regex.IsMatch(Ads(s), "interstitial|video", RegexOptions.IgnoreCase));
 	}
 
 	[Fact]
@@ -53,7 +59,7 @@ public class AdsTests
 			s.Do("click TryAgain", "wait 1.5");
 			Assert.StartsWith("AdMob banner", Ads(s));
 
-			WaitFor(s, () => s.Find("TryAgain") != null);
+			WaitFor(s, () => Ready(s, "TryAgain"));
 			Assert.NotEqual(0, Count(s, "Start GAdsUpdateBannerRequest"));
 			Assert.StartsWith("AdMob banner", Ads(s));
 		}
@@ -77,7 +83,7 @@ public class AdsTests
 
 			s.Do("click AdClose");
 			Assert.DoesNotContain("Chartboost", Ads(s));
-			WaitFor(s, () => s.Find("TryAgain") != null);
+			WaitFor(s, () => Ready(s, "TryAgain"));
 		}
 	}
 
@@ -90,14 +96,14 @@ public class AdsTests
 			s.Do("click TryAgain", "wait 1.5");
 			Assert.Equal("house ad HouseBanner(Clone)", Ads(s));
 
-			WaitFor(s, () => s.Find("TryAgain") != null);
+			WaitFor(s, () => Ready(s, "TryAgain"));
 			NextRound(s);
 			NextRound(s);
 			Assert.Equal("house ad HouseInterstitial(Clone), house ad HouseBanner(Clone)", Ads(s));
 
 			s.Do("click AdClose", "wait 0.5");
 			Assert.Equal("house ad HouseBanner(Clone)", Ads(s));
-			WaitFor(s, () => s.Find("TryAgain") != null);
+			WaitFor(s, () => Ready(s, "TryAgain"));
 
 			s.Do("click AdOpen");
 			Assert.Contains("iOS: would open https://example.com/creeps/HouseBanner", s.Log);
@@ -137,7 +143,7 @@ public class AdsTests
 
 				var loads = Count(s, "start load GoogleAds banner") + Count(s, "Start ChartboostSDK.Chartboost.cacheInterstitial");
 				s.Do("click Play", "wait 2");
-				WaitFor(s, () => s.Find("TryAgain") != null);
+				WaitFor(s, () => Ready(s, "TryAgain"));
 				NextRound(s);
 				NextRound(s);
 				Assert.Contains("show interstitial is failed in Chartboost", s.Log);
@@ -194,7 +200,7 @@ public class AdsTests
 
 			Application.internetReachability = NetworkReachability.NotReachable;
 			s.Do("click Resume");
-			WaitFor(s, () => s.Find("TryAgain") != null);
+			WaitFor(s, () => Ready(s, "TryAgain"));
 			NextRound(s);
 			NextRound(s);
 			Assert.Contains("house ad HouseInterstitial(Clone)", Ads(s));
