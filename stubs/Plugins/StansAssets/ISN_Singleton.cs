@@ -1,22 +1,6 @@
-// Stand-in for Stan's Assets' shared base (used by the iOS Native plugin): a MonoBehaviour singleton
-// made on first access, on its own GameObject that outlives scene loads.
+// Stand-in for Stan's Assets' shared base (used by the iOS Native plugin): the same singleton as SA_Singleton.
 using UnityEngine;
 
-public abstract class ISN_Singleton<T> : MonoBehaviour where T : MonoBehaviour
+public abstract class ISN_Singleton<T> : SA_Singleton<T> where T : MonoBehaviour
 {
-	private static T _instance;
-
-	public static T instance
-	{
-		get
-		{
-			if (_instance == null)
-			{
-				GameObject go = new GameObject(typeof(T).Name);
-				DontDestroyOnLoad(go);
-				_instance = go.AddComponent<T>();
-			}
-			return _instance;
-		}
-	}
 }
