@@ -26,7 +26,7 @@ public static class AGSLeaderboardsClient
 
 	public static void RequestLeaderboards()
 	{
-		GameCircleManager.Later(delegate
+		SdkCallbacks.Run(delegate
 		{
 			AGSRequestLeaderboardsResponse response = new AGSRequestLeaderboardsResponse();
 			response.leaderboards = new List<AGSLeaderboard>(leaderboards);
@@ -36,7 +36,7 @@ public static class AGSLeaderboardsClient
 
 	public static void SubmitScore(string leaderboardId, long score)
 	{
-		GameCircleManager.Later(delegate
+		SdkCallbacks.Run(delegate
 		{
 			AGSSubmitScoreResponse response = new AGSSubmitScoreResponse();
 			AGSPlayer player = AGSSocialLocalUser.currentPlayer;
@@ -60,7 +60,7 @@ public static class AGSLeaderboardsClient
 
 	public static void RequestScores(string leaderboardId, LeaderboardScope scope)
 	{
-		GameCircleManager.Later(delegate
+		SdkCallbacks.Run(delegate
 		{
 			AGSRequestScoresResponse response = new AGSRequestScoresResponse();
 			response.scores = Ranked(leaderboardId);
@@ -71,7 +71,7 @@ public static class AGSLeaderboardsClient
 
 	public static void RequestScoreForPlayer(string leaderboardId, string playerId, LeaderboardScope scope)
 	{
-		GameCircleManager.Later(delegate
+		SdkCallbacks.Run(delegate
 		{
 			AGSRequestScoreForPlayerResponse response = new AGSRequestScoreForPlayerResponse();
 			response.playerId = playerId;

@@ -7,7 +7,7 @@ public static class AGSPlayerClient
 
 	internal static void RequestLocalPlayer(Action<bool> callback)
 	{
-		GameCircleManager.Later(delegate
+		SdkCallbacks.Run(delegate
 		{
 			AGSRequestPlayerResponse response = new AGSRequestPlayerResponse();
 			response.player = AGSSocialLocalUser.currentPlayer;

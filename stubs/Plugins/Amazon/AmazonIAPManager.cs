@@ -3,7 +3,6 @@
 // Every purchase fails (unpaid) unless a test sets PaidForTests; the game and the example never set it.
 // Offline, item data and purchases fail.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -11,11 +10,9 @@ public class AmazonIAPManager : MonoBehaviour
 {
 	public static bool PaidForTests;
 
-	private static AmazonIAPManager runner;
-
 	public static event Action<bool> onSdkAvailableEvent
 	{
-		add { Later(delegate { value(false); }); }
+		add { SdkCallbacks.Run(delegate { value(false); }); }
 		remove { }
 	}
 
@@ -26,9 +23,9 @@ public class AmazonIAPManager : MonoBehaviour
 
 	internal static void ItemDataRequest(string[] skus)
 	{
-		Later(delegate
+		SdkCallbacks.Run(delegate
 		{
-			if (Application.internetReachability == NetworkReachability.NotReachable)
+			if (!SdkCallbacks.Online)
 			{
 				if (itemDataRequestFailedEvent != null) itemDataRequestFailedEvent();
 				return;
@@ -47,8 +44,8 @@ public class AmazonIAPManager : MonoBehaviour
 
 	internal static void PurchaseRequest(string sku)
 	{
-		bool paid = PaidForTests && Application.internetReachability != NetworkReachability.NotReachable;
-		Later(delegate
+		bool paid = PaidForTests && SdkCallbacks.Online;
+		SdkCallbacks.Run(delegate
 		{
 			Debug.Log("Amazon IAP: purchase of " + sku + (paid ? " paid" : " failed"));
 			if (!paid)
@@ -62,20 +59,4 @@ public class AmazonIAPManager : MonoBehaviour
 		});
 	}
 
-	private static void Later(Action action)
-	{
-		if (runner == null)
-		{
-			GameObject go = new GameObject("AmazonIAPManager");
-			DontDestroyOnLoad(go);
-			runner = go.AddComponent<AmazonIAPManager>();
-		}
-		runner.StartCoroutine(NextFrame(action));
-	}
-
-	private static IEnumerator NextFrame(Action action)
-	{
-		yield return null;
-		action();
-	}
 }

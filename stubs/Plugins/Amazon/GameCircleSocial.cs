@@ -23,9 +23,9 @@ public class GameCircleSocial
 
 	public void Authenticate(AGSSocialLocalUser user, Action<bool> callback)
 	{
-		GameCircleManager.Later(delegate
+		SdkCallbacks.Run(delegate
 		{
-			if (Application.internetReachability == NetworkReachability.NotReachable)
+			if (!SdkCallbacks.Online)
 			{
 				Debug.Log("GameCircle: sign-in failed, offline");
 				callback(false);
@@ -50,6 +50,6 @@ public class GameCircleSocial
 
 	public void RequestFriends(Action<bool> callback)
 	{
-		GameCircleManager.Later(delegate { callback(AGSSocialLocalUser.currentPlayer != null); });
+		SdkCallbacks.Run(delegate { callback(AGSSocialLocalUser.currentPlayer != null); });
 	}
 }

@@ -40,7 +40,7 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 
 	public void loadStore()
 	{
-		SA_Deferred.Run(() =>
+		SdkCallbacks.Run(() =>
 		{
 			connected = true;
 			store.purchases.Clear();
@@ -51,9 +51,9 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 
 	public void retrieveProducDetails()
 	{
-		SA_Deferred.Run(() =>
+		SdkCallbacks.Run(() =>
 		{
-			bool success = connected && SA_Deferred.Online;
+			bool success = connected && SdkCallbacks.Online;
 			if (success)
 			{
 				store.products.Clear();
@@ -68,9 +68,9 @@ public class AndroidInAppPurchaseManager : SA_Singleton<AndroidInAppPurchaseMana
 
 	public void purchase(string SKU)
 	{
-		SA_Deferred.Run(() =>
+		SdkCallbacks.Run(() =>
 		{
-			bool success = paid && connected && SA_Deferred.Online && AndroidNativeSettings.Instance.InAppProducts.Contains(SKU);
+			bool success = paid && connected && SdkCallbacks.Online && AndroidNativeSettings.Instance.InAppProducts.Contains(SKU);
 			GooglePurchaseTemplate template = new GooglePurchaseTemplate { SKU = SKU, state = success ? GooglePurchaseState.PURCHASED : GooglePurchaseState.CANCELED };
 			if (success)
 			{

@@ -18,9 +18,9 @@ public class GooglePlayConnection : SA_Singleton<GooglePlayConnection>
 
 	public void connect()
 	{
-		SA_Deferred.Run(() =>
+		SdkCallbacks.Run(() =>
 		{
-			bool online = SA_Deferred.Online;
+			bool online = SdkCallbacks.Online;
 			connectionState = online ? GPConnectionState.STATE_CONNECTED : GPConnectionState.STATE_DISCONNECTED;
 			Debug.Log("Google Play games: " + (online ? "signed in " + GooglePlayManager.instance.player.name : "sign-in failed, offline"));
 			if (ActionConnectionResultReceived != null) ActionConnectionResultReceived(new GooglePlayConnectionResult(online ? "SUCCESS" : "NETWORK_ERROR"));

@@ -27,7 +27,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 
 	private static bool available
 	{
-		get { return GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED && SA_Deferred.Online; }
+		get { return GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED && SdkCallbacks.Online; }
 	}
 
 	public GooglePlayerTemplate player
@@ -48,7 +48,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 
 	public void LoadLeaderBoards()
 	{
-		SA_Deferred.Run(() =>
+		SdkCallbacks.Run(() =>
 		{
 			bool success = available;
 			if (success) leaderboardsLoaded = true;
@@ -68,7 +68,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 
 	private void loadScores(string leaderboardId)
 	{
-		SA_Deferred.Run(() =>
+		SdkCallbacks.Run(() =>
 		{
 			bool success = available && boards.ContainsKey(leaderboardId);
 			if (ActionScoreRequestReceived != null) ActionScoreRequestReceived(new GooglePlayResult(success));
@@ -77,7 +77,7 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 
 	public void SubmitScoreById(string leaderboardId, long score)
 	{
-		SA_Deferred.Run(() =>
+		SdkCallbacks.Run(() =>
 		{
 			bool success = available && boards.ContainsKey(leaderboardId);
 			if (success) boards[leaderboardId].Submit(localPlayer.playerId, score);

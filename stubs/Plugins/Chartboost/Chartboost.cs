@@ -2,7 +2,6 @@
 // No fill while the device is offline. Open lists the interstitials on screen; the host closes them with CloseForHost
 // and starts the SDK afresh with ResetForHost.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -13,7 +12,6 @@ namespace ChartboostSDK
 		public static readonly List<CBLocation> Open = new List<CBLocation>();
 
 		private static readonly List<CBLocation> cached = new List<CBLocation>();
-		private static Chartboost runner;
 
 		public static event Action<CBLocation, CBImpressionError> didFailToLoadInterstitial;
 		public static event Action<CBLocation> didCacheInterstitial;
@@ -27,9 +25,9 @@ namespace ChartboostSDK
 
 		public static void cacheInterstitial(CBLocation location)
 		{
-			Later(delegate
+			SdkCallbacks.Run(delegate
 			{
-				if (Application.internetReachability == NetworkReachability.NotReachable)
+				if (!SdkCallbacks.Online)
 				{
 					if (didFailToLoadInterstitial != null) didFailToLoadInterstitial(location, CBImpressionError.InternetUnavailable);
 					return;
@@ -41,9 +39,9 @@ namespace ChartboostSDK
 
 		public static void showInterstitial(CBLocation location)
 		{
-			Later(delegate
+			SdkCallbacks.Run(delegate
 			{
-				if (!cached.Contains(location) && Application.internetReachability == NetworkReachability.NotReachable)
+				if (!cached.Contains(location) && !SdkCallbacks.Online)
 				{
 					if (didFailToLoadInterstitial != null) didFailToLoadInterstitial(location, CBImpressionError.InternetUnavailable);
 					return;
@@ -61,7 +59,7 @@ namespace ChartboostSDK
 			{
 				Open.Remove(location);
 				Debug.Log("Chartboost: closes interstitial at location " + location);
-				Later(delegate { if (didDismissInterstitial != null) didDismissInterstitial(location); });
+				SdkCallbacks.Run(delegate { if (didDismissInterstitial != null) didDismissInterstitial(location); });
 			}
 		}
 
@@ -73,23 +71,6 @@ namespace ChartboostSDK
 			didCacheInterstitial = null;
 			didDismissInterstitial = null;
 			shouldDisplayInterstitial = null;
-		}
-
-		private static void Later(Action action)
-		{
-			if (runner == null)
-			{
-				GameObject go = new GameObject("Chartboost");
-				DontDestroyOnLoad(go);
-				runner = go.AddComponent<Chartboost>();
-			}
-			runner.StartCoroutine(NextFrame(action));
-		}
-
-		private static IEnumerator NextFrame(Action action)
-		{
-			yield return null;
-			action();
 		}
 	}
 }

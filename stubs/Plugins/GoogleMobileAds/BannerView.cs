@@ -12,8 +12,6 @@ namespace GoogleMobileAds.Api
 	{
 		public static readonly List<BannerView> Visible = new List<BannerView>();
 
-		private static Frames frames;
-
 		private readonly string adUnitId;
 		private readonly AdSize adSize;
 		private readonly AdPosition position;
@@ -36,13 +34,7 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd(AdRequest request)
 		{
-			if (frames == null)
-			{
-				GameObject go = new GameObject("GoogleMobileAds");
-				GameObject.DontDestroyOnLoad(go);
-				frames = go.AddComponent<Frames>();
-			}
-			frames.StartCoroutine(Load());
+			SdkCallbacks.Run(Load());
 		}
 
 		public void Show()
@@ -65,7 +57,7 @@ namespace GoogleMobileAds.Api
 		private IEnumerator Load()
 		{
 			yield return null;
-			if (Application.internetReachability == NetworkReachability.NotReachable)
+			if (!SdkCallbacks.Online)
 			{
 				if (AdFailedToLoad != null) AdFailedToLoad(this, new AdFailedToLoadEventArgs { Message = "No fill" });
 			}
@@ -73,10 +65,6 @@ namespace GoogleMobileAds.Api
 			{
 				AdLoaded(this, EventArgs.Empty);
 			}
-		}
-
-		private class Frames : MonoBehaviour
-		{
 		}
 	}
 }

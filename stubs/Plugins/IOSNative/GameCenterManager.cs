@@ -55,14 +55,14 @@ public class GameCenterManager : MonoBehaviour
 
 	private static bool available
 	{
-		get { return IsPlayerAuthed && SA_Deferred.Online; }
+		get { return IsPlayerAuthed && SdkCallbacks.Online; }
 	}
 
 	public static void init()
 	{
-		SA_Deferred.Run(() =>
+		SdkCallbacks.Run(() =>
 		{
-			bool online = SA_Deferred.Online;
+			bool online = SdkCallbacks.Online;
 			if (online)
 			{
 				current.inited = true;
@@ -86,7 +86,7 @@ public class GameCenterManager : MonoBehaviour
 
 	public static void loadCurrentPlayerScore(string leaderboardId, GCBoardTimeSpan timeSpan, GCCollectionType collection)
 	{
-		SA_Deferred.Run(() =>
+		SdkCallbacks.Run(() =>
 		{
 			GCLeaderBoard board = GetLeaderBoard(leaderboardId);
 			GCScore score = null;
@@ -100,7 +100,7 @@ public class GameCenterManager : MonoBehaviour
 
 	public static void loadScore(string leaderboardId, int from, int to, GCBoardTimeSpan timeSpan, GCCollectionType collection)
 	{
-		SA_Deferred.Run(() =>
+		SdkCallbacks.Run(() =>
 		{
 			GCLeaderBoard board = GetLeaderBoard(leaderboardId);
 			bool success = available && board != null;
@@ -111,7 +111,7 @@ public class GameCenterManager : MonoBehaviour
 
 	public static void reportScore(long score, string leaderboardId)
 	{
-		SA_Deferred.Run(() =>
+		SdkCallbacks.Run(() =>
 		{
 			GCLeaderBoard board = GetLeaderBoard(leaderboardId);
 			bool success = available && board != null;

@@ -39,9 +39,9 @@ public class IOSInAppPurchaseManager : ISN_Singleton<IOSInAppPurchaseManager>
 
 	public void loadStore()
 	{
-		SA_Deferred.Run(() =>
+		SdkCallbacks.Run(() =>
 		{
-			bool success = SA_Deferred.Online;
+			bool success = SdkCallbacks.Online;
 			if (success)
 			{
 				productList.Clear();
@@ -56,9 +56,9 @@ public class IOSInAppPurchaseManager : ISN_Singleton<IOSInAppPurchaseManager>
 
 	public void buyProduct(string productId)
 	{
-		SA_Deferred.Run(() =>
+		SdkCallbacks.Run(() =>
 		{
-			bool success = paid && SA_Deferred.Online && IOSNativeSettings.Instance.InAppProducts.Contains(productId);
+			bool success = paid && SdkCallbacks.Online && IOSNativeSettings.Instance.InAppProducts.Contains(productId);
 			if (success && !owned.Contains(productId)) owned.Add(productId);
 			Debug.Log("StoreKit: purchase of " + productId + (success ? " paid" : " failed"));
 			if (OnTransactionComplete != null) OnTransactionComplete(new IOSStoreKitResponse { productIdentifier = productId, state = success ? InAppPurchaseState.Purchased : InAppPurchaseState.Failed });
@@ -67,9 +67,9 @@ public class IOSInAppPurchaseManager : ISN_Singleton<IOSInAppPurchaseManager>
 
 	public void restorePurchases()
 	{
-		SA_Deferred.Run(() =>
+		SdkCallbacks.Run(() =>
 		{
-			bool success = SA_Deferred.Online;
+			bool success = SdkCallbacks.Online;
 			if (success)
 			{
 				foreach (string productId in owned)

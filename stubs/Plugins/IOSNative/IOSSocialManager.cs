@@ -10,9 +10,9 @@ public class IOSSocialManager : ISN_Singleton<IOSSocialManager>
 	public void FacebookPost(string text, Texture2D texture)
 	{
 		Debug.Log("iOS: would post to Facebook: " + text + (texture != null ? " [with image]" : string.Empty));
-		SA_Deferred.Run(() =>
+		SdkCallbacks.Run(() =>
 		{
-			if (OnFacebookPostResult != null) OnFacebookPostResult(new ISN_Result(SA_Deferred.Online));
+			if (OnFacebookPostResult != null) OnFacebookPostResult(new ISN_Result(SdkCallbacks.Online));
 		});
 	}
 }

@@ -15,9 +15,9 @@ public class iCloudManager : ISN_Singleton<iCloudManager>
 
 	public void init()
 	{
-		SA_Deferred.Run(() =>
+		SdkCallbacks.Run(() =>
 		{
-			if (OnCloundInitAction != null) OnCloundInitAction(new ISN_Result(SA_Deferred.Online));
+			if (OnCloundInitAction != null) OnCloundInitAction(new ISN_Result(SdkCallbacks.Online));
 		});
 	}
 
@@ -38,7 +38,7 @@ public class iCloudManager : ISN_Singleton<iCloudManager>
 
 	public void requestDataForKey(string key)
 	{
-		SA_Deferred.Run(() =>
+		SdkCallbacks.Run(() =>
 		{
 			string val;
 			values.TryGetValue(key, out val);

@@ -7,7 +7,6 @@ using UnityEngine;
 
 public static class Vungle
 {
-	private static Frames frames;
 	private static bool caching;
 	private static bool cached;
 	private static bool soundEnabled = true;
@@ -24,7 +23,7 @@ public static class Vungle
 	{
 		if (caching || cached) return;
 		caching = true;
-		Run(Cache());
+		SdkCallbacks.Run(Cache());
 	}
 
 	public static bool isAdvertAvailable()
@@ -44,7 +43,7 @@ public static class Vungle
 		Playing = true;
 		startedAt = Time.time;
 		Debug.Log("Vungle: shows video ad" + (soundEnabled ? "" : " (sound off)"));
-		Run(Later(delegate { if (onAdStartedEvent != null) onAdStartedEvent(); }));
+		SdkCallbacks.Run(delegate { if (onAdStartedEvent != null) onAdStartedEvent(); });
 	}
 
 	public static void CloseForHost()
@@ -53,11 +52,11 @@ public static class Vungle
 		Playing = false;
 		double watched = Time.time - startedAt;
 		Debug.Log("Vungle: closes video ad");
-		Run(Later(delegate
+		SdkCallbacks.Run(delegate
 		{
 			if (onAdViewedEvent != null) onAdViewedEvent(watched, watched);
 			if (onAdEndedEvent != null) onAdEndedEvent();
-		}));
+		});
 	}
 
 	public static void ResetForHost()
@@ -78,30 +77,9 @@ public static class Vungle
 		{
 			yield return null;
 		}
-		while (Application.internetReachability == NetworkReachability.NotReachable);
+		while (!SdkCallbacks.Online);
 		caching = false;
 		cached = true;
 		if (onCachedAdAvailableEvent != null) onCachedAdAvailableEvent();
-	}
-
-	private static IEnumerator Later(Action action)
-	{
-		yield return null;
-		action();
-	}
-
-	private static void Run(IEnumerator routine)
-	{
-		if (frames == null)
-		{
-			GameObject go = new GameObject("Vungle");
-			GameObject.DontDestroyOnLoad(go);
-			frames = go.AddComponent<Frames>();
-		}
-		frames.StartCoroutine(routine);
-	}
-
-	private class Frames : MonoBehaviour
-	{
 	}
 }
