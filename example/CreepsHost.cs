@@ -143,14 +143,15 @@ namespace CreepsExample
 		public static string Show()
 		{
 			var text = new StringBuilder();
+			var active = EngineHost.SceneObjects.Where(o => o.activeInHierarchy).ToList();
 			var screens = new[] { "ExternalStartScreen", "SceneRoot", "ExternalGameOver" }.Where(n => Find(n) != null).Select(n => n == "SceneRoot" ? "MainScene" : n);
 			text.AppendLine("screen: " + string.Join(", ", screens));
-			var clickable = EngineHost.SceneObjects.Where(o => o != null && o.activeInHierarchy && o.GetComponent<Collider>() != null && o.GetComponent<Collider>().enabled
+			var clickable = active.Where(o => o.GetComponent<Collider>() != null && o.GetComponent<Collider>().enabled
 				&& (o.GetComponent<CallbackButton>() != null || o.GetComponent<Assets.Scripts.CommonUI.Buttons.StandardButtonWidget>() != null || o.GetComponent<CreckButtonWidget>() != null || o.GetComponent<DravonexAdsPrefabController>() != null));
 			text.AppendLine("buttons: " + string.Join(", ", clickable.Select(o => o.name).Distinct()));
-			var labels = EngineHost.SceneObjects.Where(o => o != null && o.activeInHierarchy).Select(o => o.GetComponent<UILabel>()).Where(l => l != null && !string.IsNullOrEmpty(l.text) && Alpha(l.transform) > 0.01f);
+			var labels = active.Select(o => o.GetComponent<UILabel>()).Where(l => l != null && !string.IsNullOrEmpty(l.text) && Alpha(l.transform) > 0.01f);
 			text.AppendLine("labels: " + string.Join(", ", labels.Select(l => l.name + "=" + l.text)));
-			var gate = EngineHost.SceneObjects.Where(o => o != null && o.activeInHierarchy).Select(o => o.GetComponent<GateController>()).FirstOrDefault(g => g != null);
+			var gate = active.Select(o => o.GetComponent<GateController>()).FirstOrDefault(g => g != null);
 			if (gate != null)
 			{
 				var spawner = gate.SpawnController;

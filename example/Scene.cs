@@ -69,7 +69,12 @@ namespace CreepsExample
 
 		public static void AddCallback(GameObject go, GameObject target, string method)
 		{
-			var button = go.AddComponent<SimpleCallbackButton>();
+			AddCallback<SimpleCallbackButton>(go, target, method);
+		}
+
+		public static void AddCallback<T>(GameObject go, GameObject target, string method) where T : CallbackButton
+		{
+			var button = go.AddComponent<T>();
 			button.CallbackObject = target;
 			button.CallbackMethod = method;
 		}

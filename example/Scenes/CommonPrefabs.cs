@@ -44,7 +44,9 @@ namespace CreepsExample
 			{
 				var manager = Obj<HintManager>("HintManager");
 				manager.HintsContainer = Obj("HintsContainer", manager.gameObject);
-				manager.MisClickArea = CallbackButtonOf<HintMisClickAreaController>("MisClickArea", manager.gameObject, manager.gameObject, "onMisClick");
+				manager.MisClickArea = Obj("MisClickArea", manager.gameObject);
+				manager.MisClickArea.AddComponent<BoxCollider>();
+				AddCallback<HintMisClickAreaController>(manager.MisClickArea, manager.gameObject, "onMisClick");
 				return manager.gameObject;
 			});
 			EngineHost.RegisterPrefab("Prefabs/Creeps/Smash", () =>
@@ -58,16 +60,6 @@ namespace CreepsExample
 			{
 				EngineHost.RegisterPrefab("Audio/Music/Layouts/" + name, () => BuildLayout(name));
 			}
-		}
-
-		private static GameObject CallbackButtonOf<T>(string name, GameObject parent, GameObject target, string method) where T : CallbackButton
-		{
-			var go = Obj(name, parent);
-			go.AddComponent<BoxCollider>();
-			var button = go.AddComponent<T>();
-			button.CallbackObject = target;
-			button.CallbackMethod = method;
-			return go;
 		}
 
 		// A looping music layout of one item that picks among two blank 60 s clips.
