@@ -156,16 +156,27 @@ namespace CreepsExample
 			{
 				var spawner = gate.SpawnController;
 				Func<float, int> lane = x => Mathf.RoundToInt((x - spawner.StartPos.x) / spawner.RandomSteps.x);
-				var creeps = new List<string>();
-				spawner.CreepPool.ForeachTaken(c => creeps.Add("lane " + c.XNum + " at " + Mathf.RoundToInt(c.transform.localPosition.y - gate.transform.localPosition.y)));
 				text.AppendLine("field: gate blocks lanes " + string.Join(" ", gate.GateBlocks.Select(b => lane(gate.transform.localPosition.x + b.transform.localPosition.x)))
-					+ "; creeps (height above the gate): " + string.Join(", ", creeps));
+					+ "; creeps (height above the gate): " + Creeps(spawner, gate.transform.localPosition.y));
+			}
+			var menu = active.Select(o => o.GetComponent<ExternalStartScreenSceneController>()).FirstOrDefault(c => c != null);
+			if (menu != null)
+			{
+				text.AppendLine("menu creeps (height above the middle): " + Creeps(menu.SpawnController, 0f));
 			}
 			var playing = EngineHost.SceneObjects.Where(o => o != null).Select(o => o.GetComponent<AudioSource>()).Where(s => s != null && s.isPlaying && s.clip != null && s.volume > 0.001f);
 			text.AppendLine("music: " + string.Join(", ", playing.Where(s => s.loop).Select(s => s.clip.name)));
 			text.AppendLine("sounds: " + string.Join(", ", playing.Where(s => !s.loop).Select(s => s.clip.name)));
 			text.AppendLine("ads: " + string.Join(", ", StoreConsole.VisibleAds()));
 			return text.ToString();
+		}
+
+		// The falling creeps of a spawner: each one's lane and its height above the given line.
+		static string Creeps(SpawnController spawner, float baseline)
+		{
+			var creeps = new List<string>();
+			spawner.CreepPool.ForeachTaken(c => creeps.Add("lane " + c.XNum + " at " + Mathf.RoundToInt(c.transform.localPosition.y - baseline)));
+			return string.Join(", ", creeps);
 		}
 
 		// A widget is seen through its own alpha and those of the widgets and panels it sits in, as NGUI draws it.

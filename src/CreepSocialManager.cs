@@ -179,7 +179,7 @@ public class CreepSocialManager : SocialManager<CreepSocialManager>
                 {
                     if (leaderboardsForUpdate.Count < leaderboardsForAuthorize.Count)
                     {
-                        if (!score.HasValue || score >= Singleton<Game>.Instance.Player.MaxScore)
+                        if (!score.HasValue || score < Singleton<Game>.Instance.Player.MaxScore)
                         {
                             leaderboardsForUpdate.Add(item);
                         }

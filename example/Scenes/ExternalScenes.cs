@@ -31,6 +31,7 @@ namespace CreepsExample
 			spawner.RandomSteps = new Vector3(MainScene.LaneWidth, 0, 0);
 			spawner.RandomPartTo = new Vector3(5, 1, 1);
 			spawner.WithoutRepeat = true;
+			spawner.IsLocked = false;
 			controller.SpawnController = spawner;
 			controller.BackCreepsScreen = Obj<UITexture>("BackCreepsScreen", content);
 			controller.BackCreepsScreen.height = 960;

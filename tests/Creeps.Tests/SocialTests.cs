@@ -1,9 +1,14 @@
+using System.Linq;
 using System.Text.RegularExpressions;
+using Assets.Scripts.Common.SocialPlatforms;
+using Assets.Scripts.Common.SocialPlatforms.Features.Leaderboards;
+using Assets.Scripts.Common.SocialPlatforms.Features.Users;
 using Assets.Scripts.Common.PlatformConfigurations;
 using Assets.Scripts.GameCore;
 using Assets.Scripts.CommonImpl.SocialPlatforms.Platforms.GameCenter;
 using Assets.Scripts.CommonImpl.SocialPlatforms.Platforms.GameCircle;
 using CreepsExample;
+using UnityEngine;
 using Xunit;
 
 [Collection("Engine")]
@@ -102,22 +107,43 @@ public class SocialTests
 		}
 	}
 
+	// What the score board holds for the signed-in player, read back through the game's own requests.
+	static long? boardScore(SocialPlatformType type)
+	{
+		var social = Singleton<CreepSocialManager>.Instance;
+		SocialUser user = null;
+		SocialLeaderboard board = null;
+		long? score = null;
+		social.StartCoroutine(social.Authorize(responses => user = responses[0].Item, true, type));
+		EngineHost.Run(1f);
+		social.StartCoroutine(social.GetLeaderboards(responses => board = responses[0].Items[0], type));
+		EngineHost.Run(1f);
+		social.StartCoroutine(social.GetScores(response => score = response.Items.Select(s => (long?)long.Parse(s.Value)).FirstOrDefault(), board, user.ID));
+		EngineHost.Run(1f);
+		return score;
+	}
+
+	// A new best made in a round reaches the board, whose lower score the sync replaces.
 	[Theory]
-	[InlineData(PlatformType.GooglePlay, "GooglePlay", "Google Play games: would open the leaderboards UI (Creeps)")]
-	[InlineData(PlatformType.IOS, "GameCenter", "Game Center: would open the leaderboards (Creeps)")]
-	[InlineData(PlatformType.Amazon, "GameCircle", "GameCircle: opens the leaderboards overlay (Creeps)")]
-	public void LeaderboardButtonsOpenThePlatformsLeaderboards(PlatformType platform, string social, string opened)
+	[InlineData(PlatformType.GooglePlay, SocialPlatformType.GooglePlay, "Google Play games: would open the leaderboards UI (Creeps)")]
+	[InlineData(PlatformType.IOS, SocialPlatformType.GameCenter, "Game Center: would open the leaderboards (Creeps)")]
+	[InlineData(PlatformType.Amazon, SocialPlatformType.GameCircle, "GameCircle: opens the leaderboards overlay (Creeps)")]
+	public void LeaderboardButtonsOpenThePlatformsLeaderboardsThatHoldTheNewBest(PlatformType platform, SocialPlatformType social, string opened)
 	{
 		using (var session = new GameSession(platform))
 		{
 			session.Do("click Leaderboard", "wait 2");
 			Assert.Contains(opened, session.Log);
 			Assert.Contains("showLeaderboard[" + social + "] is succeeded", session.Log);
+			Assert.Equal(0, boardScore(social));
 
+			RoundTests.PlayFirstRound(session, 3);
 			playUntil(session, "GameOverLeaderboard");
 			var before = session.Log.Length;
 			session.Do("click GameOverLeaderboard", "wait 2");
 			Assert.Contains(opened, session.Log.Substring(before));
+			Assert.Equal(3, player.MaxScore);
+			Assert.Equal(3, boardScore(social));
 		}
 	}
 

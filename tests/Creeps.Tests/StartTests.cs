@@ -26,6 +26,7 @@ public class StartTests
 			Assert.Contains("screen: ExternalStartScreen\n", show);
 			Assert.Contains("buttons: Play, Leaderboard, RemoveAds, Restore, Music, Sounds\n", show);
 			Assert.Contains("music: MenuTheme\n", show);
+			Assert.Matches(@"menu creeps \(height above the middle\): lane \d at -?\d+", show);
 			Assert.Contains("scene loading complete > MainScene", s.Log);
 			Assert.Contains("Load ExternalScenes: ExternalGameOver, ExternalStartScreen", s.Log);
 			Assert.Contains("Load Subscenes: MainSceneTopPanel, GameOverPanel", s.Log);
