@@ -66,6 +66,7 @@ namespace CreepsExample
 						Console.WriteLine("the screen is locked while it moves; '" + argument + "' takes no click now");
 						break;
 					}
+					Touch(target);
 					target.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 					target.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 					target.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
@@ -83,6 +84,7 @@ namespace CreepsExample
 						Console.WriteLine("the screen is locked while it moves; the tap is lost");
 						break;
 					}
+					Touch(area);
 					area.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
 					area.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 					EngineHost.Frame();
@@ -132,6 +134,15 @@ namespace CreepsExample
 		private static bool Locked(GameObject target)
 		{
 			return Find("ColliderLocker") != null && target.GetComponentInParent<DravonexAds>() == null;
+		}
+
+		// As NGUI does before it sends the messages, the touch is set where it lands: the screen point of the target.
+		private static void Touch(GameObject target)
+		{
+			var camera = target.GetRelevantCameraByHierarchy();
+			Vector2 point = camera != null ? (Vector2)camera.WorldToScreenPoint(target.transform.position) : Vector2.zero;
+			UICamera.currentTouch = new UICamera.MouseOrTouch { pos = point };
+			UICamera.lastTouchPosition = point;
 		}
 
 		public static GameObject Find(string name)

@@ -1,5 +1,6 @@
-// The prefabs under Resources/Prefabs/Common that the framework's singletons instantiate, built in code with their
-// inspector fields set, and the game's own prefabs (creep, smash, audio slot, music layouts).
+// The prefabs under Resources/Prefabs/Common that the framework's singletons instantiate and the CommonUI atlas they
+// draw with, built in code with their inspector fields set, and the game's own prefabs (creep, smash, audio slot,
+// music layouts).
 using System.Collections.Generic;
 using UnityEngine;
 using static CreepsExample.Scene;
@@ -43,12 +44,26 @@ namespace CreepsExample
 			EngineHost.RegisterPrefab("Prefabs/Common/Hint/HintManager", () =>
 			{
 				var manager = Obj<HintManager>("HintManager");
+				Obj<Camera>("Camera", manager.gameObject).orthographic = true;
 				manager.HintsContainer = Obj("HintsContainer", manager.gameObject);
 				manager.MisClickArea = Obj("MisClickArea", manager.gameObject);
 				manager.MisClickArea.AddComponent<BoxCollider>();
 				AddCallback<HintMisClickAreaController>(manager.MisClickArea, manager.gameObject, "onMisClick");
 				return manager.gameObject;
 			});
+			RegisterCommonUIAtlas();
+			foreach (var name in Decors)
+			{
+				EngineHost.RegisterPrefab("Prefabs/Common/Decors/" + name, () =>
+				{
+					var sprite = Sprite(name, null);
+					sprite.atlas = Resources.Load<UIAtlas>("Atlases/CommonUI/CommonUI_REF");
+					sprite.spriteName = name;
+					sprite.width = 64;
+					sprite.height = 16;
+					return sprite.gameObject.AddComponent<DravonexSprite>().gameObject;
+				});
+			}
 			EngineHost.RegisterPrefab("Prefabs/Creeps/Smash", () =>
 			{
 				var smash = Obj("Smash");
@@ -60,6 +75,33 @@ namespace CreepsExample
 			{
 				EngineHost.RegisterPrefab("Audio/Music/Layouts/" + name, () => BuildLayout(name));
 			}
+		}
+
+		// The decors a popup's borders are drawn with, blank sprites of the CommonUI atlas.
+		private static readonly string[] Decors = { "DecorLight", "PrimaryHorBorderOrnamentElement", "SecondaryHorBorderOrnamentElement" };
+
+		// The atlas that Configs/DravonexAtlases names, as NGUI keeps it: SD and HD atlases with blank textures, and the
+		// REF atlas the sprites use, which points at SD until AtlasManager picks.
+		private static void RegisterCommonUIAtlas()
+		{
+			foreach (var quality in new[] { "SD", "HD" })
+			{
+				var name = "CommonUI_" + quality;
+				EngineHost.RegisterPrefab("Atlases/CommonUI/" + name, () =>
+				{
+					var atlas = Obj<UIAtlas>(name);
+					atlas.spriteMaterial = new Material((Material)null);
+					atlas.spriteList = new List<UISpriteData>(System.Array.ConvertAll(Decors, d => new UISpriteData { name = d }));
+					return atlas.gameObject;
+				});
+				EngineHost.RegisterResource("Atlases/CommonUI/" + name, new Texture2D(4, 4, TextureFormat.ARGB32, false) { name = name });
+			}
+			EngineHost.RegisterPrefab("Atlases/CommonUI/CommonUI_REF", () =>
+			{
+				var atlas = Obj<UIAtlas>("CommonUI_REF");
+				atlas.replacement = Resources.Load<UIAtlas>("Atlases/CommonUI/CommonUI_SD");
+				return atlas.gameObject;
+			});
 		}
 
 		// A looping music layout of one item that picks among two blank 60 s clips.

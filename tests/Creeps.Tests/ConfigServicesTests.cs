@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using CreepsExample;
 using UnityEngine;
 using Xunit;
 
@@ -17,6 +18,7 @@ public class ConfigServicesTests : IDisposable
 	public ConfigServicesTests()
 	{
 		EngineHost.Reset();
+		CommonPrefabs.Register();
 		Directory.CreateDirectory(folder);
 		EngineHost.PersistentDataPath = folder;
 		FreshGameSettings();
@@ -36,30 +38,6 @@ public class ConfigServicesTests : IDisposable
 	static void FreshGameSettings()
 	{
 		typeof(GameSettings).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-	}
-
-	// The atlas prefabs and textures that Configs/DravonexAtlases names, as NGUI keeps them: the REF atlas points at
-	// the SD one until AtlasManager picks.
-	static void RegisterCommonUIAtlases()
-	{
-		foreach (var quality in new[] { "SD", "HD" })
-		{
-			var name = "CommonUI_" + quality;
-			EngineHost.RegisterPrefab("Atlases/CommonUI/" + name, () =>
-			{
-				var atlas = new GameObject(name).AddComponent<UIAtlas>();
-				atlas.spriteMaterial = new Material((Material)null);
-				atlas.spriteList = new List<UISpriteData> { new UISpriteData { name = "Button" } };
-				return atlas.gameObject;
-			});
-			EngineHost.RegisterResource("Atlases/CommonUI/" + name, new Texture2D(4, 4, TextureFormat.ARGB32, false) { name = name });
-		}
-		EngineHost.RegisterPrefab("Atlases/CommonUI/CommonUI_REF", () =>
-		{
-			var atlas = new GameObject("CommonUI_REF").AddComponent<UIAtlas>();
-			atlas.replacement = Resources.Load<UIAtlas>("Atlases/CommonUI/CommonUI_SD");
-			return atlas.gameObject;
-		});
 	}
 
 	static DravonexSprite SpriteOf(UIAtlas atlas, string spriteName)
@@ -110,7 +88,6 @@ public class ConfigServicesTests : IDisposable
 	[Fact]
 	public void AtlasManagerPointsRefAtlasesAtHDAndLoadsTexturesWhileSpritesRetainThem()
 	{
-		RegisterCommonUIAtlases();
 		var refAtlas = Resources.Load<UIAtlas>("Atlases/CommonUI/CommonUI_REF");
 		var hd = Resources.Load<UIAtlas>("Atlases/CommonUI/CommonUI_HD");
 
@@ -118,8 +95,8 @@ public class ConfigServicesTests : IDisposable
 		Assert.Same(hd, refAtlas.replacement);
 		Assert.Null(hd.spriteMaterial.mainTexture);
 
-		var first = SpriteOf(refAtlas, "Button");
-		var second = SpriteOf(refAtlas, "Button");
+		var first = SpriteOf(refAtlas, "DecorLight");
+		var second = SpriteOf(refAtlas, "DecorLight");
 		Assert.Equal("CommonUI", first.Atlas);
 		Assert.Equal("CommonUI_HD", hd.spriteMaterial.mainTexture.name);
 
@@ -136,11 +113,10 @@ public class ConfigServicesTests : IDisposable
 	public void AtlasManagerKeepsSDOnALowScreenAndRefusesUnknownAtlases()
 	{
 		Screen.height = 640;
-		RegisterCommonUIAtlases();
 		var refAtlas = Resources.Load<UIAtlas>("Atlases/CommonUI/CommonUI_REF");
 		var sd = Resources.Load<UIAtlas>("Atlases/CommonUI/CommonUI_SD");
 
-		var sprite = SpriteOf(refAtlas, "Button");
+		var sprite = SpriteOf(refAtlas, "DecorLight");
 		Assert.Same(sd, refAtlas.replacement);
 		Assert.Equal("CommonUI_SD", sd.spriteMaterial.mainTexture.name);
 

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using CreepsExample;
+using static CreepsExample.Scene;
 using UnityEngine;
 using Xunit;
 
@@ -64,17 +65,25 @@ public class UiServicesTests
 		}
 	}
 
-	static void RegisterPopup(string path)
+	static void RegisterPopup<T>(string path) where T : AbstractPopup
 	{
 		EngineHost.RegisterPrefab(path, () =>
 		{
-			var popup = new GameObject("Popup").AddComponent<WidePopup>();
+			var popup = new GameObject("Popup").AddComponent<T>();
 			popup.gameObject.AddComponent<NoticePopup>();
-			popup.PopupPanel = new GameObject("Panel").AddComponent<UIPanel>();
-			popup.PopupPanel.transform.parent = popup.transform;
-			popup.CloseButton = new GameObject("Close").AddComponent<PopupCloseButton>();
+			popup.PopupPanel = Obj<UIPanel>("Panel", popup.gameObject);
+			popup.CloseButton = Obj<PopupCloseButton>("Close", popup.PopupPanel.gameObject);
 			popup.CloseButton.gameObject.AddComponent<BoxCollider>();
-			popup.CloseButton.transform.parent = popup.PopupPanel.transform;
+			var framed = popup as Popup;
+			if (framed != null)
+			{
+				framed.gameObject.AddComponent<UIPanel>();
+				framed.AnchorsHolder = Obj("Anchors", popup.PopupPanel.gameObject);
+				framed.Background = Obj<DravonexSprite>("Background", popup.PopupPanel.gameObject);
+				framed.Fade = Obj<DravonexSprite>("Fade", popup.PopupPanel.gameObject);
+				framed.TopBorderContainer = Obj("TopBorder", popup.PopupPanel.gameObject);
+				framed.BottomBorderContainer = Obj("BottomBorder", popup.PopupPanel.gameObject);
+			}
 			return popup.gameObject;
 		});
 	}
@@ -124,11 +133,15 @@ public class UiServicesTests
 	[Fact]
 	public void DeclaredPopupShowsMovesAndClosesByItsCloseButton()
 	{
-		RegisterPopup("Popups/Notice");
+		RegisterPopup<Popup>("Popups/Notice");
 		DeclarePopups("Popups/Notice");
 		var popup = PopupOf("Popups/Notice");
 		var panel = popup.PopupPanel.gameObject;
 		Assert.False(panel.activeSelf);
+		var border = ((Popup)popup).TopBorderContainer.GetComponentsInChildren<UISprite>(true);
+		Assert.Equal("PrimaryHorBorderOrnamentElement", border[0].spriteName);
+		Assert.Equal("DecorLight", border[^1].spriteName);
+		Assert.Equal((int)((Popup)popup).GetWidth() + 152, border[^1].width);
 
 		PopupManager.Instance.ShowPopup("Popups/Notice", "sale");
 		EngineHost.Run(0.2f);
@@ -160,8 +173,8 @@ public class UiServicesTests
 	[Fact]
 	public void LaterPopupsLieDeeperAndOnlyDeclaredOnesStayLoaded()
 	{
-		RegisterPopup("Popups/Notice");
-		RegisterPopup("Popups/Gift");
+		RegisterPopup<WidePopup>("Popups/Notice");
+		RegisterPopup<WidePopup>("Popups/Gift");
 		DeclarePopups("Popups/Notice", "Popups/Gift");
 
 		PopupManager.Instance.ShowPopup("Popups/Gift", null);
@@ -182,16 +195,6 @@ public class UiServicesTests
 	[Fact]
 	public void HintShowsAtItsAnchorInsideTheScreenAndHides()
 	{
-		EngineHost.RegisterPrefab("Prefabs/Common/Hint/HintManager", () =>
-		{
-			var manager = new GameObject("HintManager").AddComponent<HintManager>();
-			new GameObject("Camera").AddComponent<Camera>().transform.parent = manager.transform;
-			manager.HintsContainer = new GameObject("HintsContainer");
-			manager.HintsContainer.transform.parent = manager.transform;
-			manager.MisClickArea = new GameObject("MisClickArea");
-			manager.MisClickArea.transform.parent = manager.transform;
-			return manager.gameObject;
-		});
 		EngineHost.RegisterPrefab(HintTypes.UpgradeHint, () =>
 		{
 			var hint = new GameObject("UpgradeHint").AddComponent<NoteHint>();
@@ -212,7 +215,13 @@ public class UiServicesTests
 		Assert.Equal(110f, hint.transform.localPosition.x, 3);
 		Assert.Equal(-30f, hint.transform.localPosition.y, 3);
 
-		HintManager.Instance.HideHint();
+		// A click beside the hint, where no raiser lies, hides it.
+		var console = System.Console.Out;
+		var log = new System.IO.StringWriter();
+		System.Console.SetOut(log);
+		CreepsHost.Execute("click MisClickArea");
+		System.Console.SetOut(console);
+		Assert.DoesNotContain("Exception", log.ToString());
 		Assert.False(hint.gameObject.activeSelf);
 		Assert.False(HintManager.Instance.MisClickArea.activeSelf);
 
