@@ -144,71 +144,84 @@ public class AudioAndProfileTests
 	[Fact]
 	public void ProfileIsSavedWhenTheAppGoesToTheBackgroundAndComesBackOnTheNextStart()
 	{
-		string dataDir;
-		string notification;
-		using (var s = new GameSession())
+		var dataDir = GameSession.NewDataDir();
+		try
 		{
-			dataDir = s.DataDir;
-			Assert.True(Player.IsFirstGame);
-			RoundTests.PlayFirstRound(s, 2);
-			s.Do("wait 6");
-			notification = Player.NotificationID;
-			Player.AdsRemoved = true;
-			Player.IsRated = true;
-			Player.AvgScore = 7;
-			s.Do("pause", "quit");
-		}
+			string notification;
+			using (var s = new GameSession(dataDir: dataDir))
+			{
+				Assert.True(Player.IsFirstGame);
+				RoundTests.PlayFirstRound(s, 2);
+				s.Do("wait 6");
+				notification = Player.NotificationID;
+				Player.AdsRemoved = true;
+				Player.IsRated = true;
+				Player.AvgScore = 7;
+				s.Do("pause", "quit");
+			}
 
-		using (var s = new GameSession(dataDir: dataDir))
+			using (var s = new GameSession(dataDir: dataDir))
+			{
+				Assert.Equal(2, Player.MaxScore);
+				Assert.True(Player.AdsRemoved);
+				Assert.True(Player.IsRated);
+				Assert.False(Player.IsFirstGame);
+				Assert.Equal(1, Player.SessionsForAvgScore);
+				Assert.Equal(2, Player.SumForAvgScore);
+				Assert.Equal(7, Player.AvgScore);
+				Assert.Equal(1, Player.SessionsForAds);
+				Assert.NotEmpty(notification);
+				Assert.Contains("remove notification '" + notification + "' is succeeded", s.Log);
+				s.Do("click Play", "wait 1.5");
+				Assert.Equal(GameState.Started, RoundTests.Game.GameState);
+				Assert.DoesNotContain("SwipeHelper", s.Show());
+			}
+		}
+		finally
 		{
-			Assert.Equal(2, Player.MaxScore);
-			Assert.True(Player.AdsRemoved);
-			Assert.True(Player.IsRated);
-			Assert.False(Player.IsFirstGame);
-			Assert.Equal(1, Player.SessionsForAvgScore);
-			Assert.Equal(2, Player.SumForAvgScore);
-			Assert.Equal(7, Player.AvgScore);
-			Assert.Equal(1, Player.SessionsForAds);
-			Assert.NotEmpty(notification);
-			Assert.Contains("remove notification '" + notification + "' is succeeded", s.Log);
-			s.Do("click Play", "wait 1.5");
-			Assert.Equal(GameState.Started, RoundTests.Game.GameState);
-			Assert.DoesNotContain("SwipeHelper", s.Show());
+			Directory.Delete(dataDir, true);
 		}
 	}
 
 	[Fact]
 	public void AProfileWithoutTheCountersLoadsWithDefaultsAndACorruptOneLeavesTheGameWithoutAPlayer()
 	{
-		var dataDir = Path.Combine(Path.GetTempPath(), "creeps-tests-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(dataDir);
-		var file = Path.Combine(dataDir, "PlayerData.dat");
-		using (var writer = new BinaryWriter(File.Create(file)))
+		var dataDir = GameSession.NewDataDir();
+		try
 		{
-			writer.Write(42L);
-			writer.Write(true);
-			writer.Write(false);
-			writer.Write(false);
-			var id = Encoding.UTF8.GetBytes("7");
-			writer.Write(id.Length);
-			writer.Write(id);
-		}
-		using (var s = new GameSession(dataDir: dataDir))
-		{
-			Assert.Equal(42, Player.MaxScore);
-			Assert.True(Player.AdsRemoved);
-			Assert.False(Player.IsFirstGame);
-			Assert.Equal(15, Player.AvgScore);
-			Assert.Equal(0, Player.SessionsForAds);
-		}
+			Directory.CreateDirectory(dataDir);
+			var file = Path.Combine(dataDir, "PlayerData.dat");
+			using (var writer = new BinaryWriter(File.Create(file)))
+			{
+				writer.Write(42L);
+				writer.Write(true);
+				writer.Write(false);
+				writer.Write(false);
+				var id = Encoding.UTF8.GetBytes("7");
+				writer.Write(id.Length);
+				writer.Write(id);
+			}
+			using (var s = new GameSession(dataDir: dataDir))
+			{
+				Assert.Equal(42, Player.MaxScore);
+				Assert.True(Player.AdsRemoved);
+				Assert.False(Player.IsFirstGame);
+				Assert.Equal(15, Player.AvgScore);
+				Assert.Equal(0, Player.SessionsForAds);
+			}
 
-		File.WriteAllBytes(file, new byte[] { 1, 2, 3 });
-		using (var s = new GameSession(dataDir: dataDir))
+			File.WriteAllBytes(file, new byte[] { 1, 2, 3 });
+			using (var s = new GameSession(dataDir: dataDir))
+			{
+				Assert.Contains("EndOfStreamException", s.Log);
+				Assert.Null(Player);
+				s.Do("pause");
+				Assert.Equal(3, new FileInfo(file).Length);
+			}
+		}
+		finally
 		{
-			Assert.Contains("EndOfStreamException", s.Log);
-			Assert.Null(Player);
-			s.Do("pause");
-			Assert.Equal(3, new FileInfo(file).Length);
+			Directory.Delete(dataDir, true);
 		}
 	}
 }

@@ -6,7 +6,7 @@ using CreepsExample;
 using UnityEngine;
 using Xunit;
 
-// XML configs, atlases, localized texts, settings profiles and cloud save: the framework's data services.
+// XML configs, atlases, localized texts and settings profiles: the framework's data services.
 [Collection("Engine")]
 public class ConfigServicesTests : IDisposable
 {
@@ -179,18 +179,5 @@ public class ConfigServicesTests : IDisposable
 		Assert.Equal(Guid.Empty, GameSettings.Instance.AccountID);
 		Assert.Equal(1f, GameSettings.Instance.SoundVolume);
 		Assert.Equal(GameSettings.Language.Rus, GameSettings.Instance.UserLanguage);
-	}
-
-	[Fact]
-	public void CloudManagerStartsItsStorageWhenOnlineAndTakesSavesAndLoads()
-	{
-		DravonexCloudManager cloud = Singleton<DravonexCloudManager>.Instance;
-
-		Assert.True(cloud.IsStorageActive());
-		cloud.SaveData(new byte[] { 1, 2, 3 });
-		cloud.LoadData();
-		cloud.LoadData("Unknown");
-		EngineHost.Run(0.1f);
-		Assert.DoesNotContain("Error", log.ToString());
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text.RegularExpressions;
 using Assets.Scripts.Common.PlatformConfigurations;
 using Assets.Scripts.CommonImpl.Ads;
@@ -107,24 +108,30 @@ public class GadgetTests
 	[InlineData(PlatformType.Amazon)]
 	public void EachStartReplacesTheDailyNotification(PlatformType platform)
 	{
-		string id;
-		string dataDir;
-		using (var first = new GameSession(platform))
+		var dataDir = GameSession.NewDataDir();
+		try
 		{
-			id = player.NotificationID;
-			Assert.False(string.IsNullOrEmpty(id));
-			Assert.Contains("notification " + id + " scheduled in 86400 s", first.Log);
-			Assert.Contains("Creeps can not walk, help them! Come back soon to the game!", first.Log);
-			Assert.Contains("create notification '" + id + "' is succeeded", first.Log);
-			first.Do("pause");
-			dataDir = first.DataDir;
+			string id;
+			using (var first = new GameSession(platform, false, dataDir))
+			{
+				id = player.NotificationID;
+				Assert.False(string.IsNullOrEmpty(id));
+				Assert.Contains("notification " + id + " scheduled in 86400 s", first.Log);
+				Assert.Contains("Creeps can not walk, help them! Come back soon to the game!", first.Log);
+				Assert.Contains("create notification '" + id + "' is succeeded", first.Log);
+				first.Do("pause");
+			}
+			using (var second = new GameSession(platform, false, dataDir))
+			{
+				Assert.Contains("notification " + id + " cancelled", second.Log);
+				Assert.Contains("remove notification '" + id + "' is succeeded", second.Log);
+				Assert.NotEqual(id, player.NotificationID);
+				Assert.Contains("create notification '" + player.NotificationID + "' is succeeded", second.Log);
+			}
 		}
-		using (var second = new GameSession(platform, false, dataDir))
+		finally
 		{
-			Assert.Contains("notification " + id + " cancelled", second.Log);
-			Assert.Contains("remove notification '" + id + "' is succeeded", second.Log);
-			Assert.NotEqual(id, player.NotificationID);
-			Assert.Contains("create notification '" + player.NotificationID + "' is succeeded", second.Log);
+			Directory.Delete(dataDir, true);
 		}
 	}
 

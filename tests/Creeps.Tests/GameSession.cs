@@ -7,20 +7,28 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Starts the game as the example host does, on a platform, with a fresh data folder, and plays commands as a player
-// types them. What the game logs meanwhile is kept in Log.
+// Starts the game as the example host does, on a platform, with a fresh data folder (deleted on Dispose) or a given
+// one, and plays commands as a player types them. What the game logs meanwhile is kept in Log.
 public sealed class GameSession : IDisposable
 {
 	private readonly StringWriter log = new StringWriter();
 	private readonly TextWriter console = Console.Out;
+	private readonly bool madeDataDir;
 
 	public string DataDir { get; }
 
 	public GameSession(PlatformType platform = PlatformType.GooglePlay, bool offline = false, string dataDir = null)
 	{
-		DataDir = dataDir ?? Path.Combine(Path.GetTempPath(), "creeps-tests-" + Guid.NewGuid().ToString("N"));
+		madeDataDir = dataDir == null;
+		DataDir = dataDir ?? NewDataDir();
 		Console.SetOut(log);
 		CreepsHost.Start(platform, offline, DataDir);
+	}
+
+	// A data folder for a profile that outlives one start; whoever asks for it deletes it.
+	public static string NewDataDir()
+	{
+		return Path.Combine(Path.GetTempPath(), "creeps-tests-" + Guid.NewGuid().ToString("N"));
 	}
 
 	public string Log
@@ -49,5 +57,9 @@ public sealed class GameSession : IDisposable
 	public void Dispose()
 	{
 		Console.SetOut(console);
+		if (madeDataDir)
+		{
+			Directory.Delete(DataDir, true);
+		}
 	}
 }
