@@ -4,7 +4,7 @@
  * running. Stop stops the current item and ends the scenario. Interrupt does the same, except that
  * an item refusing interruption runs to its end first and nothing after it is played. The stop
  * callback hears of every end: force is false when the items ran out, true when stopped or
- * interrupted; the complete callback hears only of the first kind.
+ * interrupted. The complete callback that Initialize takes is left null by every caller and unused.
  */
 using System;
 using System.Collections;
@@ -15,7 +15,6 @@ public class SyncScenario : ISyncOperation, ISyncScenarioItem
 {
 	private IList<ISyncScenarioItem> items;
 	private Action<SyncScenario, bool> onStopped;
-	private Action<SyncScenario> onCompleted;
 
 	private int current;
 	private bool interrupted;
@@ -46,7 +45,6 @@ public class SyncScenario : ISyncOperation, ISyncScenarioItem
 	{
 		this.items = items;
 		this.onStopped = onStopped;
-		this.onCompleted = onCompleted;
 	}
 
 	#region ISyncScenarioItem
@@ -141,10 +139,6 @@ public class SyncScenario : ISyncOperation, ISyncScenarioItem
 		if (onStopped != null)
 		{
 			onStopped(this, force);
-		}
-		if (!force && onCompleted != null)
-		{
-			onCompleted(this);
 		}
 	}
 }

@@ -59,11 +59,6 @@ namespace UnityEngine
 			quitRequested = true;
 		}
 
-		public static void OpenURL(string url)
-		{
-			Debug.Log("[Application] OpenURL " + url);
-		}
-
 		// The host's scene builder runs on a later frame; the operation is done once it has.
 		public static AsyncOperation LoadLevelAdditiveAsync(string levelName)
 		{
@@ -106,8 +101,8 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		internal static double exactTime, realTime;
-		static float scaledDelta, unscaledDelta;
+		internal static double exactTime;
+		static float scaledDelta;
 		internal static bool InFixedStep;
 
 		public static float time
@@ -120,38 +115,21 @@ namespace UnityEngine
 			get { return InFixedStep ? fixedDeltaTime : scaledDelta; }
 		}
 
-		public static float unscaledDeltaTime
-		{
-			get { return unscaledDelta; }
-		}
-
-		public static float timeScale { get; set; } = 1f;
-
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-
-		public static float realtimeSinceStartup
-		{
-			get { return (float)realTime; }
-		}
 
 		public static int frameCount { get; private set; }
 
 		internal static void BeginFrame(float delta)
 		{
 			frameCount++;
-			unscaledDelta = delta;
-			scaledDelta = delta * timeScale;
+			scaledDelta = delta;
 			exactTime += scaledDelta;
-			realTime += delta;
 		}
 
 		internal static void Reset()
 		{
 			exactTime = 0;
-			realTime = 0;
 			scaledDelta = 0;
-			unscaledDelta = 0;
-			timeScale = 1f;
 			fixedDeltaTime = 0.02f;
 			frameCount = 0;
 			InFixedStep = false;
@@ -208,9 +186,8 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None,
 		Escape,
-		A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
+		A, D, J, K, L, S
 	}
 
 	public static class SystemInfo

@@ -6,22 +6,15 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		readonly string content;
-		readonly byte[] data;
 
-		internal TextAsset(string text, byte[] bytes)
+		internal TextAsset(string text)
 		{
 			content = text;
-			data = bytes;
 		}
 
 		public string text
 		{
 			get { return content; }
-		}
-
-		public byte[] bytes
-		{
-			get { return data; }
 		}
 	}
 
@@ -30,11 +23,6 @@ namespace UnityEngine
 		public static ScriptableObject CreateInstance(Type type)
 		{
 			return (ScriptableObject)Activator.CreateInstance(type, true);
-		}
-
-		public static T CreateInstance<T>() where T : ScriptableObject
-		{
-			return (T)CreateInstance(typeof(T));
 		}
 	}
 }

@@ -7,10 +7,7 @@ namespace UnityEngine
 {
 	public enum FontStyle
 	{
-		Normal,
-		Bold,
-		Italic,
-		BoldAndItalic
+		Normal
 	}
 
 	public class Camera : Behaviour

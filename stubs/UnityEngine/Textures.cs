@@ -20,8 +20,6 @@ namespace UnityEngine
 
 	public enum RenderTextureReadWrite
 	{
-		Default,
-		Linear,
 		sRGB
 	}
 

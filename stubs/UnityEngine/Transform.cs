@@ -28,11 +28,6 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
-		public void SetParent(Transform parent)
-		{
-			SetParent(parent, true);
-		}
-
 		public void SetParent(Transform parent, bool worldPositionStays)
 		{
 			var worldPos = position;
@@ -66,16 +61,6 @@ namespace UnityEngine
 			{
 				parent.children.Add(this);
 			}
-		}
-
-		public int childCount
-		{
-			get { return children.Count; }
-		}
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
 		}
 
 		// A child by name, or a path of names separated by '/'.

@@ -1,5 +1,5 @@
 /*
- * A gadget request: whether it succeeded and on which platform it ran.
+ * A gadget request: whether it succeeded.
  */
 using System;
 using Dravonex;
@@ -9,6 +9,5 @@ namespace Assets.Scripts.Common.Gadgets
     public interface IGadgetRequest : ISyncOperation, IDisposable
     {
         bool IsSuccess { get; }
-        GadgetType PlatformType { get; }
     }
 }
