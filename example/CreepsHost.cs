@@ -120,13 +120,20 @@ namespace CreepsExample
 					Console.Write(Show());
 					break;
 				case "quit":
-					EngineHost.ApplicationQuit();
-					return false;
+					Application.Quit();
+					break;
 				default:
 					Console.WriteLine("unknown command '" + parts[0] + "'; commands: " + Commands);
 					break;
 			}
-			return !EngineHost.QuitRequested;
+			if (!EngineHost.QuitRequested)
+			{
+				return true;
+			}
+			// However the run ends, the app leaves for the background first, as a device closes it; the game saves there.
+			EngineHost.ApplicationPause(true);
+			EngineHost.ApplicationQuit();
+			return false;
 		}
 
 		// The overlay's full-screen collider lies over everything while the game locks the colliders, but for the

@@ -157,7 +157,7 @@ public class AudioAndProfileTests
 				Player.AdsRemoved = true;
 				Player.IsRated = true;
 				Player.AvgScore = 7;
-				s.Do("pause", "quit");
+				s.Do("quit");
 			}
 
 			using (var s = new GameSession(dataDir: dataDir))
