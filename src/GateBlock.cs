@@ -88,5 +88,6 @@ public class GateBlock : MonoBehaviour
     public void PrepareGame()
     {
         SetColor(currentMeshFilter, NormalColor);
+        smash.SetActive(false);
     }
 }

@@ -1,4 +1,4 @@
 public class Scenes {
 	public const string MAIN = "MainScene";
-	public const string START_SCREEN = " StartScreen";
+	public const string START_SCREEN = "StartScreen";
 }

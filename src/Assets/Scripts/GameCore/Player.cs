@@ -69,7 +69,7 @@ namespace Assets.Scripts.GameCore
 
         public void Serialize(System.IO.BinaryWriter writer, bool full)
         {
-            writer.Write(Singleton<Game>.Instance.Player.MaxScore);
+            writer.Write(maxScore);
             writer.Write(adsRemoved);
             writer.Write(isRated);
             writer.Write(isFirstGame);
