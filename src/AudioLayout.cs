@@ -87,6 +87,7 @@ public class AudioLayout : MonoBehaviour
     {
         fadeDirection = 0;
         volume = 1;
+        paused = false;
 
         for (int i = 0; i < usedItemNumbers.Count; i++)
         {

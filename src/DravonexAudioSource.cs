@@ -86,7 +86,7 @@ public class DravonexAudioSource : MonoBehaviour, ISyncOperation
     }
     public bool IsComplete()
     {
-        return this.source != null && this.source.clip != null && this.source.time >= this.source.clip.length;
+        return this.source != null && this.source.clip != null && !this.source.isPlaying;
     }
     public void Init()
     {

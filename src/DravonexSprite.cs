@@ -363,11 +363,11 @@ public class DravonexSprite : MonoBehaviour
 	public void Initialize(SpriteStruct spriteStruct)
 	{
         Atlas = spriteStruct.AtlasName;
-		spriteName = spriteStruct.SpriteName;
+		SpriteName = spriteStruct.SpriteName;
 		Width = spriteStruct.Width;
 		Height = spriteStruct.Heigth;
         transform.localPosition = spriteStruct.Position != null ? new Vector3(spriteStruct.Position.GetX(), spriteStruct.Position.GetY(), transform.localPosition.z) : new Vector3(0f, 0f, 0f);
-		sprite.color = Color;
-		transform.localRotation = new Quaternion(0f, 0f, spriteStruct.Rotate, 0f);
+		sprite.color = spriteStruct.Color;
+		transform.localRotation = Quaternion.Euler(0f, 0f, spriteStruct.Rotate);
 	}		
 }

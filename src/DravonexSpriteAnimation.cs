@@ -71,9 +71,9 @@ public class DravonexSpriteAnimation : MonoBehaviour
 			if (xSamplesCount != value) 
 			{
 				updateTextureSize(value, ySamplesCount);
+				xSamplesCount = value;
 				updateUVStates();
 			}
-			xSamplesCount = value;
 		}
     }
 	
@@ -84,9 +84,9 @@ public class DravonexSpriteAnimation : MonoBehaviour
 			if (ySamplesCount != value) 
 			{
 				updateTextureSize(xSamplesCount, value);
+				ySamplesCount = value;
 				updateUVStates();
 			}
-			ySamplesCount = value;
 		}
 	}
 	

@@ -8,6 +8,7 @@ using UnityEngine;
 public class DravonexTime : Singleton<DravonexTime> {
     float? avgFrameTime;
     int counter;
+    int filled;
     float[] lastFrameTimes = new float[0];
     protected override void Init(GameObject root){
 	    lastFrameTimes = new float[(Application.targetFrameRate > 0)?Application.targetFrameRate:60];
@@ -20,12 +21,13 @@ public class DravonexTime : Singleton<DravonexTime> {
 	    counter++;
 	    counter %= lastFrameTimes.Length;
 	    lastFrameTimes[counter] = Time.deltaTime;
+	    filled = Mathf.Min(filled + 1, lastFrameTimes.Length);
 	    float avg = 0;
 
 	    for(int i = 0; i < lastFrameTimes.Length; i++){
 		    avg += lastFrameTimes[i];
 	    }
-	    avgFrameTime = avg/lastFrameTimes.Length;
+	    avgFrameTime = avg/filled;
     }
     public static float DeltaTime
     {

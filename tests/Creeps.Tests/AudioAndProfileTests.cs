@@ -115,6 +115,14 @@ public class AudioAndProfileTests
 			EngineHost.Frame();
 			Assert.False(sounding(MusicLayouts.MainLayout));
 			Assert.False(sounding(MusicLayouts.MenuLayout));
+
+			audio.PlayLayout(MusicLayouts.MenuLayout);
+			audio.PauseAll();
+			audio.PlayLayout(MusicLayouts.MainLayout);
+			audio.PlayLayout(MusicLayouts.MenuLayout);
+			EngineHost.Frame();
+			Assert.True(sounding(MusicLayouts.MenuLayout));
+			Assert.False(sounding(MusicLayouts.MainLayout));
 		}
 	}
 

@@ -127,6 +127,19 @@ public class ConfigServicesTests : IDisposable
 	}
 
 	[Fact]
+	public void DravonexSpriteInitializeShowsTheGivenSpriteTintAndRotation()
+	{
+		var sprite = SpriteOf(Resources.Load<UIAtlas>("Atlases/CommonUI/CommonUI_REF"), "DecorLight");
+		sprite.Initialize(new SpriteStruct("CommonUI", "PrimaryHorBorderOrnamentElement", 64, 16, 90f, Color.red));
+		var shown = sprite.GetComponent<UISprite>();
+		Assert.Equal("PrimaryHorBorderOrnamentElement", shown.spriteName);
+		Assert.Equal(Color.red, shown.color);
+		var turned = sprite.transform.localRotation * new Vector3(1f, 0f, 0f);
+		Assert.Equal(0f, turned.x, 3);
+		Assert.Equal(1f, turned.y, 3);
+	}
+
+	[Fact]
 	public void TextManagerReadsTheTablesOfTheUserLanguage()
 	{
 		GameSettings.Instance.DefaultLanguage = GameSettings.Language.Eng;

@@ -27,6 +27,16 @@ public class TweenTests
 	}
 
 	[Fact]
+	public void SpriteAnimationStepsThroughTheFramesOfItsSampleGrid()
+	{
+		var animation = new GameObject("animation").AddComponent<DravonexSpriteAnimation>();
+		animation.XSamplesCount = 2;
+		animation.YSamplesCount = 2;
+		EngineHost.Frame();
+		Assert.Equal(new Rect(0.5f, 0.5f, 0.5f, 0.5f), animation.GetComponent<UITexture>().uvRect);
+	}
+
+	[Fact]
 	public void MoveReachesItsTargetThenCallsBackByMessage()
 	{
 		var go = new GameObject("mover");
