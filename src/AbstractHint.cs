@@ -78,9 +78,9 @@ public abstract class AbstractHint : MonoBehaviour {
 		int xMax = (int)System.Math.Abs(App.BaseLayoutW - Width)/2;
 		xMax = ((xMax > HORIZONTAL_HINT_SCREEN_OFFSET) ? xMax - HORIZONTAL_HINT_SCREEN_OFFSET : xMax);
 		if (pos.x < - xMax) {
-			pos = new Vector3(- xMax, pos.y);
+			pos = new Vector3(- xMax, pos.y, pos.z);
 		} else if (pos.x > xMax) {
-			pos = new Vector3(xMax, pos.y);
+			pos = new Vector3(xMax, pos.y, pos.z);
 		}
 		return pos;
 	}
@@ -89,9 +89,9 @@ public abstract class AbstractHint : MonoBehaviour {
 		int yMax = (int)System.Math.Abs (App.ConvertY(App.GetScreenHeight()) - Heigth) / 2;
 		yMax = ((yMax > VERTICAL_HINT_SCREEN_OFFSET) ? yMax - VERTICAL_HINT_SCREEN_OFFSET : yMax);
 		if (pos.y < - yMax) {
-			pos = new Vector3(pos.x, - yMax);
+			pos = new Vector3(pos.x, - yMax, pos.z);
 		} else if (pos.y > yMax) {
-			pos = new Vector3(pos.x, yMax);
+			pos = new Vector3(pos.x, yMax, pos.z);
 		}
 		return pos;
 	}

@@ -134,7 +134,7 @@ public class App : Singleton<App>
 
     public static int GetTestSize(int value)
     {
-        float korrelationScale = baseLayoutW / baseLayoutH / (Screen.width / Screen.height);
+        float korrelationScale = baseLayoutW / baseLayoutH / ((float)Screen.width / Screen.height);
         value = (int)(value * korrelationScale);
         return value;
     }

@@ -265,7 +265,7 @@ public class AtlasManager : Singleton<AtlasManager>
 
             UIAtlas a = null;
             bool changed = false;
-            for (int i = 0; i < resources.Count; i++)
+            for (int i = 0; i < resources.Count && i < refAtlases.Count; i++)
             {
                 Singleton<DebugController>.Instance.Log("this.refAtlases[i].replacement.name = " + this.refAtlases[i].replacement.name + " resources[i].Substring(resources[i].LastIndexOf('/')) =  " + resources[i].Substring(resources[i].LastIndexOf('/') + 1));
                 if (this.refAtlases[i].replacement.name != resources[i].Substring(resources[i].LastIndexOf('/') + 1))
@@ -319,7 +319,7 @@ public class AtlasManager : Singleton<AtlasManager>
             {
                 nameStrings = App.IsHD() ? textureSDpaths : textureHDpaths;
             }
-            for (int i = 0; i < nameStrings.Count; i++)
+            for (int i = 0; i < nameStrings.Count && i < refAtlases.Count; i++)
             {
                 Texture2D texture = Resources.Load<Texture2D>(nameStrings[i]);
                 if (texture == null)

@@ -34,8 +34,8 @@ public class ColorTween : TweenObject
         UIWidget widget = null;
         for (int i = 0; i < transforms.Count; i++)
         {
-            // Lists built here are read by transform index in Tween, so every transform is
-            // expected to carry a UIWidget and endColor must hold one entry per transform.
+            // Lists built here are read by transform index in Tween, so a transform without a
+            // UIWidget keeps empty entries, and endColor must hold one entry per transform.
             widget = transforms[i].gameObject.GetComponent<UIWidget>();
             if (widget != null)
             {
@@ -45,7 +45,13 @@ public class ColorTween : TweenObject
                 previosTween.Add(new Color(0, 0, 0, 0));
             }
             else
+            {
+                widgets.Add(null);
+                startColor.Add(new Color(0, 0, 0, 0));
+                widgetColor.Add(new Color(0, 0, 0, 0));
+                previosTween.Add(new Color(0, 0, 0, 0));
                 Singleton<DebugController>.Instance.LogError("ColorTween Can't animate alpha of object name = " + transforms[i].name);
+            }
         }
     }
 
@@ -61,7 +67,7 @@ public class ColorTween : TweenObject
                 CurTime = CurTime + DravonexTime.DeltaTime < Duration ? CurTime + DravonexTime.DeltaTime : Duration;
                 for (int i = 0; i < Transforms.Count; i++)
                 {
-                    if (Transforms[i] == null)
+                    if (Transforms[i] == null || widgets[i] == null)
                         continue;
                     // For each channel the ease goes from 0 to end minus start; for example, red
                     // going from 0.2 to 1.0 with a linear ease gives 0.4 at half time.

@@ -25,7 +25,7 @@ public class HandCursorDragAndDropAnimation : HandCursorAnimation {
 		Vector3 sourcePosition =
 			sourceObject.transform.position + sourceObject.gameObject.GetShiftInGlobalPoints(sourceObject.Pivot);
 		Vector3 targetPosition =
-			targetObject.transform.position + sourceObject.gameObject.GetShiftInGlobalPoints(targetObject.Pivot);
+			targetObject.transform.position + targetObject.gameObject.GetShiftInGlobalPoints(targetObject.Pivot);
 
 		HandCursorDragAndDropAnimationWidget animationWidget =
 			handCursor.gameObject.GetComponent<HandCursorDragAndDropAnimationWidget>();

@@ -9,7 +9,7 @@ public class ParticleAlpha : MonoBehaviour
 
     private void LateUpdate()
     {
-        if (particleSystem != null && particleSystem.isPlaying && isActive)
+        if (particleSystem != null && particleSystem.isPlaying && isActive && alpha != prevAlpha)
         {
             int particleCount = particleSystem.GetParticles(particles);
             for (int i = 0; i < particleCount; i++)
@@ -17,6 +17,7 @@ public class ParticleAlpha : MonoBehaviour
                 particles[i].color = new Color32(particles[i].color.r, particles[i].color.g, particles[i].color.b, (byte)(particles[i].color.a * alpha / prevAlpha));
             }
             particleSystem.SetParticles(particles, particleCount);
+            prevAlpha = alpha;
         }
     }
 

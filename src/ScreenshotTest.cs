@@ -65,6 +65,7 @@ public class ScreenshotTest : MonoBehaviour
 	private static void _SaveToDisk(Texture2D screenShot)
 	{
 		byte[] bytes = screenShot.EncodeToPNG();
+		UnityEngine.Object.Destroy(screenShot);
 		var filename = _ScreenShotName("all");
 		// File.WriteAllBytes does not create folders, so the screenshots folder must already
 		// exist.

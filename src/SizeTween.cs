@@ -45,6 +45,10 @@ public class SizeTween : TweenObject
             }
             else
             {
+                widgets.Add(null);
+                startSize.Add(Vector2.zero);
+                widgetSize.Add(Vector2.zero);
+                previosTween.Add(Vector2.zero);
                 DebugController.Instance.LogError("SizeTween Can't animate alpha of object name = " + this.transforms[i].name);
             }
         }
@@ -60,7 +64,7 @@ public class SizeTween : TweenObject
 
                 for (int i = 0; i < Transforms.Count; i++)
                 {
-                    if (Transforms[i] == null) continue;
+                    if (Transforms[i] == null || widgets[i] == null) continue;
                     Vector2 currentTween = new Vector2(
                         Ease((float)CurTime, 0, endSize[i].x - startSize[i].x, (float)Duration),
                         Ease((float)CurTime, 0, endSize[i].y - startSize[i].y, (float)Duration));

@@ -140,6 +140,27 @@ public class ConfigServicesTests : IDisposable
 	}
 
 	[Fact]
+	public void AnAtlasWhoseReferenceAtlasIsMissingStillSetsUpTheOnesThatLoaded()
+	{
+		EngineHost.RegisterResource("Atlases/Icons/Icons_HD", new Texture2D(4, 4, TextureFormat.ARGB32, false) { name = "Icons_HD" });
+		var atlas = new AtlasManager.DravonexAtlas(new AtlasManager.DravonexAtlasInfo
+		{
+			Name = "Mixed",
+			PathsRef = new List<string> { "Atlases/CommonUI/CommonUI_REF", "Atlases/Icons/Icons_REF" },
+			PathsHD = new List<string> { "Atlases/CommonUI/CommonUI_HD", "Atlases/Icons/Icons_HD" },
+			TextureHDpaths = new List<string> { "Atlases/CommonUI/CommonUI_HD", "Atlases/Icons/Icons_HD" }
+		});
+		var hd = Resources.Load<UIAtlas>("Atlases/CommonUI/CommonUI_HD");
+
+		atlas.LoadAtlases();
+		atlas.ChangeReplacementsIfNeeded();
+		atlas.Retain();
+		Assert.Same(hd, Resources.Load<UIAtlas>("Atlases/CommonUI/CommonUI_REF").replacement);
+		Assert.Equal("CommonUI_HD", hd.spriteMaterial.mainTexture.name);
+		Assert.Contains("atlas on path Atlases/Icons/Icons_REF is already loaded or didn't exist", log.ToString());
+	}
+
+	[Fact]
 	public void TextManagerReadsTheTablesOfTheUserLanguage()
 	{
 		GameSettings.Instance.DefaultLanguage = GameSettings.Language.Eng;

@@ -165,6 +165,7 @@ public class DebugAndScreenTests : IDisposable
 		Assert.Equal(187.5f, App.ConvertX(100), 3);
 		Assert.Equal(100f * 640 / 384, App.ConvertY(100), 3);
 		Assert.Equal(768f, App.GetScaledScreenWidth(), 3);
+		Assert.Equal(88, App.GetTestSize(100));
 
 		Screen.width = 360;
 		Screen.height = 640;

@@ -74,4 +74,42 @@ public class TweenTests
 		Assert.Equal(1f, go.transform.localPosition.y, 3);
 		Assert.Equal(7f, go.transform.position.x, 3);
 	}
+
+	[Fact]
+	public void ColourAndSizeTweensPassOverAnObjectWithoutAWidget()
+	{
+		var plain = new GameObject("plain");
+		var widget = new GameObject("widget").AddComponent<UIWidget>();
+		widget.width = 10;
+		var objects = new List<GameObject> { plain, widget.gameObject };
+
+		Singleton<TweenPerformer>.Instance.ColorTo(objects, Color.red, 0.2f, EaseType.Linear, null);
+		Singleton<TweenPerformer>.Instance.SizeTo(objects, new Vector2(40, 20), 0.2f, EaseType.Linear);
+		EngineHost.Run(0.5f);
+
+		Assert.Equal(1f, widget.color.r, 3);
+		Assert.Equal(0f, widget.color.g, 3);
+		Assert.Equal(40, widget.width);
+		Assert.Equal(20, widget.height);
+	}
+
+	[Fact]
+	public void ParticlesKeepTheAlphaAFadeLeftThem()
+	{
+		var go = new GameObject("sparks");
+		var particles = go.AddComponent<ParticleSystem>();
+		particles.SetParticles(new[] { new ParticleSystem.Particle { color = new Color32(255, 255, 255, 200) } }, 1);
+		go.AddComponent<ParticleAlpha>();
+
+		Singleton<TweenPerformer>.Instance.Fade(go, 0.5f, 0.2f);
+		EngineHost.Run(0.4f);
+		var faded = new ParticleSystem.Particle[1];
+		particles.GetParticles(faded);
+		Assert.InRange(faded[0].color.a, 90, 100);
+
+		EngineHost.Run(0.5f);
+		var later = new ParticleSystem.Particle[1];
+		particles.GetParticles(later);
+		Assert.Equal(faded[0].color.a, later[0].color.a);
+	}
 }

@@ -307,6 +307,21 @@ public class UiServicesTests
 	}
 
 	[Fact]
+	public void HandCursorDragEndsAtTheTargetsPivotInTheTargetsOwnScale()
+	{
+		var sell = BuildControls().transform.Find("Sell");
+		var holder = new GameObject("holder");
+		holder.transform.localScale = new Vector3(2, 2, 2);
+		sell.parent = holder.transform;
+		sell.GetComponent<Control>().Pivot = new Vector2(10, 0);
+		var cursor = OverlieSingleton.Instance.GetOrthoGraphicHandCursor();
+
+		Singleton<InteractiveUIManager>.Instance.DragAndDropByHandCursor("Buy", "Sell", HandCursorDirectionType.LEFT);
+		EngineHost.Run(0.5f);
+		Assert.Equal(220f, cursor.GetComponent<HandCursorDragAndDropAnimationWidget>().GlobalShiftVector.x, 3);
+	}
+
+	[Fact]
 	public void HandCursorAndLabelStepsSkipUnknownControls()
 	{
 		var controls = BuildControls();
