@@ -27,12 +27,11 @@ public class ActualizeExternalSceneOnForegroundScenarioItem : ISyncOperation, IS
     }
     
     /// <summary>
-    /// Only the event type is compared, so a matching event from any external scene completes the
-    /// step; the scene name is only written to the log.
+    /// Only the chosen event type from the requested scene completes the step.
     /// </summary>
     void onExternalSceneLifeCycleEvent(ExternalSceneLifeCycleEvent e)
     {
-        if (compliteLifeCycleEventType == e.GetEventType())
+        if (compliteLifeCycleEventType == e.GetEventType() && externalSceneName == e.GetScene())
         {
             Singleton<DebugController>.Instance.Log("ActualizeExternalSceneOnForegroundScenarioItem.onExternalSceneLifeCycleEvent(sceneName = " + e.GetScene() + ", completeEventType = " + e.GetEventType() + ")",
                 LogTag.ScenarioItem);

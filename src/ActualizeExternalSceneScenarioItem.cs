@@ -1,7 +1,8 @@
 /*
  * Follows the same flow as the foreground variant but shows the scene through the external scenes
  * manager. Play completes at once when the scene is already active; otherwise it listens for
- * lifecycle events and requests the scene, and the first event of the chosen type calls Stop.
+ * lifecycle events and requests the scene, and the first event of the chosen type from that scene
+ * calls Stop.
  * Completion is a flag set only by Stop, and the listener is detached there too.
  */
 using UnityEngine;
@@ -27,9 +28,8 @@ class ActualizeExternalSceneScenarioItem : ISyncOperation, ISyncScenarioInterrup
     
     void onExternalSceneLifeCycleEvent(ExternalSceneLifeCycleEvent e)
     {
-        // The scene carried by the event is not compared with externalSceneName, so any external
-        // scene reaching this event type finishes the step.
-        if (compliteLifeCycleEventType == e.GetEventType())
+        // Only the requested scene reaching this event type finishes the step.
+        if (compliteLifeCycleEventType == e.GetEventType() && externalSceneName == e.GetScene())
         {
             Singleton<DebugController>.Instance.LogError("ActualizeExternalSceneScenarioItem.onExternalSceneLifeCycleEvent(sceneName = " + e.GetScene() + ", completeEventType = " + e.GetEventType() + ")",
                 LogTag.ScenarioItem);

@@ -20,11 +20,11 @@ public class AwakeDestroyListenersModel : MonoBehaviour
         // Null containers or a null listener make this a no-op that keeps any earlier state.
         if (listenersContainers != null && listener != null)
         {
+            // Removes the earlier listener from the earlier containers before adding, so repeating
+            // Load leaves a single subscription.
+            Unload();
             this.listenersContainers = listenersContainers;
             this.listener = listener;
-            // Removes the listener from these containers before adding, so repeating Load with the
-            // same arguments leaves a single subscription.
-            Unload();
 
             foreach (IListenersContainer container in listenersContainers)
             {

@@ -66,6 +66,10 @@ public abstract class DravonexPullController<T> : MonoBehaviour where T : MonoBe
     public T TakeSlot()
     {
         int index = this.takeIndex();
+        if (index == -1)
+        {
+            return null;
+        }
         takenIndexes.Add(index);
 
         if (withoutChangeActive == false)
@@ -146,7 +150,7 @@ public abstract class DravonexPullController<T> : MonoBehaviour where T : MonoBe
             }
         }
 
-        // When every slot is taken, logs an error and returns -1.
+        // When every slot is taken, logs an error and returns -1, and TakeSlot gives null.
         Singleton<DebugController>.Instance.LogError("Error! DravonexPullController<" + typeof(T) + ">.TakeIndex() - don't have free objects! (pull size = " + this.GetInitialPullSize() + ")");
         return -1;
     }

@@ -31,10 +31,10 @@ public class EnableDisableEventsModel : MonoBehaviour
     {
         if (eventListeners != null)
         {
-            // Subscribes right away when the object's own active flag is set. A repeat
-            // subscription from a later OnEnable is ignored by GameEventCollection's duplicate
-            // check.
-            if (gameObject.activeSelf)
+            // Subscribes right away when the component is enabled in an active hierarchy, else the
+            // next OnEnable does. A repeat subscription from a later OnEnable is ignored by
+            // GameEventCollection's duplicate check.
+            if (enabled && gameObject.activeInHierarchy)
                 EventsManager.Instance.EnableSubscription(eventListeners);
 
             if (EventListeners == null)

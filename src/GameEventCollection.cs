@@ -28,7 +28,7 @@ public class GameEventCollection
     /// Needed because each wrapper lambda is a new object, and removal has to subtract the exact
     /// wrapper that was combined in.
     /// </summary>
-    private Dictionary<string, EventDelegate> delegateLookup = new Dictionary<string, EventDelegate>();
+    private Dictionary<Tuple<Delegate, Type>, EventDelegate> delegateLookup = new Dictionary<Tuple<Delegate, Type>, EventDelegate>();
 
     #endregion
 
@@ -40,7 +40,7 @@ public class GameEventCollection
         Type eventType = typeof(T);
         // A listener already added for this type is ignored, so subscribing twice does not make it
         // run twice.
-        string delegateKey = GetKey(del, eventType);
+        Tuple<Delegate, Type> delegateKey = GetKey(del, eventType);
 
         if (delegateLookup.ContainsKey(delegateKey))
         {
@@ -61,7 +61,7 @@ public class GameEventCollection
     public void RemoveListener(Type gameEventType, Delegate del)
     {
         EventDelegate del2;
-        string delegateKey = GetKey(del, gameEventType);
+        Tuple<Delegate, Type> delegateKey = GetKey(del, gameEventType);
         if (delegateLookup.TryGetValue(delegateKey, out del2))
         {
             EventDelegate del3; Type key;
@@ -82,10 +82,11 @@ public class GameEventCollection
         RemoveListener(typeof(T), del);
     }
 
-    private static string GetKey(System.Delegate del, Type gameEventType)
+    private static Tuple<Delegate, Type> GetKey(System.Delegate del, Type gameEventType)
     {
-        // Example: a delegate hash of 4711 and an event type PlayerDied give "4711PlayerDied".
-        return del.GetHashCode() + gameEventType.ToString();
+        // Keys compare the delegates themselves (target and method), as hash codes of different
+        // listeners can be equal.
+        return Tuple.Create(del, gameEventType);
     }
     
     public void Raise(GameEvent e)

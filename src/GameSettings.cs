@@ -256,6 +256,10 @@ public class GameSettings
         }
         set 
         {
+            if (!profiles.ContainsKey(AccountID))
+            {
+                profiles.Add(AccountID, new SettingsProfile());
+            }
             profiles[AccountID].SoundVolume = value; 
         }
     }
@@ -278,6 +282,10 @@ public class GameSettings
         }
         set 
         {
+            if (!profiles.ContainsKey(AccountID))
+            {
+                profiles.Add(AccountID, new SettingsProfile());
+            }
             profiles[AccountID].MusicVolume = value; 
         }
     }
@@ -306,6 +314,10 @@ public class GameSettings
         }
         set
         {
+            if (!profiles.ContainsKey(AccountID))
+            {
+                profiles.Add(AccountID, new SettingsProfile());
+            }
             profiles[AccountID].Language = value;
         }
     }

@@ -113,7 +113,11 @@ public class InteractiveUIManager : Singleton<InteractiveUIManager>
     {
         foreach (var id in OverlieObjects)
         {
-            InteractiveUIObjects[id].SetInitialState();                        
+            // An object destroyed while overlaid has left the registry already.
+            if (InteractiveUIObjects.ContainsKey(id))
+            {
+                InteractiveUIObjects[id].SetInitialState();
+            }
         }
         OverlieObjects.Clear();
     }

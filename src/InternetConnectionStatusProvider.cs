@@ -77,6 +77,13 @@ public class InternetConnectionStatusProvider
             }
             actionsQueue.Clear();
             #endregion
+
+            // A callback requested by an action arrives after the callbacks ran, so it gets a pass of
+            // its own.
+            if (callbackQueue.Count > 0)
+            {
+                executeCallbacks();
+            }
         }
 
         private IEnumerator processPing()

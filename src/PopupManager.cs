@@ -121,7 +121,7 @@ public class PopupManager : PrefabSingleton<PopupManager, PopupManager.PopupMana
     private IEnumerator closePopupCoroutine(string popupType, Callback callback)
     {
         Singleton<DebugController>.Instance.LogError("PopupManager.closePopupCoroutine(popupType = " + popupType + ")", LogTag.PopupMechanism);
-        if (popupType != null && this.Popups.ContainsKey(popupType))
+        if (popupType != null && this.Popups.ContainsKey(popupType) && this.ActivePopups.Contains(popupType))
         {
             if (this.ActivePopups.Contains(popupType))
                 this.ActivePopups.Remove(popupType);

@@ -36,7 +36,7 @@ public class RequestWaiterController : MonoBehaviour
 
 	private IEnumerator animateCoroutine()
 	{
-		while (1 > 0)
+		while (Boxes.Count > 0)
 		{
 			for (int i=0; i<Boxes.Count;i++)
 			{

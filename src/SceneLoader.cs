@@ -176,9 +176,6 @@ public class SceneLoader : MonoBehaviour
 	private IEnumerator onShowLoadedSceneEventCoroutine ()
 	{
 		var newSceneController = getSceneController ();
-		if (newSceneController == null) {
-			yield break;
-		}
 		GlobalEventManager.Instance.Raise (new SceneLifeCycleEvent (SceneLifeCycleEventType.ON_BEFORE_SCENE_SHOW));
 		yield return StartCoroutine (_sceneLoaderStrategy.OnAfterSceneLoad ());
 		GlobalEventManager.Instance.Raise (new SceneLoadStageEvent (11));

@@ -27,7 +27,7 @@ public class ScenesTransitionStack
 
 	public string Pick ()
 	{
-		if (historyStack.Count > 2) {
+		if (historyStack.Count > 1) {
 			return historyStack [historyStack.Count - 2];
 		}
 		return null;

@@ -144,7 +144,7 @@ public class SubsceneManager : Singleton<SubsceneManager>
 		{
 			doEnableDisableViewAction(
 				actionType == SubsceneViewActionType.ENABLE_OTHERWISE_DISABLE ? SubsceneViewActionType.ENABLE : SubsceneViewActionType.DISABLE,
-				callback, subscenes);
+				null, subscenes);
 			doEnableDisableViewAction(
 				actionType == SubsceneViewActionType.ENABLE_OTHERWISE_DISABLE ? SubsceneViewActionType.DISABLE : SubsceneViewActionType.ENABLE,
 				callback,
@@ -159,7 +159,7 @@ public class SubsceneManager : Singleton<SubsceneManager>
 			// enables B and C, which is the same result as DISABLE_OTHERWISE_ENABLE.
 			doEnableDisableViewAction(
 				actionType == SubsceneViewActionType.ENABLE_ALL_EXCEPT_OTHERWISE_DISABLE ? SubsceneViewActionType.DISABLE : SubsceneViewActionType.ENABLE,
-				callback, subscenes);
+				null, subscenes);
 			doEnableDisableViewAction(
 				actionType == SubsceneViewActionType.ENABLE_ALL_EXCEPT_OTHERWISE_DISABLE ? SubsceneViewActionType.ENABLE : SubsceneViewActionType.DISABLE,
 				callback,
@@ -324,7 +324,7 @@ public class SubsceneManager : Singleton<SubsceneManager>
 			{
 				continue;
 			}			
-			foreach (UIPanel p in subscene.Objects)
+			foreach (UIPanel p in subscene.Objects ?? new List<UIPanel>())
 			{
 				if (null != p)
 				{

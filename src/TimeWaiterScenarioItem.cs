@@ -13,6 +13,7 @@ public class TimeWaiterScenarioItem : ISyncOperation, ISyncScenarioInterruptable
     bool complete;
     bool isInterruptable;
     float timeout;
+    IEnumerator timer;
 
     
     public TimeWaiterScenarioItem(float timeout) 
@@ -37,7 +38,13 @@ public class TimeWaiterScenarioItem : ISyncOperation, ISyncScenarioInterruptable
     public void Play()
     {
         complete = false;
-        Singleton<SyncCode>.Instance.StartCoroutine(timerCoroutine());
+        // A timer left from an earlier Play would complete this run early.
+        if (timer != null)
+        {
+            Singleton<SyncCode>.Instance.StopCoroutine(timer);
+        }
+        timer = timerCoroutine();
+        Singleton<SyncCode>.Instance.StartCoroutine(timer);
     }
 
     public void Stop()

@@ -56,7 +56,7 @@ public class XmlConfigStorage : IConfigStorage
             // Deserialize returns an object of configInfo.ObjectType typed as object, so the
             // caller must cast it.
             XmlSerializer serializer = new XmlSerializer(configInfo.ObjectType);
-            data = serializer.Deserialize (reader);
+            data = reader != null ? serializer.Deserialize (reader) : null;
         }
         
         return data;

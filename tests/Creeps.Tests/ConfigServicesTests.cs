@@ -83,6 +83,9 @@ public class ConfigServicesTests : IDisposable
 		Assert.False(File.Exists(binary.GetFullPath()));
 		File.WriteAllText(binary.GetFullPath(), "x");
 		Assert.Null(ConfigManager.Load(binary));
+
+		Assert.Null(ConfigManager.Load(new ConfigInfo { IsSystem = true, Path = "Configs/Missing.xml", ObjectType = typeof(List<string>) }));
+		Assert.Contains("Can't find text asset at path : Configs/Missing", log.ToString());
 	}
 
 	[Fact]
@@ -213,5 +216,17 @@ public class ConfigServicesTests : IDisposable
 		Assert.Equal(Guid.Empty, GameSettings.Instance.AccountID);
 		Assert.Equal(1f, GameSettings.Instance.SoundVolume);
 		Assert.Equal(GameSettings.Language.Rus, GameSettings.Instance.UserLanguage);
+	}
+
+	[Fact]
+	public void SettingsChangedBeforeAnAccountIsAssignedAreKept()
+	{
+		GameSettings.Instance.SoundVolume = 0.25f;
+		GameSettings.Instance.MusicVolume = 0.5f;
+		GameSettings.Instance.UserLanguage = GameSettings.Language.Eng;
+
+		Assert.Equal(0.25f, GameSettings.Instance.SoundVolume);
+		Assert.Equal(0.5f, GameSettings.Instance.MusicVolume);
+		Assert.Equal(GameSettings.Language.Eng, GameSettings.Instance.UserLanguage);
 	}
 }

@@ -25,6 +25,28 @@ public class CoreFrameworkTests
 		}
 	}
 
+	public class ProbeSlot : MonoBehaviour
+	{
+	}
+
+	public class ProbePool : DravonexPullController<ProbeSlot>
+	{
+		public override int GetInitialPullSize()
+		{
+			return 2;
+		}
+	}
+
+	public class StatusReceiver : MonoBehaviour
+	{
+		public List<ConnectionStatus> Got = new List<ConnectionStatus>();
+
+		void Status(ConnectionStatus status)
+		{
+			Got.Add(status);
+		}
+	}
+
 	static IEnumerator note(List<string> log, Func<string> entry)
 	{
 		log.Add(entry());
@@ -135,5 +157,37 @@ public class CoreFrameworkTests
 
 		EngineHost.Run(1f);
 		Assert.Empty(log);
+	}
+
+	[Fact]
+	public void PoolWithEverySlotTakenGivesNoSlotAndStaysUsable()
+	{
+		var prefab = new GameObject("slot");
+		prefab.AddComponent<ProbeSlot>();
+		var pool = new GameObject("pool").AddComponent<ProbePool>();
+		pool.SlotPrefab = prefab;
+		pool.SlotsContainer = pool.gameObject;
+		pool.Init(pool.GetInitialPullSize());
+
+		ProbeSlot first = pool.TakeSlot();
+		pool.TakeSlot();
+		Assert.Null(pool.TakeSlot());
+		Assert.Equal(0, pool.GetPullSize());
+
+		pool.ReleaseSlot(first);
+		Assert.Same(first, pool.TakeSlot());
+	}
+
+	[Fact]
+	public void ConnectionStatusCallbackAskedForByAnActionRunsAndLaterOnesToo()
+	{
+		var receiver = new GameObject("receiver").AddComponent<StatusReceiver>();
+		InternetConnectionStatusProvider provider = InternetConnectionStatusProvider.Instance;
+
+		provider.UpdateStatus(this, () => provider.UpdateStatus(new Callback(receiver.gameObject, "Status")));
+		Assert.Single(receiver.Got);
+
+		provider.UpdateStatus(new Callback(receiver.gameObject, "Status"));
+		Assert.Equal(2, receiver.Got.Count);
 	}
 }

@@ -35,4 +35,20 @@ public class GameEventTests
 		events.Raise(new Hit());
 		Assert.Equal(new[] { "hard", "hit" }, got);
 	}
+
+	[Fact]
+	public void TwoListenersOfOneTypeAreBothReachedAndRemovedApart()
+	{
+		var events = new GameEventCollection();
+		var got = new List<string>();
+		GameEventCollection.EventDelegate<Hit> first = e => got.Add("first");
+		GameEventCollection.EventDelegate<Hit> second = e => got.Add("second");
+		events.AddListener(first);
+		events.AddListener(second);
+
+		events.Raise(new Hit());
+		events.RemoveListener(first);
+		events.Raise(new Hit());
+		Assert.Equal(new[] { "first", "second", "second" }, got);
+	}
 }

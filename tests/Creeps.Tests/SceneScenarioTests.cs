@@ -51,4 +51,23 @@ public class SceneScenarioTests
 			Assert.DoesNotContain("scene loading start", game.Log.Substring(before));
 		}
 	}
+
+	[Fact]
+	public void ASceneWithoutAControllerShownByEventEndsLoadingAndLeadsBack()
+	{
+		using (var game = new GameSession())
+		{
+			game.Do("click Play", "wait 2");
+			EngineHost.RegisterScene("Bare", () => new GameObject("SceneRoot").tag = "SceneRoot");
+			Singleton<SceneManager>.Instance.LoadSceneAndShowByEvent("Bare");
+			EngineHost.Run(3f);
+			Assert.True(OverlieSingleton.Instance.IsAllCollidersLocked());
+
+			GlobalEventManager.Instance.Raise(new ShowLoadedSceneEvent());
+			EngineHost.Run(1f);
+			Assert.Contains("scene loading complete > Bare", game.Log);
+			Assert.False(OverlieSingleton.Instance.IsAllCollidersLocked());
+			Assert.Equal("MainScene", Singleton<SceneManager>.Instance.GetPreviousSceneName());
+		}
+	}
 }

@@ -65,6 +65,16 @@ public class UiServicesTests
 		}
 	}
 
+	public class Receiver : MonoBehaviour
+	{
+		public int Calls;
+
+		void Done()
+		{
+			Calls++;
+		}
+	}
+
 	static void RegisterPopup<T>(string path) where T : AbstractPopup
 	{
 		EngineHost.RegisterPrefab(path, () =>
@@ -253,6 +263,18 @@ public class UiServicesTests
 	}
 
 	[Fact]
+	public void UnblockingUnlocksAfterAnExemptControlIsDestroyed()
+	{
+		var controls = BuildControls();
+		Singleton<InteractiveUIManager>.Instance.BlockUI(new object[] { "Buy", "Sell" }, ProxyColliderActions.CLICK);
+		Object.Destroy(controls.transform.Find("Buy").gameObject);
+		EngineHost.Frame();
+
+		Singleton<InteractiveUIManager>.Instance.UnblockUI();
+		Assert.False(OverlieSingleton.Instance.IsAllCollidersLocked());
+	}
+
+	[Fact]
 	public void HandCursorPointsAtAControlAndTapsItUntilHidden()
 	{
 		BuildControls();
@@ -353,5 +375,19 @@ public class UiServicesTests
 		stopped.Play();
 		stopped.Stop();
 		Assert.True(stopped.IsComplete());
+	}
+
+	[Fact]
+	public void SubscenesWithoutPanelsLoadAndEnableOtherwiseDisableCallsBackOnce()
+	{
+		var receiver = new GameObject("receiver").AddComponent<Receiver>();
+		var top = new Subscene { SubsceneName = "Top", Objects = new List<UIPanel> { Obj<UIPanel>("TopPanel") }, Controllers = new List<GameObject>() };
+		var bare = new Subscene { SubsceneName = "Bare", Controllers = new List<GameObject>() };
+		Singleton<SubsceneManager>.Instance.LoadSubscenes(new List<Subscene> { top, bare });
+
+		Singleton<SubsceneManager>.Instance.UpdateView(SubsceneViewActionType.ENABLE_OTHERWISE_DISABLE, new Callback(receiver.gameObject, "Done"), "Top");
+		Assert.True(Singleton<SubsceneManager>.Instance.IsSubsceneActive("Top"));
+		Assert.False(Singleton<SubsceneManager>.Instance.IsSubsceneActive("Bare"));
+		Assert.Equal(1, receiver.Calls);
 	}
 }
