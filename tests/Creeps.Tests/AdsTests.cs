@@ -1,6 +1,11 @@
 using System;
 using System.Text.RegularExpressions;
+using Assets.Extensions.Dravonex.DravonexAds.AdsProviders;
+using Assets.Scripts.Common.Ads.Types.Chartboost;
 using Assets.Scripts.Common.PlatformConfigurations;
+using Assets.Scripts.CommonImpl.Ads;
+using Assets.Scripts.CommonImpl.Ads.Types.Chartboost;
+using Assets.Scripts.CommonImpl.Ads.Types.Dravonex;
 using UnityEngine;
 using Xunit;
 
@@ -204,6 +209,82 @@ public class AdsTests
 			NextRound(s);
 			NextRound(s);
 			Assert.Contains("house ad HouseInterstitial(Clone)", Ads(s));
+		}
+	}
+
+	[Fact]
+	public void AnAdMobBannerLoadsAgainAfterAHideAndWhenAdsAreEnabledAgain()
+	{
+		using (var s = new GameSession(PlatformType.GooglePlay))
+		{
+			FirstRound(s);
+			s.Do("click TryAgain", "wait 1.5");
+			Application.internetReachability = NetworkReachability.NotReachable;
+			s.Do("pause", "resume", "wait 0.5");
+			Assert.Equal("", Ads(s));
+
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			s.Do("wait 11", "pause", "resume", "wait 0.5");
+			Assert.StartsWith("AdMob banner", Ads(s));
+
+			// Ten seconds after a banner is destroyed the game asks for one again.
+			Singleton<CreepAdsManager>.Instance.IsAdsEnable = false;
+			Singleton<CreepAdsManager>.Instance.IsAdsEnable = true;
+			s.Do("wait 11");
+			Assert.StartsWith("AdMob banner", Ads(s));
+		}
+	}
+
+	[Fact]
+	public void RemovingAdsClosesTheOpenHouseBanner()
+	{
+		using (var s = new GameSession(PlatformType.IOS, offline: true))
+		{
+			try
+			{
+				FirstRound(s);
+				s.Do("click TryAgain", "wait 1.5", "click Pause", "wait 0.5", "click Stop", "wait 2");
+				Assert.Equal("house ad HouseBanner(Clone)", Ads(s));
+
+				Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+				IOSInAppPurchaseManager.PaidForTests = true;
+				s.Do("click RemoveAds", "wait 1");
+				Assert.Equal("", Ads(s));
+			}
+			finally
+			{
+				IOSInAppPurchaseManager.PaidForTests = false;
+			}
+		}
+	}
+
+	[Fact]
+	public void AHouseInterstitialClosedWhileHiddenOrShownWhileUpLeavesTheScreenUnlocked()
+	{
+		using (var s = new GameSession(PlatformType.IOS, offline: true))
+		{
+			var interstitial = new DravonexInterstitial(new CreepDravonexAdsSettings());
+			interstitial.Close();
+			s.Do("wait 1");
+			Assert.Null(s.Find("ColliderLocker"));
+
+			interstitial.Show();
+			s.Do("wait 1");
+			interstitial.Show();
+			s.Do("wait 1");
+			Assert.Null(s.Find("ColliderLocker"));
+		}
+	}
+
+	[Fact]
+	public void ChartboostWithoutLocationsLoadsNothingWhenAdsAreEnabled()
+	{
+		using (new GameSession(PlatformType.GooglePlay))
+		{
+			ICAdsSettings settings = new CreepCAdsSettings();
+			settings.Locations.Clear();
+			var provider = new CAdsProvider(Singleton<CreepAdsManager>.Instance, settings);
+			Assert.Null(Record.Exception(() => provider.OnSetEnable()));
 		}
 	}
 }

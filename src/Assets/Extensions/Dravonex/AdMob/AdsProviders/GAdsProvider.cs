@@ -67,13 +67,14 @@ namespace Assets.Extensions.Dravonex.AdMob.AdsProviders
 
 		/// <summary>
 		/// Undefined makes show requests and load events do nothing until ads are enabled again,
-		/// which restarts loading subject to the throttle.
+		/// which restarts loading past the throttle.
 		/// </summary>
 		public override void OnSetEnable()
 		{
 			if (Manager.IsAdsEnable)
 			{
 				BannerAdsProcessingType = AdsProcessingType.Destroyed;
+				lastUpdateBunner = DateTime.Now.AddSeconds(-updatingBannerTime);
 				updateBanner();
 			}
 			else
@@ -99,10 +100,12 @@ namespace Assets.Extensions.Dravonex.AdMob.AdsProviders
 		public bool HideBannerInternal()
 		{
 			if (BannerAdsProcessingType != AdsProcessingType.Opened) return false;
-			// Moves back to Destroyed rather than Loaded, so the banner cannot be shown again
-			// until a later load finishes.
+			// Moves back to Destroyed rather than Loaded and starts a load past the throttle, so
+			// the banner cannot be shown again until that load finishes.
 			BannerAdsProcessingType = AdsProcessingType.Destroyed;
 			bannerView.Hide();
+			lastUpdateBunner = DateTime.Now.AddSeconds(-updatingBannerTime);
+			updateBanner();
 			return true;
 		}
 		

@@ -167,12 +167,12 @@ namespace Assets.Extensions.Dravonex.DravonexAds.AdsProviders
 
         private IEnumerator showCorutine()
         {
-            OverlieSingleton.Instance.LockAllColliders();
             if (this.behaviour.gameObject.activeSelf)
             {
                 yield break;
             }
 
+            OverlieSingleton.Instance.LockAllColliders();
             this.behaviour.gameObject.SetActive(true);
 
             yield return
@@ -191,12 +191,12 @@ namespace Assets.Extensions.Dravonex.DravonexAds.AdsProviders
 
         private IEnumerator closeCorutine()
         {
-            OverlieSingleton.Instance.LockAllColliders();
             if (!this.behaviour.gameObject.activeSelf)
             {
                 yield break;
             }
 
+            OverlieSingleton.Instance.LockAllColliders();
             yield return
                 SyncCode.Instance.ExecuteOperations(
                     new[]

@@ -43,17 +43,19 @@ namespace Assets.Extensions.Dravonex.DravonexAds.AdsProviders
 
 		public override void OnSetEnable()
 		{
+			var bannerOpened = BannerAdsProcessingType == AdsProcessingType.Opened;
+			var interstitialOpened = InterstitialAdsProcessingType == AdsProcessingType.Opened;
 			if (setTypesByAdsEnable())
 			{
 				interstitial.Reload();
 				banner.Update();
 				return;
 			}
-			if (BannerAdsProcessingType == AdsProcessingType.Opened)
+			if (bannerOpened)
 			{
 				banner.Close();
 			}
-			if (InterstitialAdsProcessingType == AdsProcessingType.Opened)
+			if (interstitialOpened)
 			{
 				interstitial.Close();
 			}

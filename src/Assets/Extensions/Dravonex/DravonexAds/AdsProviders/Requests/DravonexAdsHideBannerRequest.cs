@@ -24,7 +24,7 @@ namespace Assets.Extensions.Dravonex.DravonexAds.AdsProviders.Requests
                 default:
                     throw new InvalidEnumArgumentException(
                         "provider.BannerAdsProcessingType",
-                        (int)provider.InterstitialAdsProcessingType,
+                        (int)provider.BannerAdsProcessingType,
                         typeof(AdsProcessingType));
             }
         }

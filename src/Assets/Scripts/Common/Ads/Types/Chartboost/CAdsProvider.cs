@@ -46,7 +46,7 @@ namespace Assets.Scripts.Common.Ads.Types.Chartboost
 
         public override void OnSetEnable()
         {
-            if (this.Manager.IsAdsEnable)
+            if (this.Manager.IsAdsEnable && this.Settings.Locations.Count > 0)
             {
                 this.loadInterstitial();
             }
