@@ -76,7 +76,8 @@ public class AppleCloudStorage : CloudStorage
         {
             // updateValue writes into whichever typed slot reserveKey made for obj.key and ignores
             // keys never requested.
-            updateValue(obj.key, obj.floatValue);
+            updateValue(obj.key, stringValues.ContainsKey(obj.key) ? obj.stringValue
+                : byteValues.ContainsKey(obj.key) ? (object)obj.bytesValue : obj.floatValue);
         }
         else
         {

@@ -1,8 +1,10 @@
+using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Assets.Scripts.Common.SocialPlatforms;
 using Assets.Scripts.Common.SocialPlatforms.Features.Leaderboards;
 using Assets.Scripts.Common.SocialPlatforms.Features.Users;
+using Assets.Scripts.Common.SocialPlatforms.Responses;
 using Assets.Scripts.Common.PlatformConfigurations;
 using Assets.Scripts.GameCore;
 using Assets.Scripts.CommonImpl.SocialPlatforms.Platforms.GameCenter;
@@ -211,6 +213,59 @@ public class SocialTests
 			{
 				Assert.Contains(posted, session.Log);
 			}
+		}
+	}
+
+	[Fact]
+	public void GooglePlayFindsTheSignedInPlayerById()
+	{
+		using (new GameSession(PlatformType.GooglePlay))
+		{
+			var social = Singleton<CreepSocialManager>.Instance;
+			SocialUser user = null;
+			SocialResponseWithItems<SocialUser> users = null;
+			social.StartCoroutine(social.Authorize(responses => user = responses[0].Item, true, SocialPlatformType.GooglePlay));
+			EngineHost.Run(1f);
+			social.StartCoroutine(social.GetUsers(new[] { user.ID }, responses => users = responses[0], SocialPlatformType.GooglePlay));
+			EngineHost.Run(1f);
+			Assert.Equal(user.ID, users.Items.Single().ID);
+		}
+	}
+
+	[Fact]
+	public void GameCircleScoresOfNoPlayersAreAnEmptyList()
+	{
+		using (new GameSession(PlatformType.Amazon))
+		{
+			var social = Singleton<CreepSocialManager>.Instance;
+			SocialLeaderboard board = null;
+			SocialResponseWithItems<SocialScore> scores = null;
+			social.StartCoroutine(social.GetLeaderboards(responses => board = responses[0].Items[0], SocialPlatformType.GameCircle));
+			EngineHost.Run(1f);
+			social.StartCoroutine(social.GetScores(response => scores = response, board));
+			EngineHost.Run(1f);
+			Assert.True(scores.IsSuccess);
+			Assert.Empty(scores.Items);
+		}
+	}
+
+	// A sign-in request dropped before GameCircle answers: the next one still ends, with the signed-in player.
+	[Fact]
+	public void AGameCircleSignInDroppedBeforeItEndsLeavesLaterSignInsWorking()
+	{
+		using (new GameSession(PlatformType.Amazon, offline: true))
+		{
+			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			var social = Singleton<CreepSocialManager>.Instance;
+			var dropped = social.Authorize(responses => { }, false, SocialPlatformType.GameCircle);
+			dropped.MoveNext();
+			((IDisposable)dropped).Dispose();
+			EngineHost.Run(1f);
+
+			SocialUser user = null;
+			social.StartCoroutine(social.Authorize(responses => user = responses[0].Item, false, SocialPlatformType.GameCircle));
+			EngineHost.Run(1f);
+			Assert.NotNull(user);
 		}
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for the iOS Native plugin (iCloud key-value store): the value received for a key.
 using System.Globalization;
+using System.Text;
 
 public class iCloudData
 {
@@ -20,6 +21,16 @@ public class iCloudData
 	public bool IsEmpty
 	{
 		get { return value == null; }
+	}
+
+	public string stringValue
+	{
+		get { return value; }
+	}
+
+	public byte[] bytesValue
+	{
+		get { return value == null ? null : Encoding.UTF8.GetBytes(value); }
 	}
 
 	public float floatValue

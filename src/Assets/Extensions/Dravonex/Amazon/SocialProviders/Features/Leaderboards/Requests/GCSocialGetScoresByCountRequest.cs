@@ -41,7 +41,7 @@ namespace Assets.Extensions.Dravonex.Amazon.SocialProviders.Features.Leaderboard
 
                 private void onRequestScoresCompleted(AGSRequestScoresResponse response)
                 {
-                        if (response.IsError() || from >= response.scores.Count)
+                        if (response.IsError() || from > response.scores.Count)
                         {
                                 IsSuccess = false;
                                 IsComplete = true;

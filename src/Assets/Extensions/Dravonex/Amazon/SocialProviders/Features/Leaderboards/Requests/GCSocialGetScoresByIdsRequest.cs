@@ -22,6 +22,7 @@ namespace Assets.Extensions.Dravonex.Amazon.SocialProviders.Features.Leaderboard
                         AGSLeaderboardsClient.RequestScoreForPlayerCompleted += onRequestScoreForPlayerCompleted;
                         isSubscribed = true;
                         usersCount = userIDs.Length;
+                        IsComplete = IsSuccess = usersCount == 0;
                         foreach (string userID in userIDs)
                         {
                                 AGSLeaderboardsClient.RequestScoreForPlayer(leaderboard.LeaderboardID, userID, LeaderboardScope.FriendsAllTime);

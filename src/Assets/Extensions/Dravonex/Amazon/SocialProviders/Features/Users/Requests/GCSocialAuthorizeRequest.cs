@@ -82,6 +82,7 @@ namespace Assets.Extensions.Dravonex.Amazon.SocialProviders.Features.Users.Reque
         {
             base.Dispose();
             if (isSubscrebed) Provider.OnAuthFinished -= onAuthFinished;
+            if (_currentRequest == this) _currentRequest = null;
         }
         #endregion
     }

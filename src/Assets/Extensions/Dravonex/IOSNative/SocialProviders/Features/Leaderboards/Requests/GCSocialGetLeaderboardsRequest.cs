@@ -40,6 +40,7 @@ namespace Assets.Extensions.Dravonex.IOSNative.SocialProviders.Features.Leaderbo
             GameCenterManager.OnPlayerScoreLoaded += OnPlayerScoreLoaded;
             isSubscribed = true;
             notLoaded = Provider.PlatformProvider.Settings.LeaderBoardIDs.Count;
+            IsComplete = IsSuccess = notLoaded == 0;
 
             foreach (string leaderboardID in Provider.PlatformProvider.Settings.LeaderBoardIDs) 
                 GameCenterManager.loadCurrentPlayerScore(leaderboardID, GCBoardTimeSpan.ALL_TIME, GCCollectionType.GLOBAL);

@@ -49,7 +49,7 @@ namespace Assets.Extensions.Dravonex.IOSNative.SocialProviders.Features.Leaderbo
 
             this.leaderboard = leaderboard;
             this.from = from;
-            to = from + count;
+            to = from + count - 1;
 
             InternetConnectionStatusProvider.Instance.UpdateStatus(this, onUpdateInternetStatus);
         }
