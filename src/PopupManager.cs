@@ -123,8 +123,7 @@ public class PopupManager : PrefabSingleton<PopupManager, PopupManager.PopupMana
         Singleton<DebugController>.Instance.LogError("PopupManager.closePopupCoroutine(popupType = " + popupType + ")", LogTag.PopupMechanism);
         if (popupType != null && this.Popups.ContainsKey(popupType) && this.ActivePopups.Contains(popupType))
         {
-            if (this.ActivePopups.Contains(popupType))
-                this.ActivePopups.Remove(popupType);
+            this.ActivePopups.Remove(popupType);
             HintManager.Instance.HideHint();
             
             PopupImplementation popupImplementation = this.Popups[popupType].GetComponent<PopupImplementation>();
