@@ -1,10 +1,10 @@
 /*
  * Holds a set of sync operations and a flag saying whether they may be interrupted; Play and Stop
- * are empty hooks for subclasses, and CanBeInterropted reports the flag.
+ * are empty hooks for subclasses, and CanBeInterrupted reports the flag.
  */
 using Dravonex;
 
-public class _SyncScenarioItem
+public class SyncScenarioItem
 {
     protected ISyncOperation[] operations;
     protected bool isInterruptable;
@@ -12,18 +12,18 @@ public class _SyncScenarioItem
     /// <summary>
     /// Without the flag, the item is interruptable by default.
     /// </summary>
-    public _SyncScenarioItem(params ISyncOperation[] operations)
+    public SyncScenarioItem(params ISyncOperation[] operations)
     {
         this.operations = operations;
         isInterruptable = true;
     }
-    public _SyncScenarioItem(bool isInterruptable, params ISyncOperation[] operations)
+    public SyncScenarioItem(bool isInterruptable, params ISyncOperation[] operations)
     {
         this.operations = operations;
         this.isInterruptable = isInterruptable;
     }
     
-    public virtual bool CanBeInterropted()
+    public virtual bool CanBeInterrupted()
     {
         return isInterruptable;
     }
