@@ -47,31 +47,31 @@ public class GameEventCollection
             return;
         }
 
-        EventDelegate del2 = (e) => { del((T)e); };
+        EventDelegate wrapper = (e) => { del((T)e); };
 
         //записывает подписанный на какое-либо событие делегат в словарь подписчиков.
-        delegateLookup[delegateKey] = del2;
-        EventDelegate del3;
-        if (delegates.TryGetValue(eventType, out del3))
-            delegates[eventType] = del3 = (EventDelegate)System.Delegate.Combine(del3, del2);
+        delegateLookup[delegateKey] = wrapper;
+        EventDelegate existing;
+        if (delegates.TryGetValue(eventType, out existing))
+            delegates[eventType] = (EventDelegate)System.Delegate.Combine(existing, wrapper);
         else
-            delegates[eventType] = del2;
+            delegates[eventType] = wrapper;
     }
 
     public void RemoveListener(Type gameEventType, Delegate del)
     {
-        EventDelegate del2;
+        EventDelegate wrapper;
         Tuple<Delegate, Type> delegateKey = GetKey(del, gameEventType);
-        if (delegateLookup.TryGetValue(delegateKey, out del2))
+        if (delegateLookup.TryGetValue(delegateKey, out wrapper))
         {
-            EventDelegate del3; Type key;
-            if (delegates.TryGetValue(key = gameEventType, out del3))
+            EventDelegate remaining;
+            if (delegates.TryGetValue(gameEventType, out remaining))
             {
-                del3 -= del2;
-                if (del3 == null)
-                    delegates.Remove(key);
+                remaining -= wrapper;
+                if (remaining == null)
+                    delegates.Remove(gameEventType);
                 else
-                    delegates[gameEventType] = del3;
+                    delegates[gameEventType] = remaining;
             }
             delegateLookup.Remove(delegateKey);
         }
