@@ -72,15 +72,15 @@ public static class DravonexHelper
 
     public static T AppendPrefab<T>(this Transform trans, string pathToPrefab) where T : MonoBehaviour
     {
-        const string Error_Log_1 = "Requested prefab missing at path: ";
-        const string Error_Log_2 = "Requested prefab has a type different from expected!";
+        const string PrefabMissingError = "Requested prefab missing at path: ";
+        const string PrefabTypeError = "Requested prefab has a type different from expected!";
         T retVal = null;
 
         var cacheResult = CachePrefab(pathToPrefab);
 
         if (cacheResult == CacheResult.PrefabMissing)
         {
-            DebugController.Instance.LogError(Error_Log_1 + pathToPrefab);
+            DebugController.Instance.LogError(PrefabMissingError + pathToPrefab);
             return retVal;
         }
 
@@ -89,7 +89,7 @@ public static class DravonexHelper
         
         if (retVal == null)
         {
-            DebugController.Instance.LogError(Error_Log_2);
+            DebugController.Instance.LogError(PrefabTypeError);
             Object.Destroy(go);
         }
         else

@@ -61,8 +61,8 @@ public abstract class PrefabSingleton<T, P>  : SingletonImpl where T : Singleton
 					// If it is not in scene - create new one
 					if (_instance == null)
 					{
-						P pp = new P();
-						string prefabPath = pp.GetPrefabPath();
+						P pathProvider = new P();
+						string prefabPath = pathProvider.GetPrefabPath();
 						if (prefabPath == null)
 						{
 							Singleton<DebugController>.Instance.LogError("[PrefabSingleton] prefabPath is null");

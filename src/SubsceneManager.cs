@@ -357,8 +357,8 @@ public class SubsceneManager : Singleton<SubsceneManager>
 		}
 		// The loop walks a copy of the keys, because removing entries while enumerating the
 		// dictionary itself would throw.
-		ArrayList s = new ArrayList(Subscenes.Keys);
-		foreach (String key in s)
+		ArrayList keys = new ArrayList(Subscenes.Keys);
+		foreach (String key in keys)
 		{
 			if (Subscenes[key].IsExternal())
 			{
@@ -450,9 +450,9 @@ public class SubsceneManager : Singleton<SubsceneManager>
 	/// </summary>
 	private List<String> getExceptScenes(params String[] subscenes) {
 		List<String> allSubscenes = new List<string>();
-		ArrayList a = new ArrayList(subscenes);
+		ArrayList exceptNames = new ArrayList(subscenes);
 		foreach(String subscene in Subscenes.Keys) {
-			if (!a.Contains(subscene))
+			if (!exceptNames.Contains(subscene))
 			{
 				allSubscenes.Add(subscene);
 			}
