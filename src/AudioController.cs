@@ -13,7 +13,7 @@ public class AudioController : Singleton<AudioController>
     private string currentLayoutName = string.Empty;
     private readonly List<DravonexAudioSource> sources = new List<DravonexAudioSource>();
     private readonly List<DravonexAudioSource> sourcesPool = new List<DravonexAudioSource>();
-	private readonly List<DravonexAudioSource> sorcesInUse = new List<DravonexAudioSource>();
+	private readonly List<DravonexAudioSource> sourcesInUse = new List<DravonexAudioSource>();
     private float volumeAdjusting = 1.0f;
 	
     protected AudioController()
@@ -206,21 +206,21 @@ public class AudioController : Singleton<AudioController>
         {
             createNewSource();
         }
-        sorcesInUse.Add(sourcesPool[0]);
+        sourcesInUse.Add(sourcesPool[0]);
         sourcesPool.RemoveAt(0);
-        sorcesInUse[sorcesInUse.Count - 1].Volume = 1f;
-        sorcesInUse[sorcesInUse.Count - 1].VolumeAdjusting = VolumeAdjusting;
-        return sorcesInUse[sorcesInUse.Count - 1];
+        sourcesInUse[sourcesInUse.Count - 1].Volume = 1f;
+        sourcesInUse[sourcesInUse.Count - 1].VolumeAdjusting = VolumeAdjusting;
+        return sourcesInUse[sourcesInUse.Count - 1];
     }
 
     public void ReturnSource(DravonexAudioSource source)
     {
-        for (int i = 0; i < sorcesInUse.Count; ++i)
+        for (int i = 0; i < sourcesInUse.Count; ++i)
         {
-            if (sorcesInUse[i] == source)
+            if (sourcesInUse[i] == source)
             {
-                sourcesPool.Add(sorcesInUse[i]);
-                sorcesInUse.RemoveAt(i);
+                sourcesPool.Add(sourcesInUse[i]);
+                sourcesInUse.RemoveAt(i);
                 break;
             }
         }
@@ -233,7 +233,7 @@ public class AudioController : Singleton<AudioController>
         }
         set
         {
-            foreach (var source in this.sorcesInUse)
+            foreach (var source in this.sourcesInUse)
             {
                 source.VolumeAdjusting = value;
             }

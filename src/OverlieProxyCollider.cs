@@ -10,13 +10,13 @@ using UnityEngine;
 public class OverlieProxyCollider : MonoBehaviour
 {
     public BoxCollider ProxyCollider;
-    private BoxCollider soucreCollider;
+    private BoxCollider sourceCollider;
     private HashSet<ProxyColliderActions> proxyActions;
     private bool firstDragAction;
     
     public void SetSource(BoxCollider sourceCollider, params ProxyColliderActions[] actions)
     {
-        soucreCollider = sourceCollider;
+        this.sourceCollider = sourceCollider;
         ProxyCollider.size = sourceCollider.size;
         ProxyCollider.center = sourceCollider.center;
 		gameObject.SetCameraRelativePositionVector(sourceCollider.gameObject.GetCameraRelativePositionVector());
@@ -33,7 +33,7 @@ public class OverlieProxyCollider : MonoBehaviour
         {
             // RequireReceiver makes Unity log an error if the source has no receiver for the
             // message.
-            soucreCollider.gameObject.SendMessage("OnPress", isDown, SendMessageOptions.RequireReceiver);    
+            sourceCollider.gameObject.SendMessage("OnPress", isDown, SendMessageOptions.RequireReceiver);    
         }
         // Set on every press, whatever the allowed actions, so the START_DRAG filters apply afresh
         // after each press.
@@ -44,7 +44,7 @@ public class OverlieProxyCollider : MonoBehaviour
     {
         if (proxyActions.Contains(ProxyColliderActions.CLICK))
         {
-            soucreCollider.gameObject.SendMessage("OnClick", null, SendMessageOptions.RequireReceiver);
+            sourceCollider.gameObject.SendMessage("OnClick", null, SendMessageOptions.RequireReceiver);
         }
     }
 
@@ -73,7 +73,7 @@ public class OverlieProxyCollider : MonoBehaviour
                 delta.x = 0.0f;
                 firstDragAction = false;
             }
-            soucreCollider.gameObject.SendMessage("OnDrag", delta, SendMessageOptions.RequireReceiver);
+            sourceCollider.gameObject.SendMessage("OnDrag", delta, SendMessageOptions.RequireReceiver);
         }
     }
 
