@@ -41,7 +41,7 @@ public class PopupMoveAction
     
     public bool UpdatePosition(float deltaTime)
     {
-        if (IsComlite())
+        if (IsComplete())
         {
             return true;
         }
@@ -55,10 +55,10 @@ public class PopupMoveAction
         );
         this.DeltaPosition = new Vector2(restDeltaX < 0 ? 0 : restDeltaX * this.SignX, restDeltaY < 0 ? 0: restDeltaY * this.SignY);
         
-        return IsComlite();
+        return IsComplete();
     }
 
-    public bool IsComlite()
+    public bool IsComplete()
     {
         return this.DeltaPosition.x == 0 && 0 == this.DeltaPosition.y;
     }
