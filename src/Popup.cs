@@ -208,6 +208,6 @@ public class Popup : AbstractPopup
 		BoxCollider b = this.Background.GetComponent<BoxCollider>();
 		if(null == b)
 			b = this.Background.gameObject.AddComponent<BoxCollider>();
-		b.size = new Vector3((float)this.Background.Width, (float)this.Background.Height);
+		b.size = new Vector3(this.Background.Width, this.Background.Height);
 	}
 }
