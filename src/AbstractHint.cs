@@ -26,7 +26,7 @@ public abstract class AbstractHint : MonoBehaviour {
 		updateData(context);
 	}
 	
-	public void SetPosition(HitLinkAnchor linkAnchor, Vector3 relativePos) {
+	public void SetPosition(HintLinkAnchor linkAnchor, Vector3 relativePos) {
 		gameObject.SetCameraRelativePositionVector(relativePos);
 		Vector2 LocalPivot = getAnchorLocalPivot(linkAnchor);
         gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x + LocalPivot.x, gameObject.transform.localPosition.y + LocalPivot.y, gameObject.transform.localPosition.z);
@@ -37,31 +37,31 @@ public abstract class AbstractHint : MonoBehaviour {
 		return context;
 	}
 	
-	private Vector2 getAnchorLocalPivot(HitLinkAnchor linkAnchor) {
+	private Vector2 getAnchorLocalPivot(HintLinkAnchor linkAnchor) {
 		Vector2 pivot = new Vector2(0 , 0);
 		switch (linkAnchor) {
-		case HitLinkAnchor.LeftTop :
+		case HintLinkAnchor.LeftTop :
 			pivot = new Vector2(Width / 2 , -Heigth / 2);
 			break;
-		case HitLinkAnchor.LeftCenter :
+		case HintLinkAnchor.LeftCenter :
 			pivot = new Vector2(Width / 2 , 0);
 			break;
-		case HitLinkAnchor.LeftBottom :
+		case HintLinkAnchor.LeftBottom :
 			pivot = new Vector2(Width / 2 , Heigth / 2);
 			break;
-		case HitLinkAnchor.RightTop :
+		case HintLinkAnchor.RightTop :
 			pivot = new Vector2(- Width / 2 , -Heigth / 2);
 			break;
-		case HitLinkAnchor.RightCenter :
+		case HintLinkAnchor.RightCenter :
 			pivot = new Vector2(- Width / 2 , 0);
 			break;
-		case HitLinkAnchor.RightBottom :
+		case HintLinkAnchor.RightBottom :
 			pivot = new Vector2(- Width / 2 , Heigth / 2);
 			break;
-		case HitLinkAnchor.CenterTop :
+		case HintLinkAnchor.CenterTop :
 			pivot = new Vector2(0 , -Heigth / 2);
 			break;
-		case HitLinkAnchor.CenterBottom :
+		case HintLinkAnchor.CenterBottom :
 			pivot = new Vector2(0 , Heigth / 2);
 			break;
 		}

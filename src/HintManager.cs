@@ -19,7 +19,7 @@ public class HintManager : PrefabSingleton<HintManager, HintManager.HintManagerP
 	protected override void Init (GameObject root) {
 	}
 	
-	public void ShowHint(string hintType, object context, HitLinkAnchor linkAnchor, Vector3 relativePos) {
+	public void ShowHint(string hintType, object context, HintLinkAnchor linkAnchor, Vector3 relativePos) {
 		HideHint();
 		if (!hints.ContainsKey(hintType)) { loadHint(hintType); }
 		activeHint = hintType;

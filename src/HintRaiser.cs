@@ -2,7 +2,7 @@ using UnityEngine;
 
 public abstract class HintRaiser : MonoBehaviour {
 	public Camera ObjectCamera;
-	public HitLinkAnchor LinkAnchor = HitLinkAnchor.LeftTop;
+	public HintLinkAnchor LinkAnchor = HintLinkAnchor.LeftTop;
 	
 	private string hintType;
 	

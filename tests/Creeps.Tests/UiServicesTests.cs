@@ -217,7 +217,7 @@ public class UiServicesTests
 		});
 		var context = new DefaultHintContext();
 
-		HintManager.Instance.ShowHint(HintTypes.UpgradeHint, context, HitLinkAnchor.LeftTop, new Vector3(10, 20, 0));
+		HintManager.Instance.ShowHint(HintTypes.UpgradeHint, context, HintLinkAnchor.LeftTop, new Vector3(10, 20, 0));
 		var hint = HintManager.Instance.HintsContainer.GetComponentInChildren<NoteHint>();
 		Assert.True(hint.gameObject.activeSelf);
 		Assert.True(HintManager.Instance.MisClickArea.activeSelf);
@@ -235,7 +235,7 @@ public class UiServicesTests
 		Assert.False(hint.gameObject.activeSelf);
 		Assert.False(HintManager.Instance.MisClickArea.activeSelf);
 
-		HintManager.Instance.ShowHint(HintTypes.UpgradeHint, context, HitLinkAnchor.RightBottom, new Vector3(1000, -1000, 0));
+		HintManager.Instance.ShowHint(HintTypes.UpgradeHint, context, HintLinkAnchor.RightBottom, new Vector3(1000, -1000, 0));
 		Assert.Single(HintManager.Instance.HintsContainer.GetComponentsInChildren<NoteHint>(true));
 		Assert.Equal(210f, hint.transform.localPosition.x, 3);
 		Assert.Equal(-420f, hint.transform.localPosition.y, 3);

@@ -1,7 +1,7 @@
 /// <summary>
 /// The corner or edge of a hint that is attached to the point it explains.
 /// </summary>
-public enum HitLinkAnchor
+public enum HintLinkAnchor
 {
 	LeftTop,
 	LeftCenter,
