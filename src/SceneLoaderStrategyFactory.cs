@@ -13,7 +13,7 @@ public class SceneLoaderStrategyFactory : Singleton<SceneLoaderStrategyFactory>
 	public SceneLoaderStrategy GetStrategy<T> () where T : SceneLoaderStrategy
 	{
 		if (!LoaderStrategies.ContainsKey (typeof(T))) {
-			LoaderStrategies.Add (typeof(T), (SceneLoaderStrategy)gameObject.AddComponent<T> ());
+			LoaderStrategies.Add (typeof(T), gameObject.AddComponent<T> ());
 		}
 		return LoaderStrategies [typeof(T)];
 	}
