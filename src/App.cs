@@ -72,7 +72,7 @@ public class App : Singleton<App>
 
     private void updateLayout()
     { 
-        LayoutRatio = (float) (Screen.width) / ((float) Screen.height);
+        LayoutRatio = (float)Screen.width / Screen.height;
         BaseLayoutRatio = baseLayoutW/baseLayoutH;
         LayoutW = baseLayoutW / BaseLayoutRatio * LayoutRatio;
         LayoutH = baseLayoutH / BaseLayoutRatio * LayoutRatio;
@@ -90,20 +90,20 @@ public class App : Singleton<App>
 
     public static float ConvertX(float x)
     {
-        return x * (baseLayoutH / (float)(GetScreenHeight()));
+        return x * (baseLayoutH / GetScreenHeight());
     }
     public static float ConvertY(float x)
     {
-        return x * (baseLayoutW / (float)(GetScreenWidth()));
+        return x * (baseLayoutW / GetScreenWidth());
     }
     public static float ConvertScale(float x)
     {
-        return x * ((float)GetScreenHeight() / baseLayoutH);
+        return x * (GetScreenHeight() / baseLayoutH);
     }
 
     public static float GetScaledScreenWidth()
     {
-        float scale = ((float)(LayoutRatio < BaseLayoutRatio ? LayoutRatio / BaseLayoutRatio : 1));
+        float scale = LayoutRatio < BaseLayoutRatio ? LayoutRatio / BaseLayoutRatio : 1;
         return Screen.width * scale;
     }
 

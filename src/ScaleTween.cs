@@ -46,9 +46,9 @@ public class ScaleTween : TweenObject
                 {
                     if (Transforms[i] == null) continue;
                     Vector3 currentTween = new Vector3( 
-                        Ease((float)CurTime, 0, endScales[i].x - startScale[i].x, (float)Duration),
-                        Ease((float)CurTime, 0, endScales[i].y - startScale[i].y, (float)Duration),
-                        Ease((float)CurTime, 0, endScales[i].z - startScale[i].z, (float)Duration));
+                        Ease(CurTime, 0, endScales[i].x - startScale[i].x, Duration),
+                        Ease(CurTime, 0, endScales[i].y - startScale[i].y, Duration),
+                        Ease(CurTime, 0, endScales[i].z - startScale[i].z, Duration));
 
 
                     Transforms[i].localScale = new Vector3(Transforms[i].localScale.x + (currentTween.x - previosTween[i].x),

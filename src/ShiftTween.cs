@@ -45,9 +45,9 @@ public class ShiftTween : TweenObject
                 {
                     if (Transforms[i] == null) continue;
                     Vector3 currentTween = new Vector3 (
-                                    Ease ((float)CurTime, 0, Shifts [i].x, (float)Duration),
-                                    Ease ((float)CurTime, 0, Shifts [i].y, (float)Duration),
-                                    Ease ((float)CurTime, 0, Shifts [i].z, (float)Duration));
+                                    Ease (CurTime, 0, Shifts [i].x, Duration),
+                                    Ease (CurTime, 0, Shifts [i].y, Duration),
+                                    Ease (CurTime, 0, Shifts [i].z, Duration));
                     if (!float.IsNaN(currentTween.x) || !float.IsNaN(currentTween.y) || !float.IsNaN(currentTween.z))
                     {
                         Transforms[i].position = new Vector3(Transforms[i].position.x + (currentTween.x - previosTween[i].x),

@@ -66,8 +66,8 @@ public class SizeTween : TweenObject
                 {
                     if (Transforms[i] == null || widgets[i] == null) continue;
                     Vector2 currentTween = new Vector2(
-                        Ease((float)CurTime, 0, endSize[i].x - startSize[i].x, (float)Duration),
-                        Ease((float)CurTime, 0, endSize[i].y - startSize[i].y, (float)Duration));
+                        Ease(CurTime, 0, endSize[i].x - startSize[i].x, Duration),
+                        Ease(CurTime, 0, endSize[i].y - startSize[i].y, Duration));
 
                     widgetSize[i] = new Vector2(widgetSize[i].x + (currentTween.x - previosTween[i].x),
                                                 widgetSize[i].y + (currentTween.y - previosTween[i].y));

@@ -16,7 +16,7 @@ public class UIRootAdjustment : MonoBehaviour
         if (Screen.width > Screen.height) {
             mRoot.manualHeight = targetHeight;
         } else {
-            mRoot.manualHeight = Mathf.RoundToInt(targetHeight * ((float)Screen.height / (float)Screen.width));
+            mRoot.manualHeight = Mathf.RoundToInt(targetHeight * ((float)Screen.height / Screen.width));
         }
     }
 }
