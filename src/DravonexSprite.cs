@@ -93,8 +93,7 @@ public class DravonexSprite : MonoBehaviour
 	
 	public void Refresh()
     {
-		UISprite sprite = GetComponent<UISprite>();
-        this.sprite = sprite;
+        this.sprite = GetComponent<UISprite>();
    
         if (this.sprite != null)
 		{
