@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public abstract class AnimatedWidgetBase : MonoBehaviour
 {
     bool isAnimateDefault = false;
-    bool isCurrentAnumationDefault = false;
+    bool isCurrentAnimationDefault = false;
     protected bool IsAnimateDefault
     {
         set
@@ -17,7 +17,7 @@ public abstract class AnimatedWidgetBase : MonoBehaviour
                     AnimateDefault();
                 }
             }
-            else if (isCurrentAnumationDefault && currentScenario != null)
+            else if (isCurrentAnimationDefault && currentScenario != null)
             {
                 currentScenario.Stop();
             }
@@ -56,7 +56,7 @@ public abstract class AnimatedWidgetBase : MonoBehaviour
             return null;
         }
 
-        isCurrentAnumationDefault = false;
+        isCurrentAnimationDefault = false;
         if (currentScenario != null)
         {
             currentScenario.Interrupt();
@@ -91,6 +91,6 @@ public abstract class AnimatedWidgetBase : MonoBehaviour
         }
 
         Animate(GetDefaultScenarioItems());
-        isCurrentAnumationDefault = true;
+        isCurrentAnimationDefault = true;
     }
 }
