@@ -84,7 +84,7 @@ public abstract class DravonexWidget : MonoBehaviour
     protected void setProgressBarValue(LinearProgressBar progressBar, float value)
     {
         if (null != progressBar)
-            progressBar.SetValue(converPrograssBarValue(value));
+            progressBar.SetValue(convertProgressBarValue(value));
     }
 
     protected string trimStringEnd(string typeName, int maxLength)
@@ -118,7 +118,7 @@ public abstract class DravonexWidget : MonoBehaviour
     /// <summary>
     /// Clamps the progress bar value to the range [0, 1]
     /// </summary>
-    private float converPrograssBarValue(float value)
+    private float convertProgressBarValue(float value)
     {
         if (value < 0f)
             return 0f;
