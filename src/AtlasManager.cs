@@ -80,8 +80,8 @@ public class AtlasManager : Singleton<AtlasManager>
             foreach (var path in atlasesPaths)
             {
                 var correct = path.Replace("\\", "/");
-                var mytext = UnityEngine.Application.dataPath + "/Resources/";
-                correct = correct.Replace(mytext, string.Empty);
+                var resourcesPath = UnityEngine.Application.dataPath + "/Resources/";
+                correct = correct.Replace(resourcesPath, string.Empty);
 
                 if (correct.EndsWith("_SD.prefab"))
                 {
@@ -111,8 +111,8 @@ public class AtlasManager : Singleton<AtlasManager>
                 foreach (var path in atlasesPaths)
                 {
                     var correct = path.Replace("\\", "/");
-                    var mytext = UnityEngine.Application.dataPath + "/Resources/";
-                    correct = correct.Replace(mytext, string.Empty);
+                    var resourcesPath = UnityEngine.Application.dataPath + "/Resources/";
+                    correct = correct.Replace(resourcesPath, string.Empty);
 
 
                     if (correct.EndsWith("_SD.png"))
