@@ -131,13 +131,13 @@ public class AudioController : Singleton<AudioController>
             {
                 if (currentLayoutName != string.Empty)
                 {
-                    layouts[currentLayoutName].FadeIn();
-                    layouts[name].FadeOut();
+                    layouts[currentLayoutName].FadeOut();
+                    layouts[name].FadeIn();
                 }
                 else
                 {
                     currentLayoutName = name;
-                    layouts[name].FadeOut();
+                    layouts[name].FadeIn();
                 }
                 currentLayoutName = name;
             }

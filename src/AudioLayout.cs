@@ -2,7 +2,7 @@
  * Plays a sequence of AudioLayoutItems as background music, crossfading from each item into the
  * next as it nears its end. Update drives processLayout every frame. Each pass drops finished
  * items, starts successors, steps the layout-wide fade and then lets each active item advance its
- * own fade. Play, Stop, Pause, FadeOut and FadeIn change the shared list of active items and the
+ * own fade. Play, Stop, Pause, FadeIn and FadeOut change the shared list of active items and the
  * fade state that processLayout reads.
  */
 using System.Collections.Generic;
@@ -108,7 +108,7 @@ public class AudioLayout : MonoBehaviour
         }
     }
 
-    public void FadeOut()
+    public void FadeIn()
     {
         if (!paused)
         {
@@ -118,7 +118,7 @@ public class AudioLayout : MonoBehaviour
             fadeDirection = 1;
             volume = 0;
             usedItemNumbers.Add(0);
-            LayoutItems[0].FadeOut();
+            LayoutItems[0].FadeIn();
         }
         else
         {
@@ -135,7 +135,7 @@ public class AudioLayout : MonoBehaviour
         return paused;
     }
 
-    public void FadeIn()
+    public void FadeOut()
     {
         if (!paused)
         {
@@ -237,11 +237,11 @@ public class AudioLayout : MonoBehaviour
                 int nextItemNumber = getNextItemNumber();
 
                 // When both the outgoing item and its successor are item 0, both indexes name the
-                // same AudioLayoutItem, so it is not faded down; its FadeOut below replaces its
+                // same AudioLayoutItem, so it is not faded down; its FadeIn below replaces its
                 // source instead.
                 if (nextItemNumber != 0 || usedItemNumbers[i] != 0)
                 {
-                    LayoutItems[usedItemNumbers[i]].FadeIn();
+                    LayoutItems[usedItemNumbers[i]].FadeOut();
                 }
 
                 // -1 means a non-looping layout has run out of items, so no successor is added and
@@ -251,7 +251,7 @@ public class AudioLayout : MonoBehaviour
                     // This loop also visits the appended index, but its fresh clip is not near its
                     // end yet.
                     usedItemNumbers.Add(nextItemNumber);
-                    LayoutItems[usedItemNumbers[usedItemNumbers.Count - 1]].FadeOut();
+                    LayoutItems[usedItemNumbers[usedItemNumbers.Count - 1]].FadeIn();
                 }
             }
         }

@@ -2,7 +2,7 @@
  * One music slot that plays clips from AudioClips on sources borrowed from AudioController, with
  * its own linear fade. The heard volume is sourceVolume times itemVolume. Process steps
  * sourceVolume as the fade envelope, and the owning layout sets itemVolume. A source is held from
- * Play or FadeOut until Stop, a finished fade-down or its replacement. It is always stopped and
+ * Play or FadeIn until Stop, a finished fade-down or its replacement. It is always stopped and
  * returned to the pool when let go.
  */
 using System;
@@ -103,7 +103,7 @@ public class AudioLayoutItem
         paused = false;
     }
 
-    public void FadeOut()
+    public void FadeIn()
     {
         if (!paused)
         {
@@ -126,7 +126,7 @@ public class AudioLayoutItem
         }
     }
 
-    public void FadeIn()
+    public void FadeOut()
     {
         if (!paused)
         {
