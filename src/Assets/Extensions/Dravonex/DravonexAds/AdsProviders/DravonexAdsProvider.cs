@@ -94,7 +94,7 @@ namespace Assets.Extensions.Dravonex.DravonexAds.AdsProviders
 			return true;
 		}
 
-		public bool UpdatBannerInternal()
+		public bool UpdateBannerInternal()
 		{
 			return BannerAdsProcessingType == AdsProcessingType.Opened && banner.Update();
 		}

@@ -7,7 +7,7 @@ namespace Assets.Extensions.Dravonex.DravonexAds.AdsProviders.Requests
         public DravonexAdsUpdateBannerRequest(DravonexAdsProvider provider)
             : base(provider)
         {
-            this.IsSuccess = this.Provider.UpdatBannerInternal();
+            this.IsSuccess = this.Provider.UpdateBannerInternal();
             this.IsComplete = true;        
         }
     }
