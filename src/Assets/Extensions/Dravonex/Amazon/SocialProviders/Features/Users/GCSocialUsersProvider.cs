@@ -9,7 +9,7 @@ namespace Assets.Extensions.Dravonex.Amazon.SocialProviders.Features.Users
 {
         public class GCSocialUsersProvider : SocialUsersProvider<GameCircleSocialPlatformProvider, IGameCircleSocialSettings>
         {
-                private Dictionary<string, SocialUser> cashedUsers = new Dictionary<string, SocialUser>();
+                private Dictionary<string, SocialUser> cachedUsers = new Dictionary<string, SocialUser>();
                 private bool authByRequest;
 
                 public GCSocialUsersProvider(GameCircleSocialPlatformProvider platformProvider) : base(platformProvider)
@@ -25,10 +25,10 @@ namespace Assets.Extensions.Dravonex.Amazon.SocialProviders.Features.Users
                         set { PlatformProvider.CurrentUser = value; }
                 }
 
-                public Dictionary<string, SocialUser> CashedUsers
+                public Dictionary<string, SocialUser> CachedUsers
                 {
-                        get { return cashedUsers; }
-                        set { cashedUsers = value; }
+                        get { return cachedUsers; }
+                        set { cachedUsers = value; }
                 }
 
                 public override ISocialAuthorizeRequest Authorize(bool onlyValidate)
@@ -91,7 +91,7 @@ namespace Assets.Extensions.Dravonex.Amazon.SocialProviders.Features.Users
                         if (!success)
                         {
                                 CurrentUser = null;
-                                cashedUsers.Clear();
+                                cachedUsers.Clear();
 
                                 if (!authByRequest)
                                 {
@@ -117,11 +117,11 @@ namespace Assets.Extensions.Dravonex.Amazon.SocialProviders.Features.Users
                         if (success)
                         {
                                 CurrentUser = new GCSocialUser(AGSSocialLocalUser.currentPlayer);
-                                cashedUsers.Add(CurrentUser.ID, CurrentUser);
+                                cachedUsers.Add(CurrentUser.ID, CurrentUser);
                         }
                         else
                         {
-                                cashedUsers.Clear();
+                                cachedUsers.Clear();
                         }
                         if (OnAuthFinished != null)
                         {
@@ -137,7 +137,7 @@ namespace Assets.Extensions.Dravonex.Amazon.SocialProviders.Features.Users
 
                 public SocialUser GetPlayerById(string id)
                 {
-                        return cashedUsers.ContainsKey(id) ? cashedUsers[id] : null;
+                        return cachedUsers.ContainsKey(id) ? cachedUsers[id] : null;
                 }
         }
 }

@@ -17,7 +17,7 @@ namespace Assets.Extensions.Dravonex.AndroidNative.SocialProviders.Features.User
 
 		public event Action OnAuthFinished;
 		private SocialUser currentUser;
-		private Dictionary<string, SocialUser> cashedUsers = new Dictionary<string, SocialUser>();
+		private Dictionary<string, SocialUser> cachedUsers = new Dictionary<string, SocialUser>();
 
 		public SocialUser CurrentUser
 		{
@@ -25,10 +25,10 @@ namespace Assets.Extensions.Dravonex.AndroidNative.SocialProviders.Features.User
 			set { currentUser = value; }
 		}
 
-		public Dictionary<string, SocialUser> CashedUsers
+		public Dictionary<string, SocialUser> CachedUsers
 		{
-			get { return cashedUsers; }
-			set { cashedUsers = value; }
+			get { return cachedUsers; }
+			set { cachedUsers = value; }
 		}
 
 		public override ISocialAuthorizeRequest Authorize(bool onlyValidate)
@@ -90,7 +90,7 @@ namespace Assets.Extensions.Dravonex.AndroidNative.SocialProviders.Features.User
 
 		public SocialUser GetPlayerById(string id)
 		{
-			return cashedUsers.ContainsKey(id) ? cashedUsers[id] : null;
+			return cachedUsers.ContainsKey(id) ? cachedUsers[id] : null;
 		}
 	}
 }

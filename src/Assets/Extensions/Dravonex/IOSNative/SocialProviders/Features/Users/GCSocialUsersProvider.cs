@@ -8,7 +8,7 @@ namespace Assets.Extensions.Dravonex.IOSNative.SocialProviders.Features.Users {
     public class GCSocialUsersProvider : SocialUsersProvider<GameCenterSocialPlatformProvider, IGameCenterSocialSettings> {
         #region Fields
         private SocialUser currentUser;
-        private Dictionary<string, SocialUser> cashedUsers = new Dictionary<string, SocialUser>();
+        private Dictionary<string, SocialUser> cachedUsers = new Dictionary<string, SocialUser>();
         #endregion
 
         public GCSocialUsersProvider(GameCenterSocialPlatformProvider platformProvider) 
@@ -24,9 +24,9 @@ namespace Assets.Extensions.Dravonex.IOSNative.SocialProviders.Features.Users {
             set { currentUser = value; }
         }
 
-        public Dictionary<string, SocialUser> CashedUsers {
-            get { return cashedUsers; }
-            set { cashedUsers = value; }
+        public Dictionary<string, SocialUser> CachedUsers {
+            get { return cachedUsers; }
+            set { cachedUsers = value; }
         }
         #endregion
 
@@ -68,7 +68,7 @@ namespace Assets.Extensions.Dravonex.IOSNative.SocialProviders.Features.Users {
         #endregion
 
         public SocialUser GetPlayerById(string id) {
-            return cashedUsers.ContainsKey(id) ? cashedUsers[id] : null;
+            return cachedUsers.ContainsKey(id) ? cachedUsers[id] : null;
         }
     }
 }

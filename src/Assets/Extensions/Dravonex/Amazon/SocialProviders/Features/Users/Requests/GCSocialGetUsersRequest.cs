@@ -23,9 +23,9 @@ namespace Assets.Extensions.Dravonex.Amazon.SocialProviders.Features.Users.Reque
             List<string> needLoad = new List<string>();
             foreach (string userID in userIDs)
             {
-                if (provider.CashedUsers.ContainsKey(userID))
+                if (provider.CachedUsers.ContainsKey(userID))
                 {
-                    users.Add(provider.CashedUsers[userID]);
+                    users.Add(provider.CachedUsers[userID]);
                 }
                 else needLoad.Add(userID);
             }
@@ -50,7 +50,7 @@ namespace Assets.Extensions.Dravonex.Amazon.SocialProviders.Features.Users.Reque
                 foreach (var friend in AGSSocialLocalUser.friendList)
                 {
                     SocialUser user = new GCSocialUser(friend.player);
-                    provider.CashedUsers[user.ID] = user;
+                    provider.CachedUsers[user.ID] = user;
                     if (needLoad.Contains(user.ID))
                     {
                         users.Add(user);

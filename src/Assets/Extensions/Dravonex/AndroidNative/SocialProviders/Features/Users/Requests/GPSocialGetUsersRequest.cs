@@ -15,15 +15,15 @@ namespace Assets.Extensions.Dravonex.AndroidNative.SocialProviders.Features.User
 			users = new List<SocialUser>();
 			foreach (var userID in userIDs)
 			{
-				if (provider.CashedUsers.ContainsKey(userID))
+				if (provider.CachedUsers.ContainsKey(userID))
 				{
-					users.Add(provider.CashedUsers[userID]);
+					users.Add(provider.CachedUsers[userID]);
 					continue;
 				}
 				var gpUser = GooglePlayManager.instance.GetPlayerById(userID);
 				if (gpUser == null) continue;
 				var user = new GPSocialUser(gpUser);
-				provider.CashedUsers.Add(userID, user);
+				provider.CachedUsers.Add(userID, user);
 				users.Add(user);
 			}
 			IsSuccess = true;

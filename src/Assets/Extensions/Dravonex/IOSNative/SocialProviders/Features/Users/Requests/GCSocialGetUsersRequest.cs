@@ -14,8 +14,8 @@ namespace Assets.Extensions.Dravonex.IOSNative.SocialProviders.Features.Users.Re
             : base(provider) {
             users = new List<SocialUser>();
             foreach (string userId in userIDs) {
-                if (provider.CashedUsers.ContainsKey(userId)) {
-                    users.Add(provider.CashedUsers[userId]);
+                if (provider.CachedUsers.ContainsKey(userId)) {
+                    users.Add(provider.CachedUsers[userId]);
                     continue;
                 }
                 GameCenterPlayerTemplate template = GameCenterManager.GetPlayerById(userId);
@@ -23,7 +23,7 @@ namespace Assets.Extensions.Dravonex.IOSNative.SocialProviders.Features.Users.Re
                     continue;
 
                 SocialUser player = new GCSocialUser(template);
-                provider.CashedUsers.Add(userId, player);
+                provider.CachedUsers.Add(userId, player);
                 users.Add(player);
             }
 			IsSuccess = true;
