@@ -41,12 +41,12 @@ namespace Assets.Extensions.Dravonex.AndroidNative.SocialProviders.Features.Lead
 				successComplete();
 				return;
 			}
-			GooglePlayManager.ActionLeaderboardsLoaded += OnPlayerScoreLoaded;
+			GooglePlayManager.ActionLeaderboardsLoaded += OnLeaderboardsLoaded;
 			isSubscribed = true;
 			GooglePlayManager.instance.LoadLeaderBoards();
 		}
 
-		private void OnPlayerScoreLoaded(GooglePlayResult result)
+		private void OnLeaderboardsLoaded(GooglePlayResult result)
 		{
 			if (IsComplete) return;
 
@@ -76,7 +76,7 @@ namespace Assets.Extensions.Dravonex.AndroidNative.SocialProviders.Features.Lead
 			base.Dispose();
 			if (isSubscribed)
 			{
-				GooglePlayManager.ActionLeaderboardsLoaded -= OnPlayerScoreLoaded;
+				GooglePlayManager.ActionLeaderboardsLoaded -= OnLeaderboardsLoaded;
 			}
 		}
 	}
