@@ -12,7 +12,7 @@ namespace Assets.Extensions.Dravonex.AndroidNative.SocialProviders.Features.User
 		public GPSocialAuthorizeRequest(bool onlyValidate, GPSocialUsersProvider provider) : base(provider)
 		{
 			this.onlyValidate = onlyValidate;
-			if (isConntioned()) return;
+			if (isConnected()) return;
 			InternetConnectionStatusProvider.Instance.UpdateStatus(this, onUpdateInternetStatus);
 		}
 
@@ -31,7 +31,7 @@ namespace Assets.Extensions.Dravonex.AndroidNative.SocialProviders.Features.User
 				IsComplete = true;
 				return;
 			}
-			if (isConntioned()) return;
+			if (isConnected()) return;
 			Provider.OnAuthFinished += onAuthFinished;
 			isSubscrebed = true;
 			if (_currentRequest != null)
@@ -49,13 +49,13 @@ namespace Assets.Extensions.Dravonex.AndroidNative.SocialProviders.Features.User
 			complete();
 		}
 
-		private bool isConntioned()
+		private bool isConnected()
 		{
 			if (GooglePlayConnection.state != GPConnectionState.STATE_CONNECTED && !onlyValidate)
 			{
 				return false;
 			}
-			Singleton<DebugController>.Instance.Log("isConntioned to Google Play");
+			Singleton<DebugController>.Instance.Log("isConnected to Google Play");
 			complete();
 			return true;
 		}
