@@ -13,7 +13,7 @@ namespace Assets.Extensions.Dravonex.Amazon.SocialProviders.Features.Users.Reque
         private readonly bool onlyValidate;
         private static GCSocialAuthorizeRequest _currentRequest = null;
         private SocialUser user = null;
-        private bool isSubscrebed = false;
+        private bool isSubscribed = false;
         #endregion
 
         #region SocialPlatformProviderRequest overrides
@@ -50,7 +50,7 @@ namespace Assets.Extensions.Dravonex.Amazon.SocialProviders.Features.Users.Reque
             if (validateIsInited()) return;
 
             Provider.OnAuthFinished += onAuthFinished;
-            isSubscrebed = true;
+            isSubscribed = true;
             if (_currentRequest != null) return;
             _currentRequest = this;
             Provider.AuthorizeInternal();
@@ -81,7 +81,7 @@ namespace Assets.Extensions.Dravonex.Amazon.SocialProviders.Features.Users.Reque
         public override void Dispose()
         {
             base.Dispose();
-            if (isSubscrebed) Provider.OnAuthFinished -= onAuthFinished;
+            if (isSubscribed) Provider.OnAuthFinished -= onAuthFinished;
             if (_currentRequest == this) _currentRequest = null;
         }
         #endregion

@@ -11,7 +11,7 @@ namespace Assets.Extensions.Dravonex.Amazon.SocialProviders.Features.Users.Reque
         #region Private members
 
         private List<SocialUser> users;
-        private bool isSubscrebed = false;
+        private bool isSubscribed = false;
         #endregion
 
         #region SocialGetUsersRequest overrides

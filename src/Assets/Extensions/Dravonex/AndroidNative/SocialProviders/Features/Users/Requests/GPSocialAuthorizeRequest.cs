@@ -18,7 +18,7 @@ namespace Assets.Extensions.Dravonex.AndroidNative.SocialProviders.Features.User
 
 		private static GPSocialAuthorizeRequest _currentRequest;
 		private SocialUser user;
-		private bool isSubscrebed;
+		private bool isSubscribed;
 		private readonly bool onlyValidate;
 
 		public override SocialUser User { get { return user; } }
@@ -33,7 +33,7 @@ namespace Assets.Extensions.Dravonex.AndroidNative.SocialProviders.Features.User
 			}
 			if (isConnected()) return;
 			Provider.OnAuthFinished += onAuthFinished;
-			isSubscrebed = true;
+			isSubscribed = true;
 			if (_currentRequest != null)
 			{
 				Singleton<DebugController>.Instance.Log("_currentRequest != null");
@@ -70,7 +70,7 @@ namespace Assets.Extensions.Dravonex.AndroidNative.SocialProviders.Features.User
 		public override void Dispose()
 		{
 			base.Dispose();
-			if (isSubscrebed)
+			if (isSubscribed)
 			{
 				Provider.OnAuthFinished -= onAuthFinished;
 			}

@@ -6,7 +6,7 @@ namespace Assets.Extensions.Dravonex.IOSNative.SocialProviders.Features.Users.Re
         #region Fields
         private static GCSocialAuthorizeRequest _currentRequest;
         private SocialUser user;
-        private bool isSubscrebed;
+        private bool isSubscribed;
         #endregion
 
         public GCSocialAuthorizeRequest(GCSocialUsersProvider provider) 
@@ -38,7 +38,7 @@ namespace Assets.Extensions.Dravonex.IOSNative.SocialProviders.Features.Users.Re
                 return;
 
             Provider.OnAuthFinished += onAuthFinished;
-            isSubscrebed = true;
+            isSubscribed = true;
             if (_currentRequest != null)
                 return;
 
@@ -76,7 +76,7 @@ namespace Assets.Extensions.Dravonex.IOSNative.SocialProviders.Features.Users.Re
 
         public override void Dispose() {
             base.Dispose();
-            if (isSubscrebed)
+            if (isSubscribed)
                 Provider.OnAuthFinished -= onAuthFinished;
         }
     }
