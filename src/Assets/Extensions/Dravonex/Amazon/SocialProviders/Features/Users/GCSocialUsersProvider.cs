@@ -61,11 +61,11 @@ namespace Assets.Extensions.Dravonex.Amazon.SocialProviders.Features.Users
                         return new GCSocialRateRequest(this);
                 }
 
-                private void onRequestLocalPlayerCompleted(AGSRequestPlayerResponse obj)
+                private void onRequestLocalPlayerCompleted(AGSRequestPlayerResponse response)
                 {
-                        if (!obj.IsError())
+                        if (!response.IsError())
                         {
-                                CurrentUser = new GCSocialUser(obj.player);
+                                CurrentUser = new GCSocialUser(response.player);
                         }
 
                         if (OnAuthFinished != null)
@@ -74,7 +74,7 @@ namespace Assets.Extensions.Dravonex.Amazon.SocialProviders.Features.Users
                         }
                 }
 
-                private void onServiceNotReady(string obj)
+                private void onServiceNotReady(string error)
                 {
                         CurrentUser = null;
                         if (OnAuthFinished != null)

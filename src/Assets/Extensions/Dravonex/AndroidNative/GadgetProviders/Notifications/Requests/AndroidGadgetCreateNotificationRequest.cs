@@ -15,8 +15,8 @@ namespace Assets.Extensions.Dravonex.AndroidNative.GadgetProviders.Notifications
 
         public AndroidGadgetCreateNotificationRequest(string title, string text, TimeSpan time, AndroidNotificationProvider provider) : base(provider)
         {
-            int tId = AndroidNotificationManager.instance.ScheduleLocalNotification(title, text, (int)time.TotalSeconds);
-            id = tId.ToString();
+            int notificationId = AndroidNotificationManager.instance.ScheduleLocalNotification(title, text, (int)time.TotalSeconds);
+            id = notificationId.ToString();
             IsComplete = IsSuccess = true;
         }
 
