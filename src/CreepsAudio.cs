@@ -1,6 +1,6 @@
 /*
  * Plays named looping tracks from the inspector Clips list. Each track borrows a source from the
- * pull pool and stays in plaingClips until Stop returns the source. Each track name maps to at
+ * pull pool and stays in playingClips until Stop returns the source. Each track name maps to at
  * most one source, so a repeated Play reuses it and only sets the volume. Pause keeps the slot
  * while Stop releases it. A shared volume multiplier is copied onto every source, both existing
  * and new.
@@ -19,7 +19,7 @@ public class CreepsAudio : PrefabSingleton<CreepsAudio, CreepsAudio.CreepsAudioS
     /// Sources that currently hold a slot from pull, matched by clip name; paused sources stay in
     /// this list.
     /// </summary>
-    private List<DravonexAudioSource> plaingClips;
+    private List<DravonexAudioSource> playingClips;
 
     private float volumeAdjusting = 1f;
 
@@ -27,7 +27,7 @@ public class CreepsAudio : PrefabSingleton<CreepsAudio, CreepsAudio.CreepsAudioS
 
     protected override void Init(GameObject root)
     {
-        plaingClips = new List<DravonexAudioSource>();
+        playingClips = new List<DravonexAudioSource>();
 		Singleton<AudioController>.Instance.DoNothing();
     }
 
@@ -64,7 +64,7 @@ public class CreepsAudio : PrefabSingleton<CreepsAudio, CreepsAudio.CreepsAudioS
 	// Plays specified track
 	public void Play(string trackName, float volume)
 	{
-		var source = getPlaingSource (trackName);
+		var source = getPlayingSource (trackName);
 		if(source == null)
 		{
 			var clip = getClipFromData(trackName);
@@ -81,7 +81,7 @@ public class CreepsAudio : PrefabSingleton<CreepsAudio, CreepsAudio.CreepsAudioS
 
 			source.Source.loop = true;
 			source.VolumeAdjusting = volumeAdjusting;
-			plaingClips.Add(source);
+			playingClips.Add(source);
 		}
 		
 		// Both new and already listed sources reach this point, so a second Play with the same
@@ -93,7 +93,7 @@ public class CreepsAudio : PrefabSingleton<CreepsAudio, CreepsAudio.CreepsAudioS
     // Pause playing clip
     public void Pause(string trackName)
     {
-		var source = getPlaingSource (trackName);
+		var source = getPlayingSource (trackName);
 		if (source != null) 
 		{
 			source.Pause ();
@@ -102,7 +102,7 @@ public class CreepsAudio : PrefabSingleton<CreepsAudio, CreepsAudio.CreepsAudioS
 
 	public void Stop(string trackName)
 	{
-		var source = getPlaingSource(trackName);
+		var source = getPlayingSource(trackName);
 		if (source == null)
 		{
 			return;
@@ -110,13 +110,13 @@ public class CreepsAudio : PrefabSingleton<CreepsAudio, CreepsAudio.CreepsAudioS
 		source.Stop();
 		// Removing the source before releasing it keeps a pooled slot from being found by name
 		// after it goes back to the pool.
-		plaingClips.Remove(source);
+		playingClips.Remove(source);
 		pull.ReleaseSlot(source);
 	}
 
 	public AudioTween Animate(string trackName, float endVolume, float duration, EaseType ease, Callback callback = null)
 	{
-		var source = getPlaingSource(trackName);
+		var source = getPlayingSource(trackName);
 		AudioTween tween = null;
 		// A track that is not listed yields a null tween, so callers have to check the result.
 		if (source != null)
@@ -133,13 +133,13 @@ public class CreepsAudio : PrefabSingleton<CreepsAudio, CreepsAudio.CreepsAudioS
 	/// <summary>
 	/// Linear search by clip name, where the first match wins.
 	/// </summary>
-	DravonexAudioSource getPlaingSource(string name)
+	DravonexAudioSource getPlayingSource(string name)
 	{
-		for (int i = 0; i < plaingClips.Count; i++)
+		for (int i = 0; i < playingClips.Count; i++)
 		{
-			if (name == plaingClips[i].ClipName)
+			if (name == playingClips[i].ClipName)
 			{
-				return plaingClips[i];
+				return playingClips[i];
 			}
 		}
 		return null;
@@ -167,9 +167,9 @@ public class CreepsAudio : PrefabSingleton<CreepsAudio, CreepsAudio.CreepsAudioS
 		{
 			this.volumeAdjusting = value;
 			// Listed sources are updated at once, and new sources pick the value up in Play.
-			foreach(var a in plaingClips)
+			foreach(var source in playingClips)
 			{
-				a.VolumeAdjusting = this.volumeAdjusting;
+				source.VolumeAdjusting = this.volumeAdjusting;
 			}	
 		}
 	}
