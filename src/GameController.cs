@@ -89,13 +89,13 @@ public class GameController : MonoBehaviour, IGateListener
         BackgroundController.PauseMove(value);
     }
 
-    public void SetGameState(GameState state, bool forse)
+    public void SetGameState(GameState state, bool force)
     {
         GameState = state;
 
         SetPause(state != global::GameState.Started);
         Singleton<SubsceneManager>.Instance.FireSubsceneEvent("SetGameStateEvent",
-            new GameOverPanelSubsceneContext { GameState = GameState, Forse = forse }, "GameOverPanel");
+            new GameOverPanelSubsceneContext { GameState = GameState, Force = force }, "GameOverPanel");
         Singleton<SubsceneManager>.Instance.FireSubsceneEvent("SetGameState",
             new TopPanelSubsceneContext { GameState = GameState }, "MainSceneTopPanel");
 

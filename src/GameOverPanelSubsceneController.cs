@@ -19,7 +19,7 @@ public class GameOverPanelSubsceneContext
 {
     public int Score;
     public GameState GameState;
-    public bool Forse;
+    public bool Force;
 }
 
 
@@ -98,7 +98,7 @@ public class GameOverPanelSubsceneController : MonoBehaviour, ISubsceneObjectCon
         {
             case GameState.Ended:
                 Singleton<SyncCode>.Instance.StartCoroutine(gameOverCoroutine());
-                if (!context.Forse)
+                if (!context.Force)
                 {
                     processGameEnd();
                 }

@@ -91,7 +91,7 @@ namespace Assets.Scripts.CommonImpl.Ads
         /// Coroutine that shows one banner type, hiding a different one first when forced, and then
         /// hands the show response to action whether or not it succeeded.
         /// </summary>
-        IEnumerator showBanner(bool forse, AdsType adsType, Action<AdsResponse> action = null)
+        IEnumerator showBanner(bool force, AdsType adsType, Action<AdsResponse> action = null)
         {
             Singleton<DebugController>.Instance.Log(
                 string.Format("start show banner[{0}]", adsType));
@@ -102,7 +102,7 @@ namespace Assets.Scripts.CommonImpl.Ads
                 // the type already shown returns at once; action is not called in either case. For
                 // example, if Dravonex is up, force is true and GoogleAds is asked for, Dravonex
                 // is hidden before the Google show.
-                if (!forse || adsType == showedBanner)
+                if (!force || adsType == showedBanner)
                     yield break;
                 // Yielding on the hide coroutine makes the new show wait until the old banner is
                 // gone.
