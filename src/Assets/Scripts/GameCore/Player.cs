@@ -125,12 +125,12 @@ namespace Assets.Scripts.GameCore
             return false;
         }
 
-        public void UpdateAvgScore(int score, int sessionsSountForAvgScore)
+        public void UpdateAvgScore(int score, int sessionsCountForAvgScore)
         {
             ++SessionsForAvgScore;
             SumForAvgScore += score;
 
-            if (SessionsForAvgScore >= sessionsSountForAvgScore)
+            if (SessionsForAvgScore >= sessionsCountForAvgScore)
             {
                 Singleton<DebugController>.Instance.Log(string.Format("AvgScore: {0}", avgScore));
                 AvgScore = SumForAvgScore / SessionsForAvgScore;

@@ -16,15 +16,15 @@ namespace Assets.Scripts.CommonUI.AnimatedWidgets
             return items;
         }
 
-        public static List<ISyncScenarioItem> Show(List<GameObject> widgets, GameObject gameObject, Vector3 scale, List<float> defaultWidgetsAlpha, float waiteTime)
+        public static List<ISyncScenarioItem> Show(List<GameObject> widgets, GameObject gameObject, Vector3 scale, List<float> defaultWidgetsAlpha, float waitTime)
         {
             List<ISyncScenarioItem> items = new List<ISyncScenarioItem>(2);
-            items.Add(new TimeWaiterScenarioItem(waiteTime));
+            items.Add(new TimeWaiterScenarioItem(waitTime));
             items.Add(new TweenScaleToScenarioItem(gameObject, scale, 0.5f, EaseType.BounceOut));
             return items;
         }
 
-        public static List<ISyncScenarioItem> GetScaleBounsScenario(GameObject target, Vector3 yScale, Vector3 xScale, Vector3 defaultScale, float pause)
+        public static List<ISyncScenarioItem> GetScaleBounceScenario(GameObject target, Vector3 yScale, Vector3 xScale, Vector3 defaultScale, float pause)
         {
             List<ISyncScenarioItem> scenarioItems = new List<ISyncScenarioItem>(4);
             scenarioItems.Add(new TimeWaiterScenarioItem(pause));

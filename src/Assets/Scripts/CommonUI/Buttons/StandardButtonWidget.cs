@@ -65,9 +65,9 @@ namespace Assets.Scripts.CommonUI.Buttons
 
         #region Input
 
-        void OnPress(bool isPresed)
+        void OnPress(bool isPressed)
         {
-            if (IsAnimatePress && isPresed)
+            if (IsAnimatePress && isPressed)
             {
                 AnimatePress();
                 soundCoroutine = SoundHelper.PlaySound(UIAudioPlayer.Instance, PressSound);
@@ -108,7 +108,7 @@ namespace Assets.Scripts.CommonUI.Buttons
             Vector3 xScale = defaultScale;
             xScale.x *= DefaultBounsScale;
 
-            return AnimationsHelper.GetScaleBounsScenario(gameObject, yScale, xScale, defaultScale, PauseForDefaultAnimate);
+            return AnimationsHelper.GetScaleBounceScenario(gameObject, yScale, xScale, defaultScale, PauseForDefaultAnimate);
         }
 
         public SyncScenario AnimatePress()

@@ -6,12 +6,12 @@ namespace Assets.Scripts.CommonImpl.SocialPlatforms.Platforms.GameCenter
 {
     public class CreepGooglePlaySocialSettings : Extensions.Dravonex.AndroidNative.SocialProviders.IGooglePlaySocialSettings, ICreepSocialSettings
     {
-        private readonly string bungleID;
+        private readonly string bundleID;
         private readonly Dictionary<LeaderboardType, string> leaderBoardIDs;
 
         public CreepGooglePlaySocialSettings()
         {
-            bungleID = "com.ixlaria.creeps";
+            bundleID = "com.ixlaria.creeps";
             leaderBoardIDs = new Dictionary<LeaderboardType, string>
                              {
                                  {LeaderboardType.Score, "YOUR_LEADERBOARD_ID"},
@@ -30,7 +30,7 @@ namespace Assets.Scripts.CommonImpl.SocialPlatforms.Platforms.GameCenter
 
         public string BundleID
         {
-            get { return bungleID; }
+            get { return bundleID; }
         }
 
         public Dictionary<LeaderboardType, string> LeaderBoardIDs
