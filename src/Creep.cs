@@ -42,12 +42,12 @@ public class Creep : MonoBehaviour
         {
             return;
         }
-        var bottomCCColor = new Color[BottomCreep.mesh.vertexCount];
-        for (int i = 0; i < bottomCCColor.Length; i++)
+        var bottomColors = new Color[BottomCreep.mesh.vertexCount];
+        for (int i = 0; i < bottomColors.Length; i++)
         {
-            bottomCCColor[i] = BottomCreepColor;
+            bottomColors[i] = BottomCreepColor;
         }
-        BottomCreep.mesh.colors = bottomCCColor;
+        BottomCreep.mesh.colors = bottomColors;
     }
 
 	void FixedUpdate()

@@ -42,20 +42,20 @@ public class ExternalGameOverSceneController : ExternalSceneController<ExternalG
 
     IEnumerator ICreepScene.BeforeShow(object context)
     {
-        ExternalGameOverSceneContext c = (ExternalGameOverSceneContext) context;
+        ExternalGameOverSceneContext gameOverContext = (ExternalGameOverSceneContext) context;
 
-        screenshot = c.Screenshot;
-        curScore = c.Score;
-        ScoreController.ChangeScore(c.LastMaxScore);
+        screenshot = gameOverContext.Screenshot;
+        curScore = gameOverContext.Score;
+        ScoreController.ChangeScore(gameOverContext.LastMaxScore);
         SoundHelper.PlaySound(UIAudioPlayer.Instance, SoundType.ScoresAppear);
         yield break;
     }
 
     IEnumerator ICreepScene.AfterShow(object context)
     {
-        ExternalGameOverSceneContext c = (ExternalGameOverSceneContext) context;
+        ExternalGameOverSceneContext gameOverContext = (ExternalGameOverSceneContext) context;
 
-        ScoreController.UpdateScore(c.Score, c.LastMaxScore);
+        ScoreController.UpdateScore(gameOverContext.Score, gameOverContext.LastMaxScore);
         yield break;
     }
 

@@ -55,7 +55,7 @@ public class GameOverPanelSubsceneController : MonoBehaviour, ISubsceneObjectCon
     };
 
     private bool firstGame = true;
-    private int showRateI = 0;
+    private int showRateCounter = 0;
     private int currentAdsType = -1;
 
     private IEnumerator showingCoroutine;
@@ -121,15 +121,15 @@ public class GameOverPanelSubsceneController : MonoBehaviour, ISubsceneObjectCon
         var player = Singleton<Game>.Instance.Player;
 
         player.SessionsForAds++;
-        showRateI++;
+        showRateCounter++;
 
         player.UpdateAvgScore(Int32.Parse(ScoreLabel.text), SessionsSountForAvgScore);
         player.SessionsForAds = player.SessionsForAds % getAdsSessionsCount();
-        showRateI = showRateI % ShowRateStep;
+        showRateCounter = showRateCounter % ShowRateStep;
 
         if (!Singleton<Game>.Instance.Player.IsFirstGame)
         {
-            if (showRateI == 0 && !Singleton<Game>.Instance.Player.IsRated)
+            if (showRateCounter == 0 && !Singleton<Game>.Instance.Player.IsRated)
             {
                 RateController.Show();
             }

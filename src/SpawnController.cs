@@ -27,7 +27,7 @@ public class SpawnController : MonoBehaviour
 	private float currentSpawnCooldown;
 
 	private int lastX = int.MaxValue; //prevent two irem spawning at the samy vector
-	List<int> xes;
+	List<int> lanes;
 	
 	private void Awake()
 	{
@@ -36,12 +36,12 @@ public class SpawnController : MonoBehaviour
 		StartPos.y *= App.BaseLayoutRatio / App.LayoutRatio;
 		if (WithoutRepeat)
 		{
-			xes = new List<int>();
+			lanes = new List<int>();
 			// Lanes are the integers from the ceiling of RandomPartFrom.x up to, but not
 			// including, RandomPartTo.x; for example, 0.5 to 4 gives 1, 2, 3.
 			for (int i = (int)Mathf.Ceil(this.RandomPartFrom.x); i < this.RandomPartTo.x; i++)
 			{
-				xes.Add(i);
+				lanes.Add(i);
 			}
 		}
 	}
@@ -105,16 +105,16 @@ public class SpawnController : MonoBehaviour
 			// never share a lane. lastX starts at int.MaxValue, so the first pick may use any
 			// lane.
 			List<int> elementsWithoutExcludedValue = new List<int>();
-			for (int i = 0; i < xes.Count; i++)
+			for (int i = 0; i < lanes.Count; i++)
 			{
-				int x = xes[i];
+				int x = lanes[i];
 				if (lastX == x)
 				{
 					continue;
 				}
 				elementsWithoutExcludedValue.Add(i);
 			}
-			lastX = xes[elementsWithoutExcludedValue[Random.Range(0, elementsWithoutExcludedValue.Count)]];
+			lastX = lanes[elementsWithoutExcludedValue[Random.Range(0, elementsWithoutExcludedValue.Count)]];
 		}
 		else
 		{

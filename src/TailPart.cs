@@ -13,11 +13,11 @@ public class TailPart : MonoBehaviour
     private Vector3 startPosition;
     private float startTime;
 
-    public void Init(float st, float d, Vector3 s)
+    public void Init(float startTime, float duration, Vector3 speed)
     {
-        startTime = st;
-        duration = d;
-        speed = s;
+        this.startTime = startTime;
+        this.duration = duration;
+        this.speed = speed;
         startPosition = transform.localPosition;
 
         mesh = GetComponent<MeshFilter>().mesh;
