@@ -128,12 +128,10 @@ public class BackgroundController : MonoBehaviour, IGateListener
     private void setColors(Color from, Color to)
     {
         var mat = Gradient.material;
-        var color = from;
-        Now.color = color;
-        mat.SetColor("_ColorT", color);
+        Now.color = from;
+        mat.SetColor("_ColorT", from);
         mat = Gradient.material;
-        color = to;
-        Next.color = color;
-        mat.SetColor("_ColorB", color);
+        Next.color = to;
+        mat.SetColor("_ColorB", to);
     }
 }
