@@ -8,7 +8,7 @@ namespace Assets.Scripts.Common.SocialPlatforms.Features.Leaderboards
 {
 	public interface ISocialLeaderboardProvider : ISocialFeatureProvider
 	{
-		ISocialGetlLeaderboardsRequest GetLeaderboards();
+		ISocialGetLeaderboardsRequest GetLeaderboards();
 		ISocialGetScoresRequest GetScores(SocialLeaderboard leaderboard, string[] userIds);
 		ISocialGetScoresRequest GetScores(SocialLeaderboard leaderboard, int from, int count);
 		ISocialUpdateScoreRequest UpdateScore(string leaderboardID, string value);

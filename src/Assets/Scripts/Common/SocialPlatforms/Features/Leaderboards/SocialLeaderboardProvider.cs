@@ -14,7 +14,7 @@ namespace Assets.Scripts.Common.SocialPlatforms.Features.Leaderboards
 		{
 		}
 
-		public abstract ISocialGetlLeaderboardsRequest GetLeaderboards();
+		public abstract ISocialGetLeaderboardsRequest GetLeaderboards();
 		/// <summary>
 		/// Scores can be requested either for given user IDs or, in the overload below, as a range
 		/// set by a start position and a count.

@@ -10,7 +10,7 @@ namespace Assets.Extensions.Dravonex.Amazon.SocialProviders.Features.Leaderboard
                 {
                 }
 
-                public override ISocialGetlLeaderboardsRequest GetLeaderboards()
+                public override ISocialGetLeaderboardsRequest GetLeaderboards()
                 {
                         return new GCSocialGetLeaderboardsRequest(this);
                 }

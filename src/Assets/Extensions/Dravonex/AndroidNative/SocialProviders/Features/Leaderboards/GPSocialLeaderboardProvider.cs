@@ -10,7 +10,7 @@ namespace Assets.Extensions.Dravonex.AndroidNative.SocialProviders.Features.Lead
         #region SocialLeaderboardProvider
 
         public GPSocialLeaderboardProvider(GooglePlaySocialPlatformProvider platformProvider) : base(platformProvider) { }
-        public override ISocialGetlLeaderboardsRequest GetLeaderboards()
+        public override ISocialGetLeaderboardsRequest GetLeaderboards()
         {
             return new GPSocialGetLeaderboardsRequest(this);
         }

@@ -10,7 +10,7 @@ namespace Assets.Extensions.Dravonex.IOSNative.SocialProviders.Features.Leaderbo
             : base(platformProvider) {
         }
 
-        public override ISocialGetlLeaderboardsRequest GetLeaderboards() {
+        public override ISocialGetLeaderboardsRequest GetLeaderboards() {
             return new GCSocialGetLeaderboardsRequest(this);
         }
 

@@ -11,7 +11,7 @@ using Assets.Scripts.Common.SocialPlatforms.Features.Leaderboards;
 namespace Assets.Scripts.Common.SocialPlatforms.Features.Leaderboards.Requests
 
 {
-	public abstract class SocialGetLeaderboardsRequest<TProvider, TPlatformProvider, TSettings> : SocialRequest<TProvider, TPlatformProvider, TSettings>, ISocialGetlLeaderboardsRequest, ISyncOperation, IDisposable
+	public abstract class SocialGetLeaderboardsRequest<TProvider, TPlatformProvider, TSettings> : SocialRequest<TProvider, TPlatformProvider, TSettings>, ISocialGetLeaderboardsRequest, ISyncOperation, IDisposable
 		where TProvider : SocialLeaderboardProvider<TPlatformProvider, TSettings>
 		where TPlatformProvider : SocialPlatformProvider<TSettings>
 		where TSettings : ISocialSettings

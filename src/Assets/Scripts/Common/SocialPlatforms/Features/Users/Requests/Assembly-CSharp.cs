@@ -402,7 +402,7 @@ namespace Assets.Scripts.Common.SocialPlatforms
 
     protected virtual List<SocialLeaderboard> ProcessGetLeaderboardsRequest(ISocialRequest request)
     {
-      return ((ISocialGetlLeaderboardsRequest) request).SocialLeaderboards;
+      return ((ISocialGetLeaderboardsRequest) request).SocialLeaderboards;
     }
 
     public virtual System.Collections.IEnumerator GetScores(Action<SocialResponseWithItems<SocialScore>> collback, SocialLeaderboard leaderboard, params string[] userIDs)

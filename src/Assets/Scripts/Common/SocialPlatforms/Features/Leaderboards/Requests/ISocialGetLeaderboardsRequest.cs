@@ -7,7 +7,7 @@ using Dravonex;
 
 namespace Assets.Scripts.Common.SocialPlatforms.Features.Leaderboards.Requests
 {
-	public interface ISocialGetlLeaderboardsRequest : IDisposable, ISocialRequest, ISyncOperation
+	public interface ISocialGetLeaderboardsRequest : IDisposable, ISocialRequest, ISyncOperation
 	{
 		List<SocialLeaderboard> SocialLeaderboards { get; }
 	}
