@@ -69,15 +69,15 @@ public class AppleCloudStorage : CloudStorage
         Singleton<DebugController>.Instance.Log("AppleCloudStorage.onCloundDataChanged()");
     }
 
-    private void onCloudDataReceived(iCloudData obj)
+    private void onCloudDataReceived(iCloudData data)
     {
         Singleton<DebugController>.Instance.Log("AppleCloudStorage.onCloudDataReceived()");
-        if (obj.IsEmpty ==  false)
+        if (data.IsEmpty ==  false)
         {
-            // updateValue writes into whichever typed slot reserveKey made for obj.key and ignores
+            // updateValue writes into whichever typed slot reserveKey made for data.key and ignores
             // keys never requested.
-            updateValue(obj.key, stringValues.ContainsKey(obj.key) ? obj.stringValue
-                : byteValues.ContainsKey(obj.key) ? (object)obj.bytesValue : obj.floatValue);
+            updateValue(data.key, stringValues.ContainsKey(data.key) ? data.stringValue
+                : byteValues.ContainsKey(data.key) ? (object)data.bytesValue : data.floatValue);
         }
         else
         {

@@ -30,8 +30,8 @@ namespace Assets.Scripts.Common
 
             // Example: a variable of 3 and a value of 2 give 3 & 2 == 2, so the result is true; a
             // value of 4 gives 0, so the result is false.
-            var num = Convert.ToUInt64(value);
-            return ((Convert.ToUInt64(variable) & num) == num);
+            var valueBits = Convert.ToUInt64(value);
+            return ((Convert.ToUInt64(variable) & valueBits) == valueBits);
         }
     }
 }

@@ -64,9 +64,9 @@ namespace Assets.Scripts.Common.Ads.Types.Chartboost
             return true;
         }
 
-        private void didFailToLoadInterstitial(CBLocation arg1, CBImpressionError arg2)
+        private void didFailToLoadInterstitial(CBLocation location, CBImpressionError error)
         {
-            DebugController.Instance.Log("FAILED ChartboostSDK.Chartboost.cacheInterstitial: " + arg2);
+            DebugController.Instance.Log("FAILED ChartboostSDK.Chartboost.cacheInterstitial: " + error);
             SyncCode.Instance.StartCoroutine(this.retryLoad());
         }
 
@@ -95,20 +95,20 @@ namespace Assets.Scripts.Common.Ads.Types.Chartboost
             }
         }
 
-        private void didDismissInterstitial(CBLocation obj)
+        private void didDismissInterstitial(CBLocation location)
         {
             this.InterstitialAdsProcessingType = AdsProcessingType.Destroyed;
             this.moveNext();
             this.loadInterstitial();
         }
 
-        private void didCacheInterstitial(CBLocation obj)
+        private void didCacheInterstitial(CBLocation location)
         {
             DebugController.Instance.Log("end ChartboostSDK.Chartboost.cacheInterstitial");
             this.InterstitialAdsProcessingType = AdsProcessingType.Loaded;
         }
 
-        private bool shouldDisplayInterstitial(CBLocation arg)
+        private bool shouldDisplayInterstitial(CBLocation location)
         {
             return this.Manager.IsAdsEnable;
         }
