@@ -3,8 +3,6 @@
  * DravonexCloudManager's status checks always pass.
  */
 using System;
-
-using System;
 using UnityEngine;
 
 public class GoogleCloudStorage : CloudStorage

@@ -457,8 +457,7 @@ namespace Assets.Scripts.Common.SocialPlatforms
         return null;
       }
 
-      ISocialSettings result = Providers[platformType].Settings;
-      return result;
+      return Providers[platformType].Settings;
     }
 
     public virtual System.Collections.IEnumerator GetUsers(string[] userIDs, Action<List<SocialResponseWithItems<SocialUser>>> collback, params SocialPlatformType[] platformTypes)
