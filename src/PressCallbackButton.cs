@@ -5,8 +5,8 @@ public class PressCallbackButton : CallbackButton
 		Callback = new Callback(CallbackObject, CallbackMethod);
     }
 
-    void OnPress(bool isPresed)
+    void OnPress(bool isPressed)
     {
-		Callback.Invoke(isPresed);
+		Callback.Invoke(isPressed);
     }
 }
