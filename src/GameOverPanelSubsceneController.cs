@@ -139,7 +139,7 @@ public class GameOverPanelSubsceneController : MonoBehaviour, ISubsceneObjectCon
                 {
                     if (response.IsSuccess)
                     {
-                        Singleton<CreepAdsManager>.Instance.OnAdInterstitialDestryed += CreepsAdsManager_OnAdInterstitialDestryed;
+                        Singleton<CreepAdsManager>.Instance.OnAdInterstitialDestroyed += CreepsAdsManager_OnAdInterstitialDestroyed;
                     }
                     else
                     {
@@ -171,9 +171,9 @@ public class GameOverPanelSubsceneController : MonoBehaviour, ISubsceneObjectCon
 
         return result;
     }
-    private void CreepsAdsManager_OnAdInterstitialDestryed(AdsType adstype)
+    private void CreepsAdsManager_OnAdInterstitialDestroyed(AdsType adstype)
     {
-        Singleton<CreepAdsManager>.Instance.OnAdInterstitialDestryed -= CreepsAdsManager_OnAdInterstitialDestryed;
+        Singleton<CreepAdsManager>.Instance.OnAdInterstitialDestroyed -= CreepsAdsManager_OnAdInterstitialDestroyed;
 
         startShowingTimer();
     }

@@ -147,7 +147,7 @@ public class MainSceneController : SceneController<MainSceneContext>, ICreepScen
     {
         Singleton<CreepSceneLoader>.Instance.OnAfterShow();
 
-        Singleton<CreepAdsManager>.Instance.OnAdBannerDestryed += onAdBannerDestryed;
+        Singleton<CreepAdsManager>.Instance.OnAdBannerDestroyed += onAdBannerDestroyed;
         if (!Singleton<Game>.Instance.Player.IsFirstGame)
         {
             Singleton<DebugController>.Instance.Log(string.Format("start show banner on start app"));
@@ -162,12 +162,12 @@ public class MainSceneController : SceneController<MainSceneContext>, ICreepScen
         yield return null;
     }
     
-    private static void onAdBannerDestryed(AdsType adstype)
+    private static void onAdBannerDestroyed(AdsType adstype)
     {
-        Singleton<SyncCode>.Instance.StartCoroutine(onAdBannerDestryedCoroutine());
+        Singleton<SyncCode>.Instance.StartCoroutine(onAdBannerDestroyedCoroutine());
     }
 
-    private static IEnumerator onAdBannerDestryedCoroutine()
+    private static IEnumerator onAdBannerDestroyedCoroutine()
     {
         yield return new WaitForSeconds(10);
         Singleton<DebugController>.Instance.Log(string.Format("retry start show banner"));

@@ -1,7 +1,7 @@
 /*
  * Singleton base for an ads manager that owns one provider per AdsType and runs show and hide
  * requests against them. Init asks each plugin in the platform configuration for a provider and
- * registers the non-null ones. Providers report state changes back through the Destryed, Loaded
+ * registers the non-null ones. Providers report state changes back through the Destroyed, Loaded
  * and Opened methods, which raise the matching events. Each request method returns an IEnumerator
  * that does nothing until the caller runs it. When run, it builds a request from the provider,
  * yields ExecuteOperations while the request is unfinished, and always ends by invoking the
@@ -35,19 +35,19 @@ namespace Assets.Scripts.Common.Ads
 
         #region Delegates
 
-        public delegate void AdsEventHanler(AdsType adsType);
+        public delegate void AdsEventHandler(AdsType adsType);
 
         #endregion
 
         #region Events
 
-        public event AdsEventHanler OnAdInterstitialDestryed;
-        public event AdsEventHanler OnAdInterstitialLoaded;
-        public event AdsEventHanler OnAdInterstitialOpened;
+        public event AdsEventHandler OnAdInterstitialDestroyed;
+        public event AdsEventHandler OnAdInterstitialLoaded;
+        public event AdsEventHandler OnAdInterstitialOpened;
 
-        public event AdsEventHanler OnAdBannerDestryed;
-        public event AdsEventHanler OnAdBannerLoaded;
-        public event AdsEventHanler OnAdBannerOpened;
+        public event AdsEventHandler OnAdBannerDestroyed;
+        public event AdsEventHandler OnAdBannerLoaded;
+        public event AdsEventHandler OnAdBannerOpened;
 
         #endregion
 
@@ -86,11 +86,11 @@ namespace Assets.Scripts.Common.Ads
         /// Providers call this when their interstitial state changes. The event is raised only when
         /// a handler is attached, so with no subscribers the call does nothing.
         /// </summary>
-        public void AdInterstitialDestryed(AdsType adsType)
+        public void AdInterstitialDestroyed(AdsType adsType)
         {
-            if (this.OnAdInterstitialDestryed != null)
+            if (this.OnAdInterstitialDestroyed != null)
             {
-                this.OnAdInterstitialDestryed(adsType);
+                this.OnAdInterstitialDestroyed(adsType);
             }
         }
 
@@ -110,11 +110,11 @@ namespace Assets.Scripts.Common.Ads
             }
         }
 
-        public void AdBannerDestryed(AdsType adsType)
+        public void AdBannerDestroyed(AdsType adsType)
         {
-            if (this.OnAdBannerDestryed != null)
+            if (this.OnAdBannerDestroyed != null)
             {
-                this.OnAdBannerDestryed(adsType);
+                this.OnAdBannerDestroyed(adsType);
             }
         }
 

@@ -70,7 +70,7 @@ namespace Assets.Scripts.Common.Ads
                 switch (value)
                 {
                     case AdsProcessingType.Destroyed:
-                        this.manager.AdInterstitialDestryed(this.AdsType);
+                        this.manager.AdInterstitialDestroyed(this.AdsType);
                         break;
                     case AdsProcessingType.Loaded:
                         this.manager.AdInterstitialLoaded(this.AdsType);
@@ -104,7 +104,7 @@ namespace Assets.Scripts.Common.Ads
                 switch (value)
                 {
                     case AdsProcessingType.Destroyed:
-                        this.manager.AdBannerDestryed(this.AdsType);
+                        this.manager.AdBannerDestroyed(this.AdsType);
                         break;
                     case AdsProcessingType.Loaded:
                         this.manager.AdBannerLoaded(this.AdsType);

@@ -16,13 +16,13 @@ namespace Assets.Scripts.Common.Ads
 
         void StopCoroutine(IEnumerator enumerator);
 
-        void AdInterstitialDestryed(AdsType adsType);
+        void AdInterstitialDestroyed(AdsType adsType);
 
         void AdInterstitialLoaded(AdsType adsType);
 
         void AdInterstitialOpened(AdsType adsType);
 
-        void AdBannerDestryed(AdsType adsType);
+        void AdBannerDestroyed(AdsType adsType);
 
         void AdBannerLoaded(AdsType adsType);
 

@@ -28,7 +28,7 @@ namespace Assets.Scripts.CommonImpl.Ads
             IsAdsEnable = !Singleton<Game>.Instance.Player.AdsRemoved;
             // Subscribing here keeps showedBanner in step when a banner is destroyed outside this
             // class.
-            OnAdBannerDestryed += CreepsAdsManager_OnAdBannerDestryed;
+            OnAdBannerDestroyed += CreepsAdsManager_OnAdBannerDestroyed;
             base.Init(root);
         }
 
@@ -131,7 +131,7 @@ namespace Assets.Scripts.CommonImpl.Ads
         }
 
 
-        void CreepsAdsManager_OnAdBannerDestryed(AdsType adstype)
+        void CreepsAdsManager_OnAdBannerDestroyed(AdsType adstype)
         {
             // Any destroyed type clears the field, because only one banner is tracked at a time.
             showedBanner = AdsType.Undefined;

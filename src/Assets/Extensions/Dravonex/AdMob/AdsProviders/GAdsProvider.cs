@@ -28,7 +28,7 @@ namespace Assets.Extensions.Dravonex.AdMob.AdsProviders
 		/// <summary>
 		/// Stays at its default until the first load, so the first throttle check always passes.
 		/// </summary>
-		private DateTime lastUpdateBunner;
+		private DateTime lastUpdateBanner;
 
 		public event Action BannerAdLoaded;
 		
@@ -74,7 +74,7 @@ namespace Assets.Extensions.Dravonex.AdMob.AdsProviders
 			if (Manager.IsAdsEnable)
 			{
 				BannerAdsProcessingType = AdsProcessingType.Destroyed;
-				lastUpdateBunner = DateTime.Now.AddSeconds(-updatingBannerTime);
+				lastUpdateBanner = DateTime.Now.AddSeconds(-updatingBannerTime);
 				updateBanner();
 			}
 			else
@@ -104,7 +104,7 @@ namespace Assets.Extensions.Dravonex.AdMob.AdsProviders
 			// the banner cannot be shown again until that load finishes.
 			BannerAdsProcessingType = AdsProcessingType.Destroyed;
 			bannerView.Hide();
-			lastUpdateBunner = DateTime.Now.AddSeconds(-updatingBannerTime);
+			lastUpdateBanner = DateTime.Now.AddSeconds(-updatingBannerTime);
 			updateBanner();
 			return true;
 		}
@@ -127,8 +127,8 @@ namespace Assets.Extensions.Dravonex.AdMob.AdsProviders
 		{
 			// With a 60-second interval and the last update at second 0, a call at second 45
 			// returns false; a call at second 60 or later starts a load.
-			if (!Manager.IsAdsEnable || lastUpdateBunner.AddSeconds(updatingBannerTime) > DateTime.Now) return false;
-			lastUpdateBunner = DateTime.Now;
+			if (!Manager.IsAdsEnable || lastUpdateBanner.AddSeconds(updatingBannerTime) > DateTime.Now) return false;
+			lastUpdateBanner = DateTime.Now;
 			DebugController.Instance.Log("start load GoogleAds banner");
 			bannerView.LoadAd(Settings.AdRequest);
 			return true;
@@ -136,7 +136,7 @@ namespace Assets.Extensions.Dravonex.AdMob.AdsProviders
 
 		private void onBannerViewLoaded(object sender, EventArgs e)
 		{
-			lastUpdateBunner = DateTime.Now;
+			lastUpdateBanner = DateTime.Now;
 			DebugController.Instance.Log("end load GoogleAds banner");
 			if (BannerAdsProcessingType != AdsProcessingType.Destroyed) return;
 			BannerAdsProcessingType = AdsProcessingType.Loaded;
@@ -157,7 +157,7 @@ namespace Assets.Extensions.Dravonex.AdMob.AdsProviders
 			yield return new WaitForSeconds(10);
 			// Backdating the stamp by one interval lets the throttle pass, but the call still
 			// stops if ads were disabled in the meantime.
-			lastUpdateBunner = DateTime.Now.AddSeconds(-updatingBannerTime);
+			lastUpdateBanner = DateTime.Now.AddSeconds(-updatingBannerTime);
 			updateBanner();
 		}
 	}

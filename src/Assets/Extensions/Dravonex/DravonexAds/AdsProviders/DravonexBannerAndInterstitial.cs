@@ -47,7 +47,7 @@ namespace Assets.Extensions.Dravonex.DravonexAds.AdsProviders
 
         public bool Update()
         {
-            if (this.lastUpdate.AddSeconds(this.settings.ChangeBunnerAfterSeconds) > DateTime.Now)
+            if (this.lastUpdate.AddSeconds(this.settings.ChangeBannerAfterSeconds) > DateTime.Now)
             {
                 return false;
             }

@@ -10,7 +10,7 @@ namespace Assets.Extensions.Dravonex.DravonexAds.AdsProviders
 	{
 		string BannersPrefabPath { get; }
 		string BannersFolder { get; }
-		int ChangeBunnerAfterSeconds { get; }
+		int ChangeBannerAfterSeconds { get; }
 		string InterstitialsPrefabPath { get; }
 		string InterstitialsFolder { get; }
 	}

@@ -20,7 +20,7 @@ namespace Assets.Scripts.CommonImpl.Ads.Types.Dravonex
 		/// <summary>
 		/// Seconds between banner changes, fixed at 60 by the constructor.
 		/// </summary>
-		private readonly int changeBunnerAfterSeconds;
+		private readonly int changeBannerAfterSeconds;
 
 		private readonly string interstitialsPrefabPath;
 
@@ -34,7 +34,7 @@ namespace Assets.Scripts.CommonImpl.Ads.Types.Dravonex
 		{
 			this.bannersPrefabPath = "Prefabs/Common/Ads/BannerRoot";
 			this.bannersFolder = "Prefabs/Common/Ads/Banners";
-			this.changeBunnerAfterSeconds = 60;
+			this.changeBannerAfterSeconds = 60;
 			this.interstitialsPrefabPath = "Prefabs/Common/Ads/InterstitialRoot";
 			this.interstitialsFolder = "Prefabs/Common/Ads/Interstitials";
 		}
@@ -58,11 +58,11 @@ namespace Assets.Scripts.CommonImpl.Ads.Types.Dravonex
 		/// <summary>
 		/// Returned unchanged, so a value of 60 reaches the consumer as 60 seconds.
 		/// </summary>
-		public int ChangeBunnerAfterSeconds
+		public int ChangeBannerAfterSeconds
 		{
 			get
 			{
-				return changeBunnerAfterSeconds;
+				return changeBannerAfterSeconds;
 			}
 		}
 
